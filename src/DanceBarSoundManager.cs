@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class DanceBarSoundManager : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+
+    void Update()
+    {
+
+    }
+    public void OnTriggerEnter(Collider collider)
+    {
+        if (collider.CompareTag("Player"))
+        {
+            SingeltonBase<SoundManager>.Instance.GamePlayBgSound();
+        }
+    }
+
+}

@@ -1,0 +1,40 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EatingActivityTrigger : MonoBehaviour
+{
+    public EatBarHUDScript HUD;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    public void OnTriggerEnter(Collider collider)
+    {
+        if (collider.CompareTag("Player"))
+        {
+            if (Constants.isTaskAssigned && Constants.currentTask == TaskName.Home_FamilyToRestaurant)
+            {
+                if (transform.childCount > 0)
+                {
+                    transform.GetChild(0).gameObject.SetActive(false);
+                }
+                StartCoroutine(LoadPlayerForEating());
+            }
+        }
+    }
+    IEnumerator LoadPlayerForEating()
+    {
+        FadeInFadeOut.instance.FadeOut();
+        yield return new WaitForSeconds(2);
+        HUD.StartEatingActivity();
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class NewVehicleUnlockedListner : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void OnClickCross(){
+        SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+
+		Destroy (this.gameObject);
+	}
+}

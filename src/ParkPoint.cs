@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ParkPoint : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

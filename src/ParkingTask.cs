@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ParkingTask : MonoBehaviour {
+
+	public string TargetVanName;
+
+}

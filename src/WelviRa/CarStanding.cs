@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+namespace WelviRa
+{
+	public class CarStanding : MonoBehaviour {
+
+		private bool localCoroutineRunning;
+		void OnTriggerEnter(Collider other)
+		{
+			if(other.gameObject.transform.root.gameObject.CompareTag("Terrain"))
+			{
+				if(!localCoroutineRunning)
+				{
+					StartCoroutine(RotatingStraight(transform.root));
+				}
+			}
+		}
+		
+		IEnumerator RotatingStraight(Transform objectToRotate)
+		{
+			localCoroutineRunning = true;
+			Vector3 oldLocalEulerAngles = objectToRotate.transform.localEulerAngles;
+			yield return null;
+			if(Mathf.Abs(oldLocalEulerAngles.x) > 20 || Mathf.Abs(oldLocalEulerAngles.z) > 20)
+			{
+				Vector3 newLocalEulerAngles = new Vector3(0, oldLocalEulerAngles.y, 0);
+				objectToRotate.transform.localEulerAngles = newLocalEulerAngles;
+			}
+			localCoroutineRunning = false;
+		}
+	}
+}
