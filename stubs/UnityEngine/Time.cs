@@ -1,0 +1,38 @@
+// Stand-in for the Unity engine: Time, advanced by the host one fixed step a frame.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal const float step = 0.02f;
+        static float scale = 1f;
+
+        public static float time { get; private set; }
+        public static float deltaTime { get { return step * scale; } }
+        public static float fixedDeltaTime { get; set; } = step;
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+
+        public static float timeScale
+        {
+            get { return scale; }
+            set { scale = value; }
+        }
+
+        internal static void Advance()
+        {
+            frameCount++;
+            time += step * scale;
+            unscaledTime += step;
+            realtimeSinceStartup += step;
+        }
+
+        internal static void Reset()
+        {
+            time = unscaledTime = realtimeSinceStartup = 0;
+            frameCount = 0;
+            scale = 1f;
+            fixedDeltaTime = step;
+        }
+    }
+}

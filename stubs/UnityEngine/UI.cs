@@ -1,0 +1,109 @@
+// Stand-in for the Unity engine: the UI components (UnityEngine.UI), the event system (UnityEngine.EventSystems)
+// and UnityEvent (UnityEngine.Events). They hold what the scripts set; nothing is drawn.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Canvas : Behaviour { }
+
+    public class CanvasGroup : Component
+    {
+        public float alpha = 1f;
+        public bool blocksRaycasts = true;
+    }
+
+    public interface ICanvasRaycastFilter
+    {
+        bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
+    }
+
+    public static class RectTransformUtility
+    {
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = (Vector2)rect.InverseTransformPoint(screenPoint);
+            return true;
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    public class Graphic : MonoBehaviour
+    {
+        public Color color = Color.white;
+        public bool raycastTarget = true;
+        public RectTransform rectTransform { get { return (RectTransform)transform; } }
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable { }
+
+    public class Slider : Selectable
+    {
+        public float value;
+    }
+
+    public class Toggle : Selectable
+    {
+        public bool isOn;
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+        public Vector2 position;
+    }
+
+    public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
+
+    public class EventSystem : MonoBehaviour
+    {
+        public GameObject currentSelectedGameObject { get; private set; }
+
+        public static EventSystem current { get { return FindObjectOfType<EventSystem>(); } }
+
+        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+
+        public bool IsPointerOverGameObject() { return false; }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    [System.Serializable]
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToArray()) call();
+        }
+    }
+
+    public delegate void UnityAction();
+}
