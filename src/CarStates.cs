@@ -1,0 +1,6 @@
+public enum CarStates
+{
+    STATIC,
+    CHASING,
+    ARRIVED
+}

@@ -1,0 +1,7 @@
+public enum CharacterAction
+{
+    idle,
+    lookingForTarget,
+    walkTowardsTarget,
+    performingAction
+}

@@ -1,0 +1,6 @@
+public enum CharacterBehavior
+{
+    None,
+    punchAttack,
+    shootAttack
+}

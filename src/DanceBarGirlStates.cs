@@ -1,0 +1,7 @@
+public enum DanceBarGirlStates
+{
+    idle,
+    walkingTowardsDance,
+    dance,
+    walkingTowardsIdle
+}

@@ -1,0 +1,7 @@
+public enum HUDDisplayType
+{
+    none,
+    AddToCart,
+    GetToCounter,
+    GetBilled
+}

@@ -1,0 +1,7 @@
+public enum HealthType
+{
+    Player,
+    Cop,
+    Enemy,
+    invincible
+}

@@ -1,0 +1,7 @@
+public enum InfoState
+{
+    Left,
+    Right,
+    Top,
+    Bottom
+}

@@ -1,0 +1,4 @@
+public enum PuzzleMode
+{
+    ASSEMBLE_GUN
+}

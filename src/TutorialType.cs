@@ -1,0 +1,9 @@
+public enum TutorialType
+{
+    JOYSTICK,
+    SWIPE,
+    DRIVE,
+    DRAWWEAPON,
+    MELEE_FIGHT,
+    SHOOTING
+}

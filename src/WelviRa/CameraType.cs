@@ -1,0 +1,10 @@
+namespace WelviRa
+{
+	public enum CameraType
+	{
+		Idle,
+		FollowPerson,
+		FollowCar,
+		GivingRoundView
+	}
+}

@@ -1,0 +1,8 @@
+namespace WelviRa
+{
+	public enum ControlType
+	{
+		Person,
+		Car
+	}
+}

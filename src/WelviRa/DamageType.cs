@@ -1,0 +1,9 @@
+namespace WelviRa
+{
+	public enum DamageType
+	{
+		Melee,
+		Weapon,
+		Vehicle
+	}
+}

@@ -1,0 +1,13 @@
+namespace WelviRa
+{
+	public enum PersonMode
+	{
+		Idle,
+		FreeWalk,
+		OnFoot,
+		WalkTowardsCar,
+		Drive,
+		Busy,
+		Host
+	}
+}

@@ -1,0 +1,9 @@
+namespace WelviRa
+{
+	public enum PhysType
+	{
+		EVP,
+		RCK,
+		Bike_MSK
+	}
+}
