@@ -28,6 +28,11 @@ namespace UnityEngine
 
         public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
 
-        public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
+        // Bad JSON is an ArgumentException, as in the engine.
+        public static T FromJson<T>(string json)
+        {
+            try { return JsonSerializer.Deserialize<T>(json, options); }
+            catch (JsonException e) { throw new System.ArgumentException(e.Message, e); }
+        }
     }
 }
