@@ -46,7 +46,7 @@ public class CutSceneManager : MonoBehaviour {
         {
             foreach (var cut in CutScenes)
             {
-                if (cut.MissionIndex == WelviRa.Constants.CurrentMissionIndex && !ParentSpawned)
+                if (cut.MissionIndex == Constants.CurrentMissionIndex && !ParentSpawned)
                 {
                     cts = (GameObject)Instantiate(cut.CutSceneHolder, Vector3.zero, Quaternion.identity);
                     ParentSpawned = true;
@@ -60,7 +60,7 @@ public class CutSceneManager : MonoBehaviour {
 
         foreach (var cut in CutScenes)
         {
-            if (cut.MissionIndex == WelviRa.Constants.CurrentMissionIndex && cut.CutSceneIndex==i)
+            if (cut.MissionIndex == Constants.CurrentMissionIndex && cut.CutSceneIndex==i)
             {
                 cut.CutSceneCamera = cameras.totalCameras[i++];
             }
@@ -74,8 +74,8 @@ public class CutSceneManager : MonoBehaviour {
     {
         foreach (var cut in CutScenes)
         {
-            if (cut.MissionIndex == WelviRa.Constants.CurrentMissionIndex &&
-                cut.CutSceneIndex == WelviRa.Constants.CurrentCutSceneIndex)
+            if (cut.MissionIndex == Constants.CurrentMissionIndex &&
+                cut.CutSceneIndex == Constants.CurrentCutSceneIndex)
             {
                 return true;
             }

@@ -96,9 +96,9 @@ public class FlightAITest : UnityBase
             if (!weapon.IsRocketLauncher && fired)
             {
                 Debug.Log("Hit Target");
-                if (Target.GetComponent<WelviRa.CharacterHealthManager>())
+                if (Target.GetComponent<CharacterHealthManager>())
                 {
-                    Target.GetComponent<WelviRa.CharacterHealthManager>().ApplyDamage(30, WelviRa.DamageType.Weapon);
+                    Target.GetComponent<CharacterHealthManager>().ApplyDamage(30, WelviRa.DamageType.Weapon);
                 }
             }
         }

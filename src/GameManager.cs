@@ -464,7 +464,7 @@ public class GameManager : SingeltonBase<GameManager> {
         else
         {
             if (isRestore)
-                ((Instantiate(Resources.Load("MenusNew/SubMenusNew/IAP_Result")) as GameObject).GetComponent<IAPResultHandler>()).SetText(package, "Unable to restore purchases.", true);
+                ((Instantiate(Resources.Load("MenusNew/SubMenusNew/IAP_Result")) as GameObject).GetComponent<IAPResultHandler>()).SetText(package, "Unable to restore purchases.", false);
             else
                 ((Instantiate(Resources.Load("MenusNew/SubMenusNew/IAP_Result")) as GameObject).GetComponent<IAPResultHandler>()).SetText(package, "Unable to buy " + GetInAppPackageDescription(package), false);
         }
@@ -585,12 +585,12 @@ public class GameManager : SingeltonBase<GameManager> {
                         }
                         break;
                     case GameState.REVIVE:
-                        // FindObjectOfType returns null when no such object exists in the scene.
-                        GameObject.FindObjectOfType<WheelControllerGenericNew>().Revive();
+                        WelviRa.ManagerOperations.instance.VideoAdWatchedRevivePlayer();
+                        SingeltonBase<GameManager>.Instance.ChangeState(GameState.GAMEPLAY);
                         break;
-                    // Indices 1 to 3 map to KIDS, FUN and INVINCIBLE. Index 0 is not changed here.
+                    // Indices 1 to 3 map to KIDS and FREE, FUN and INVINCIBLE. Index 0 is not changed here.
                     case GameState.UNLOCKMODES:
-                        if (UnlockModesEventListner.mode == UserPrefs.GAME_MODE.KIDS)
+                        if (UnlockModesEventListner.mode == UserPrefs.GAME_MODE.KIDS || UnlockModesEventListner.mode == UserPrefs.GAME_MODE.FREE)
                         {
                             UserPrefs.modesUnlockArray[1] = true;
                         }

@@ -20,7 +20,7 @@ public class PedestrianTalkTrigger : MonoBehaviour
 		if (other.gameObject.CompareTag ("Player")) {
 			// The talk button is offered only to a player on foot with no task assigned, and only
 			// outside the cooldown set by DisableTalkForAWhile.
-			if(other.gameObject.GetComponent<PersonController>() && !Constants.isTaskAssigned && canTalk && other.gameObject.GetComponent<PersonController>().personMode == E_MODE._ON_FOOT){
+			if(other.gameObject.GetComponent<PersonController>() && !Constants.isTaskAssigned && canTalk && other.gameObject.GetComponent<PersonController>().personMode == PersonMode.FreeWalk){
 				// This guard keeps repeated enter events from the same visit from re-offering the
 				// button.
 				if(!isPlayerInTrigger){

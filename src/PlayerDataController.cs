@@ -97,7 +97,10 @@ using WelviRa;
 		public int currentVehicleID;
 
 		[HideInInspector]
-		public PlayerData playerData=new PlayerData();
+		PlayerData data=new PlayerData();
+		bool isLoaded;
+		// Loaded on first use, so readers before Start see the saved data.
+		public PlayerData playerData { get { if (!isLoaded) Load(); return data; } }
 
 		[System.Serializable]
 		public enum WEAPON_STATE
@@ -112,7 +115,6 @@ using WelviRa;
 		void Start()
 		{
 			DontDestroyOnLoad (gameObject);
-			Load();
 			Save();
 		}
 		void SetDefaultData()
@@ -156,6 +158,7 @@ using WelviRa;
 
 		public void Load()
 		{
+			isLoaded = true;
 			if(File.Exists(Application.persistentDataPath + DataFileName))
 			{
 				PlayerData loaded = null;
@@ -168,7 +171,7 @@ using WelviRa;
 				}
 				if (loaded != null)
 				{
-					playerData = loaded;
+					data = loaded;
 					RestoreData();
 				}
 				else

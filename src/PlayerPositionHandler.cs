@@ -18,10 +18,10 @@ public class PlayerPositionHandler : MonoBehaviour {
 	public Transform[] barEatPos;
 	public Transform[] SpawnPositions;
 
-	private CarManager carManager;
+	private BikeManager carManager;
 
 	void Start () {
-		carManager = GetComponent<CarManager> ();
+		carManager = GetComponent<BikeManager> ();
 		if (UserPrefs.arrivalShown) {
 
 			if(Constants.isTaskAssigned){

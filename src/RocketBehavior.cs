@@ -90,7 +90,7 @@ public class RocketBehavior : MonoBehaviour {
                 col.gameObject.GetComponent<HealthEnemy>().ApplyDamage(ManagerOperations.instance.player.gameObject,70,150);
 
             // Invincible characters take no damage.
-            if (col.GetComponent<CharacterHealthManager>() && col.gameObject.GetComponent<CharacterHealthManager>().healthType != CharacterHealthManager.enemyType.invincible)
+            if (col.GetComponent<CharacterHealthManager>() && col.gameObject.GetComponent<CharacterHealthManager>().healthType != HealthType.invincible)
                 col.gameObject.GetComponent<CharacterHealthManager>().ApplyDamage(70, DamageType.Weapon);
         }
     }

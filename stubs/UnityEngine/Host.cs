@@ -34,6 +34,7 @@ namespace UnityEngine
         public static void Reset()
         {
             World.Reset();
+            Debug.exceptions.Clear();
             Time.Reset();
             Input.Reset();
             PlayerPrefs.Reload();

@@ -111,7 +111,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { }
     }
 
-    public static class AudioListener
+    public class AudioListener : Behaviour
     {
         public static float volume = 1f;
     }

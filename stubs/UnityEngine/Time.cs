@@ -5,6 +5,7 @@ namespace UnityEngine
     {
         internal const float step = 0.02f;
         static float scale = 1f;
+        static double scaled, unscaled;
 
         public static float time { get; private set; }
         public static float deltaTime { get { return step * scale; } }
@@ -22,13 +23,15 @@ namespace UnityEngine
         internal static void Advance()
         {
             frameCount++;
-            time += step * scale;
-            unscaledTime += step;
-            realtimeSinceStartup += step;
+            scaled += (double)step * scale;
+            unscaled += step;
+            time = (float)scaled;
+            unscaledTime = realtimeSinceStartup = (float)unscaled;
         }
 
         internal static void Reset()
         {
+            scaled = unscaled = 0;
             time = unscaledTime = realtimeSinceStartup = 0;
             frameCount = 0;
             scale = 1f;

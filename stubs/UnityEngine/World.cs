@@ -22,6 +22,7 @@ namespace UnityEngine
         static AsyncOperation loadOperation;
         internal static int assetDepth;
         static bool deferring;
+        const float Epsilon = 1e-4f;
 
         class Routine
         {
@@ -206,9 +207,9 @@ namespace UnityEngine
             if (go != null)
             {
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-                foreach (Component c in go.components.ToArray().Reverse()) DestroyNow(c);
+                foreach (Component c in go.components.Skip(1).Reverse().ToArray()) DestroyNow(c);
                 go.transform.DetachQuietly();
-                go.destroyed = true;
+                go.transform.destroyed = go.destroyed = true;
                 objects.Remove(go);
                 return;
             }
@@ -245,7 +246,7 @@ namespace UnityEngine
             foreach (Invocation i in invocations.ToArray())
             {
                 if (!i.owner) { invocations.Remove(i); continue; }
-                if (Time.time < i.time) continue;
+                if (Time.time < i.time - Epsilon) continue;
                 if (i.rate >= 0) i.time += Math.Max(i.rate, Time.deltaTime);
                 else invocations.Remove(i);
                 Call(i.owner, i.method, null);
@@ -254,7 +255,7 @@ namespace UnityEngine
                 if (b && b.started && b.isActiveAndEnabled) Message(b, "LateUpdate");
             RunRoutines(true);
             foreach (var d in doomed.ToArray())
-                if (d.Value <= Time.time)
+                if (d.Value <= Time.time + Epsilon)
                 {
                     doomed.Remove(d);
                     DestroyNow(d.Key);
@@ -326,7 +327,7 @@ namespace UnityEngine
                 if (!routines.Contains(r)) continue;
                 if (!r.owner || !r.owner.gameObject.activeInHierarchy) { routines.Remove(r); continue; }
                 if (r.endOfFrame != endOfFrame || Time.frameCount < r.resumeFrame) continue;
-                if (Time.time < r.resumeTime || Time.realtimeSinceStartup < r.resumeRealtime) continue;
+                if (Time.time < r.resumeTime - Epsilon || Time.realtimeSinceStartup < r.resumeRealtime - Epsilon) continue;
                 if (r.waitFor != null && !r.waitFor.done) continue;
                 if (r.waitOperation != null && !r.waitOperation.isDone) continue;
                 Advance(r);

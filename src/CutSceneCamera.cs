@@ -1,0 +1,27 @@
+using UnityEngine;
+using WelviRa;
+
+// One cut-scene shot: while active it replaces the main camera and HUD for Duration seconds.
+public class CutSceneCamera : MonoBehaviour
+{
+    public SceneName SceneName = SceneName.main;
+    public float Duration;
+
+    void OnEnable()
+    {
+        ManagerOperations.instance.MainCamera.SetActive(false);
+        ManagerOperations.instance.HUD.hudPanel.SetActive(false);
+        ManagerOperations.instance.HUD.CutSceneSkipButton.SetActive(true);
+        Invoke("SkipCutScene", Duration);
+    }
+
+    // Ends the shot (on time or from the skip button) and moves on to the next one or to gameplay.
+    public void SkipCutScene()
+    {
+        CancelInvoke("SkipCutScene");
+        ManagerOperations.instance.HUD.CutSceneSkipButton.SetActive(false);
+        gameObject.SetActive(false);
+        Constants.CurrentCutSceneIndex++;
+        MissionManager.Instance.CurrentMission.CheckForNextCutScene();
+    }
+}

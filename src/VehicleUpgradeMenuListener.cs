@@ -1,0 +1,22 @@
+// The vehicle menu's unlock popup: shows UserPrefs.POPUP_MESSAGE; yes buys the vehicle on show.
+using UnityEngine;
+using UnityEngine.UI;
+
+public class VehicleUpgradeMenuListener : MonoBehaviour {
+
+	public static int CoinsNeeded;
+	public Text msgLabel;
+
+	void Start () {
+		msgLabel.text = UserPrefs.POPUP_MESSAGE;
+	}
+
+	public void OnClickYes () {
+		FindObjectOfType<VehicleMenuManager> ().VehiclePurchaseSuccessfull ();
+		OnClickNo ();
+	}
+
+	public void OnClickNo () {
+		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, SingeltonBase<GameManager>.Instance.GetPreviousGameState ());
+	}
+}

@@ -1,0 +1,87 @@
+// Stand-in for the CnControls plugin: axes and buttons read the values set on the registered VirtualAxis and VirtualButton; the on-screen controls draw nothing.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace CnControls
+{
+    public class VirtualAxis
+    {
+        public readonly string Name;
+        public float Value;
+
+        public VirtualAxis(string name)
+        {
+            Name = name;
+        }
+    }
+
+    // The host's way to press the game's on-screen buttons; a press is "down" for the frame after it.
+    public class VirtualButton
+    {
+        public readonly string Name;
+        public bool IsPressed { get; private set; }
+        internal int pressedFrame = -1;
+
+        public VirtualButton(string name)
+        {
+            Name = name;
+        }
+
+        public void Press()
+        {
+            IsPressed = true;
+            pressedFrame = Time.frameCount;
+        }
+
+        public void Release()
+        {
+            IsPressed = false;
+        }
+    }
+
+    public static class CnInputManager
+    {
+        static readonly List<VirtualAxis> axes = new List<VirtualAxis>();
+        static readonly List<VirtualButton> buttons = new List<VirtualButton>();
+
+        public static void RegisterVirtualAxis(VirtualAxis axis)
+        {
+            axes.Add(axis);
+        }
+
+        public static void RegisterVirtualButton(VirtualButton button)
+        {
+            buttons.Add(button);
+        }
+
+        // The first non-zero value among the axes of that name.
+        public static float GetAxis(string name)
+        {
+            foreach (VirtualAxis a in axes)
+                if (a.Name == name && a.Value != 0) return a.Value;
+            return 0;
+        }
+
+        public static bool GetButton(string name)
+        {
+            foreach (VirtualButton b in buttons)
+                if (b.Name == name && b.IsPressed) return true;
+            return false;
+        }
+
+        public static bool GetButtonDown(string name)
+        {
+            foreach (VirtualButton b in buttons)
+                if (b.Name == name && b.IsPressed && b.pressedFrame + 1 == Time.frameCount) return true;
+            return false;
+        }
+    }
+
+    public class SimpleJoystick : MonoBehaviour
+    {
+    }
+
+    public class Touchpad : MonoBehaviour
+    {
+    }
+}
