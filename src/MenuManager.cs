@@ -7,6 +7,11 @@ public class MenuManager : SingeltonBase<MenuManager> {
 	public GameObject[] menus;
 	int currentMenu;
 
+	// Page 0 is the main menu; a scene without pages (the city) has none.
+	void Start () {
+		if (menus.Length > 0) SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.MAINMENU);
+	}
+
 	public void SwitchNextMenu () {
 		if (currentMenu == menus.Length - 1) {
 			StartCoroutine (LoadScene (0f));
