@@ -7,5 +7,13 @@ public static partial class Scenes
     {
         Host.RegisterScene("MenusScene", BuildMenus);
         Host.RegisterScene("WelviRa 1", BuildCity);
+        Host.RegisterScene("House", BuildHouse);
+        Host.RegisterScene("Office", BuildOffice);
+        Host.RegisterScene("Bank", BuildBank);
+        Host.RegisterScene("BarDance", BuildBarDance);
+        Host.RegisterScene("BarDrink", BuildBarDrink);
+        Host.RegisterScene("BarEat", BuildBarEat);
+        Host.RegisterScene("GroceryStore", BuildGroceryStore);
+        Host.RegisterScene("Drive", BuildDrive);
     }
 }
