@@ -15,13 +15,22 @@ public class CutSceneCamera : MonoBehaviour
         Invoke("SkipCutScene", Duration);
     }
 
-    // Ends the shot (on time or from the skip button) and moves on to the next one or to gameplay.
+    // Ends the shot (on time or from the skip button): after the closing one (score reached) the player
+    // continues to the level's end, after any other the mission's gameplay goes on.
     public void SkipCutScene()
     {
         CancelInvoke("SkipCutScene");
         ManagerOperations.instance.HUD.CutSceneSkipButton.SetActive(false);
         gameObject.SetActive(false);
         Constants.CurrentCutSceneIndex++;
-        MissionManager.Instance.CurrentMission.CheckForNextCutScene();
+        MissionEntity mission = MissionManager.Instance.CurrentMission;
+        if (ManagerOperations.instance.Score >= mission.RequiredScore)
+        {
+            ManagerOperations.instance.HUD.ContinueButton.SetActive(true);
+        }
+        else
+        {
+            mission.StartMissionGameplay();
+        }
     }
 }

@@ -22,7 +22,7 @@ public class FollowPerson : MonoBehaviour
     {
         m_Character.AssignGroundCheckDistance(1);
 
-        if (personController.personMode == PersonMode.Host)
+        if (personController.personMode == PersonMode.FreeWalk)
         {
             if (!isCharActive)
             {

@@ -289,7 +289,7 @@ public class GameManager : SingeltonBase<GameManager> {
             if (currentGameState != GameState.CPCategory)
             {
                 CPFallBack = false;
-                if (!SingeltonBase<AdsManager>.Instance.isIntLoaded() && !CPShown)
+                if (!UserPrefs.isAmazonBuild && !SingeltonBase<AdsManager>.Instance.isIntLoaded() && !CPShown)
                 {
                 
                     beforeCPState = gameState;

@@ -139,10 +139,10 @@ public class HouseHudScript : MonoBehaviour {
 			WifeDialogueOn.gameObject.SetActive (true);
 		}
 	
+		DialogueNextButton.gameObject.SetActive (true);
 		DialogueNextButton.GetComponentInChildren<Text> ().text = "Accept";
 
 		RejectButton.gameObject.SetActive (UserPrefs.arrivalShown);
-		DialogueNextButton.gameObject.SetActive (true);
 
 		housetriggerhandler.SetWifeAnimator(true);
 		housetriggerhandler.SetPlayerAnimator (false);
@@ -285,7 +285,7 @@ public class HouseHudScript : MonoBehaviour {
 			}
 
 
-			UserPrefs.RoundRobin = (UserPrefs.RoundRobin + 1) % 3;
+			UserPrefs.RoundRobin = (UserPrefs.RoundRobin + 1) % 5;
 			UserPrefs.Save ();
 			StartCoroutine (SetPlayerPosition());
 		}

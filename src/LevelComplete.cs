@@ -20,6 +20,7 @@ public class LevelComplete : MonoBehaviour {
 		Constants.rewardLevelComplete = 0;
 		if (ManagerOperations.instance) {
 			ManagerOperations.instance.HUD.gameObject.SetActive(false);
+			ManagerOperations.instance.HUD.isCoinAnim = false;
 		}
 		int totaliBonus, amount;
 		if (Constants.isTaskAssigned) {
@@ -32,7 +33,6 @@ public class LevelComplete : MonoBehaviour {
         gangsterKills.text = Constants.GangstersKilled.ToString();
         timeBonus.text = totaliBonus.ToString();
         totalCash.text = amount.ToString();
-        ManagerOperations.instance.HUD.isCoinAnim = false;
         SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(amount);
 
 		

@@ -80,7 +80,6 @@ public class MissionPoint: MonoBehaviour {
 
 			if (Constants.isMissionStarted)
 			{
-				ManagerOperations.instance.Score +=Score;
 				if (EnableNextCheckPoint)
 				{
 					this.ParentMission.checkPointManager.NextCheckPoint ();

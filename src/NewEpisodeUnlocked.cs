@@ -29,6 +29,8 @@ public class NewEpisodeUnlocked : MonoBehaviour {
             GameObject.FindGameObjectWithTag("CarouselMenu").GetComponent<CarouselEventListenerNew>().UnlockEpisdoe(2);
             GameObject.FindGameObjectWithTag("CarouselMenu").GetComponent<CarouselEventListenerNew>().updateOverlay();
         } 
+        SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+        Destroy(gameObject);
 	}
 	
 }

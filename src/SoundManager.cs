@@ -35,7 +35,7 @@ public class SoundManager : SingeltonBase<SoundManager> {
 		case GameManager.SoundState.VEHICLESTARTSOUND: PlaySoundClip (vehicleStartSound); break;
 		case GameManager.SoundState.MUTESOUND: gamePlayEffectsSource.mute = true; break;
 		case GameManager.SoundState.MUTEMUSIC: MuteMusic (); break;
-		case GameManager.SoundState.UNMUTESOUND: gamePlayEffectsSource.mute = !UserPrefs.isSound; break;
+		case GameManager.SoundState.UNMUTESOUND: gamePlayEffectsSource.mute = false; break;
 		case GameManager.SoundState.UNMUTEMUSIC: UnMuteMusic (); break;
 		case GameManager.SoundState.IAPSUCCESSSOUND: PlaySoundClip (iapSuccessSound); break;
 		case GameManager.SoundState.APPLAUSESOUND: PlaySoundClip (applauseSound); break;

@@ -28,7 +28,7 @@ public class StuntLevel : MonoBehaviour
 		allTriggers[currentActiveTriggerIndex].SetTriggerActiveStatus(true);
 		if(istimeBasedLevel)
 		{
-			Constants.endTimeForActiveTask = timeGiven;
+			Constants.endTimeForActiveTask = Time.time + timeGiven;
 			timeBasedLevel();
 		}
 	}

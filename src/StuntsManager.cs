@@ -46,7 +46,7 @@ public class StuntsManager : MonoBehaviour
 		Constants.currentTask = TaskName.CarStunt;
 		if(currentLevel.istimeBasedLevel)
 		{
-			Constants.endTimeForActiveTask = currentLevel.timeGiven;
+			Constants.endTimeForActiveTask = Time.time + currentLevel.timeGiven;
 		}
 		else
 		{

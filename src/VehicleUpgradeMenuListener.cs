@@ -1,4 +1,4 @@
-// The vehicle menu's unlock popup: shows UserPrefs.POPUP_MESSAGE; yes buys the vehicle on show.
+// The vehicle menu's unlock popup: shows UserPrefs.POPUP_MESSAGE (the out-of-coins popup shows it too, once); yes buys the vehicle on show.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,6 +9,7 @@ public class VehicleUpgradeMenuListener : MonoBehaviour {
 
 	void Start () {
 		msgLabel.text = UserPrefs.POPUP_MESSAGE;
+		UserPrefs.POPUP_MESSAGE = null;
 	}
 
 	public void OnClickYes () {

@@ -103,11 +103,8 @@ public class WeaponBuyManager : MonoBehaviour
 			SingeltonBase<GAManager>.Instance.LogDesignEvent ("WeaponSelectionMenu:" + gun.name + ":Buy");
 
 
-            // The count is incremented before it is used as the slot. With 2 equipped, the new gun
-            // lands in slot 3, so equippedWeapons must be that long. allWeapons shares ids with
-            // WeaponsList.
-            SingeltonBase<PlayerDataController>.Instance.playerData.totalEquippedWeapons++;
-           WelviRa.ManagerOperations.instance.player.GetComponent<WelviRa.WeaponsHandler>().equippedWeapons[SingeltonBase<PlayerDataController>.Instance.playerData.totalEquippedWeapons] = WelviRa.ManagerOperations.instance.player.GetComponent<WelviRa.WeaponsHandler>().allWeapons[currentSelectedGunId];
+            // The new gun takes the next free slot. allWeapons shares ids with WeaponsList.
+           WelviRa.ManagerOperations.instance.player.GetComponent<WelviRa.WeaponsHandler>().equippedWeapons[SingeltonBase<PlayerDataController>.Instance.playerData.totalEquippedWeapons++] = WelviRa.ManagerOperations.instance.player.GetComponent<WelviRa.WeaponsHandler>().allWeapons[currentSelectedGunId];
 
 			// Data is saved only after a successful purchase.
 			SingeltonBase<PlayerDataController>.Instance.Save ();

@@ -49,6 +49,7 @@ public static partial class Scenes
         // On the player (WeaponsHandler reaches the player's own WeaponsHandler through it); its crosshairs on a canvas.
         var aim = player.gameObject.AddComponent<AimHandler>();
         Transform crosshairs = Node("Crosshairs").transform;
+        crosshairs.position = new Vector3(640, 360, 0); // a screen canvas, centred on the 1280x720 screen
         aim.primaryAim = Ui<Image>("PrimaryAim", crosshairs).rectTransform;
         aim.lockAim = Ui<Image>("LockAim", crosshairs, false).rectTransform;
         aim.allPedestrians = new List<AimTarget>();
@@ -114,11 +115,13 @@ public static partial class Scenes
 
         Pedestrians(prefabs.transform);
         Missions(ops);
+        Streets(ops, camera, policeCar);
         PlaceHandler(prefabs.transform);
         Triggers(ops);
 
         GameObject playerCar = Car("PlayerCar", null, 0, false, true);
-        playerCar.transform.position = new Vector3(4, 0, 2);
+        playerCar.transform.position = new Vector3(1.5f, 0, 60); // down the street, by the pedestrians' corner
+        Parked(ops);
         Arrival(hud);
     }
 
@@ -203,6 +206,7 @@ public static partial class Scenes
             return car;
         }
         control.arrow = Node("Arrow", car.transform, false).AddComponent<LookAtTarget>();
+        car.AddComponent<AllowedNoOfHits>();
         Node("DriverDoor", car.transform, true, "DriverDoor").AddComponent<BoxCollider>().isTrigger = true;
         return car;
     }
@@ -269,6 +273,9 @@ public static partial class Scenes
         hud.GraffittiButton = Node("Graffiti", p, false);
         hud.SitButtonRoot = Node("Sit", p);
         hud.timerLabel = Ui<Text>("Timer", p);
+        var walkRun = Ui<HUD_WalkRunToggle>("WalkRun", p);
+        walkRun.isRunToggle = walkRun.gameObject.AddComponent<Toggle>();
+        walkRun.walk = Ui<Image>("Walk", walkRun.transform);
         GameObject carControls = Node("CarControls", p, false);
         hud.switchableObjects = new[] { carControls };
         hud.leftSteerBtn = Node("SteerLeft", carControls.transform);
@@ -371,25 +378,27 @@ public static partial class Scenes
         return stats;
     }
 
-    // Two pedestrians (a man, a lady) kept by the pool and placed by the spawner away from the player.
+    // Pedestrians (a man, a lady, a gangster) kept by the pool and placed by the spawner away from the player.
     static void Pedestrians(Transform prefabs)
     {
         GameObject people = Node("Pedestrians");
         people.AddComponent<PedistriansHandler>().spwannerScript = people.AddComponent<GangsterPedistrianSpwanner>();
         var spawner = people.GetComponent<GangsterPedistrianSpwanner>();
-        spawner.spawnPoints = new[] { Place("PedestrianSpawn1", people.transform, new Vector3(60, 0, 0)), Place("PedestrianSpawn2", people.transform, new Vector3(0, 0, 70)) };
+        spawner.spawnPoints = new[] { Place("PedestrianSpawn", people.transform, new Vector3(0, 0, 62.3f)) };
         var pool = people.AddComponent<PedistriansPool>();
         pool.poolSize = 1;
         pool.locations = new[] { Place("Location1", people.transform, new Vector3(40, 0, 40)), Place("Location2", people.transform, new Vector3(-40, 0, -40)) };
         Transform holder = Node("PedestrianPrefabs", prefabs).transform;
-        pool.pedestrianPrefabs = new[] { Pedestrian("Man", holder, false), Pedestrian("Lady", holder, true) };
+        pool.pedestrianPrefabs = new[] { Pedestrian("Man", holder, false), Pedestrian("Lady", holder, true), Gangster(holder) };
     }
 
     static GameObject Pedestrian(string name, Transform parent, bool lady)
     {
         GameObject go = Node(name, parent, true, "Pedistrian");
         go.AddComponent<Rigidbody>();
-        go.AddComponent<CapsuleCollider>();
+        var body = go.AddComponent<CapsuleCollider>();
+        body.center = new Vector3(0, 0.9f, 0);
+        body.height = 1.8f;
         go.AddComponent<BoxCollider>().isTrigger = true;
         go.AddComponent<Animator>();
         go.AddComponent<UnityEngine.NavMeshAgent>();
@@ -406,67 +415,6 @@ public static partial class Scenes
         go.AddComponent<EnemyFightHandler>();
         go.AddComponent<AimTarget>().aimTarget = Place("Chest", go.transform, new Vector3(0, 1.3f, 0));
         if (lady) go.AddComponent<PedestrianTalkTrigger>().isFemale1 = true;
-        return go;
-    }
-
-    // Two missions, each a prefab (MissionEntity) with its checkpoints, a start point in the city and a cut scene.
-    static void Missions(ManagerOperations ops)
-    {
-        var missions = Node("MissionManager").AddComponent<MissionManager>();
-        ops.missionManager = missions;
-        missions.Phases = new Game_Phase[0];
-        var cuts = Node("CutSceneManager").AddComponent<CutSceneManager>();
-        Transform cutPrefabs = Node("CutScenePrefabs", cuts.transform, false).transform;
-        Transform missionPrefabs = Node("MissionPrefabs", missions.transform, false).transform;
-        string[] descriptions = { "Meet your contact: reach the two marked points.", "Drive to the marked point across the city." };
-        missions.levelMissionStartPoints = new GameObject[2];
-        cuts.CutScenes = new CutSceneEntity[2];
-        for (int i = 0; i < 2; i++)
-        {
-            int index = i + 1;
-            var mission = Node("Mission" + index, missionPrefabs).AddComponent<MissionEntity>();
-            mission.MissionIndex = mission.MissionToLevelID = mission.MissionPhase = index;
-            mission.MissionDescription = descriptions[i];
-            // A checkpoint's score is added twice (MissionPoint adds it, then Inc_Score adds it again).
-            mission.RequiredScore = 4 - 2 * i;
-            mission.AllTasks = new MissionTask[0];
-            mission.NewMissionsToShowOnClearence = new MissionEntity[0];
-            mission.MissionInstructions = new[] { "Follow the marker on the map." };
-            mission.MissionPropsAndCharacters = Node("Props", mission.transform);
-            mission.MissionStartPoint = Place("MissionStart", mission.transform, Vector3.zero);
-            var checkpoints = Node("Checkpoints", mission.transform).AddComponent<CheckPointsManager>();
-            checkpoints.Checkpoints = Enumerable.Range(1, 2 - i).Select(c => Checkpoint("Checkpoint" + c, checkpoints.transform, c, c < 2 - i)).ToArray();
-            Node("Targets", mission.transform).AddComponent<TargetsQueue>().MissionTargets = checkpoints.Checkpoints;
-
-            GameObject point = Node("Mission" + index + "Point", null);
-            point.transform.position = new Vector3(10 + 10 * i, 0, 10);
-            point.AddComponent<BoxCollider>().isTrigger = true;
-            var start = point.AddComponent<MissionPoint>();
-            start.IsStartPoint = true;
-            start.ParentMission = mission;
-            start.ObjectsToHide = new GameObject[0];
-            missions.levelMissionStartPoints[i] = point;
-
-            var group = Node("Mission" + index + "CutScenes", cutPrefabs).AddComponent<CutSceneGroup>();
-            GameObject shot = Node("Shot0", group.transform, false);
-            shot.AddComponent<Camera>();
-            var cutCamera = shot.AddComponent<CutSceneCamera>();
-            cutCamera.Duration = 2;
-            group.totalCameras = new[] { cutCamera };
-            cuts.CutScenes[i] = new CutSceneEntity { CutSceneHolder = group.gameObject, MissionIndex = index, CutSceneIndex = 0, Name = "Level " + index + " CutScene 0" };
-        }
-    }
-
-    static GameObject Checkpoint(string name, Transform parent, int number, bool hasNext)
-    {
-        GameObject go = Node(name, parent, number == 1);
-        go.transform.localPosition = new Vector3(0, 0, 20 * number);
-        go.AddComponent<BoxCollider>().isTrigger = true;
-        var point = go.AddComponent<MissionPoint>();
-        point.Score = 1;
-        point.GiveNextInstruction = true;
-        point.EnableNextCheckPoint = hasNext;
-        point.ObjectsToHide = new GameObject[0];
         return go;
     }
 
@@ -512,6 +460,8 @@ public static partial class Scenes
         gtt.pedestrianFemale1 = Node("PedestrianFemale1", t, false);
         gtt.pedestrianFemale2 = Node("PedestrianFemale2", t, false);
         gtt.activityDepositCash = Node("DepositCash", t, false);
+        Robbers(gtt.activityDepositCash.transform);
+        TaskDestinations(gtt);
         Shop("HospitalTrigger", ActivityTrigger.ActivityType.HOSPITAL, "Hospital: buy health kits", new Vector3(-10, 0, 30));
         Shop("BarberTrigger", ActivityTrigger.ActivityType.BARBER, "Barber shop: change your style", new Vector3(0, 0, 30));
         Shop("WeaponShopTrigger", ActivityTrigger.ActivityType.BUY_WEAPON, "Weapon shop: buy guns", new Vector3(10, 0, 30));

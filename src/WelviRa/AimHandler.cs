@@ -58,7 +58,7 @@ namespace WelviRa
 	
 				// Leaving foot mode hides both crosshairs. Coming back on foot goes through
 				// EnableAim, which always starts unlocked.
-				if (player.personMode != PersonMode.OnFoot) {
+				if (player.personMode != PersonMode.FreeWalk) {
 
 					DisableAim();
 				}
@@ -71,7 +71,7 @@ namespace WelviRa
 				}
 			}
 			else {
-				if (player.personMode == PersonMode.OnFoot) {
+				if (player.personMode == PersonMode.FreeWalk) {
 
 					EnableAim();
 				}

@@ -4,10 +4,8 @@ namespace WelviRa
 	{
 		Idle,
 		FreeWalk,
-		OnFoot,
 		WalkTowardsCar,
 		Drive,
-		Busy,
-		Host
+		Busy
 	}
 }

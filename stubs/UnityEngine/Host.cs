@@ -45,5 +45,6 @@ namespace UnityEngine
 
         public static void SetAxis(string name, float value) { Input.axes[name] = value; }
         public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
+        public static void SetAcceleration(Vector3 tilt) { Input.acceleration = tilt; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: rigidbodies and colliders hold their values; there is no world geometry.
-// Raycast and OverlapSphere test only the colliders the host placed, each taken as a sphere around its object.
+// Raycast and OverlapSphere test only the colliders the host placed, each taken as a sphere around its centre.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -27,12 +27,14 @@ namespace UnityEngine
         public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
 
         internal virtual float Radius { get { return 0.5f; } }
+        internal virtual Vector3 Centre { get { return transform.position; } }
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 center, size = Vector3.one;
         internal override float Radius { get { return size.magnitude / 2; } }
+        internal override Vector3 Centre { get { return transform.TransformPoint(center); } }
     }
 
     public class CapsuleCollider : Collider
@@ -40,6 +42,7 @@ namespace UnityEngine
         public Vector3 center;
         public float radius = 0.5f, height = 2f;
         internal override float Radius { get { return Mathf.Max(radius, height / 2); } }
+        internal override Vector3 Centre { get { return transform.TransformPoint(center); } }
     }
 
     public class SphereCollider : Collider
@@ -89,7 +92,7 @@ namespace UnityEngine
             float best = float.MaxValue;
             foreach (Collider c in Colliders(layerMask))
             {
-                Vector3 to = c.transform.position - ray.origin;
+                Vector3 to = c.Centre - ray.origin;
                 float along = Vector3.Dot(to, ray.direction);
                 float miss = (to - ray.direction * along).magnitude;
                 if (along < 0 || miss > c.Radius) continue;
@@ -114,7 +117,7 @@ namespace UnityEngine
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
-            return Colliders(layerMask).Where(c => Vector3.Distance(c.transform.position, position) <= radius + c.Radius).ToArray();
+            return Colliders(layerMask).Where(c => Vector3.Distance(c.Centre, position) <= radius + c.Radius).ToArray();
         }
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static MenuPlay;
 
 public class ProgressTests : GameTest
 {
@@ -22,5 +23,27 @@ public class ProgressTests : GameTest
         Assert.True(UserPrefs.modesUnlockArray[2]);
         Assert.True(UserPrefs.IsMissionCleared(2));
         Assert.Equal(1, UserPrefs.ClearedMissions);
+    }
+
+    [Fact]
+    public void CashAndUnlocksOfOneRunAreReadByTheNext()
+    {
+        Launch();
+        Find<MainMenuEventListner>().Play();
+        Level(2).OnClick();
+        AdsManager.Instance.LoadRewardedVideo();
+        Find<UnlockModesEventListner>().OnClickWatchVideo();
+        Level(1).OnClick();
+        AdsManager.Instance.LoadRewardedVideo();
+        Find<VehicleMenuManager>().FreeCoins();
+        Assert.Equal(1600, Cash);
+
+        Host.Reset(); // the next run: a new world, the prefs and the data file read back from the folder
+        UserPrefs.unlockLevelsArrays[0] = 1;
+        Launch();
+        Assert.Equal("1600", Find<MainMenuEventListner>().coinsLabel.text);
+        Find<MainMenuEventListner>().Play();
+        Host.Step();
+        Assert.False(Level(2).lockedSprite.activeSelf);
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Standard Assets' ThirdPersonCharacter as the game modified it: Move steps the transform by move * moveSpeed a second and holds the last input; nothing is animated.
+// Stand-in for Standard Assets' ThirdPersonCharacter as the game modified it: Move turns the character toward the move and steps
+// it forward by the move's forward part (moveSpeed a second), holding the last input; nothing is animated.
 using UnityEngine;
 
 namespace UnityStandardAssets.Characters.ThirdPerson
@@ -26,7 +27,10 @@ namespace UnityStandardAssets.Characters.ThirdPerson
             this.move = move;
             this.crouch = crouch;
             this.jump = jump;
-            transform.position += move * moveSpeed * Time.deltaTime;
+            Vector3 local = transform.InverseTransformDirection(move);
+            float turn = (float)System.Math.Atan2(local.x, local.z) * Mathf.Rad2Deg;
+            transform.Rotate(0, turn * Mathf.Min(1f, 10f * Time.deltaTime), 0);
+            transform.position += transform.forward * local.z * moveSpeed * Time.deltaTime;
         }
     }
 }
