@@ -32,10 +32,9 @@ public class RedirectToOffice : MonoBehaviour {
 		
 		Camera mainCamera = Camera.main;
 		
-		// Freezing the vehicle the player sits in (on foot he has none) stops it rolling during the cutscene.
-		if (ManagerOperations.instance.player.transform.parent != null) {
-			ManagerOperations.instance.player.transform.parent.GetComponent<Rigidbody>().isKinematic = true;
-		}
+		// Assumes the player sits in a vehicle, so the parent has a Rigidbody; freezing it stops
+		// the car from rolling during the cutscene.
+		ManagerOperations.instance.player.transform.parent.GetComponent<Rigidbody>().isKinematic = true;
 
 		FadeInFadeOut.instance.FadeOut();
 		Constants.userCanControl = false;

@@ -395,6 +395,7 @@ public static partial class Scenes
     static GameObject Pedestrian(string name, Transform parent, bool lady)
     {
         GameObject go = Node(name, parent, true, "Pedistrian");
+        go.layer = LayerMask.NameToLayer("Enemy");
         go.AddComponent<Rigidbody>();
         var body = go.AddComponent<CapsuleCollider>();
         body.center = new Vector3(0, 0.9f, 0);

@@ -66,7 +66,11 @@ public static partial class Scenes
 
         // Where police cars set off from (PoliceStation takes the farthest ones around the player).
         foreach (Vector3 at in new[] { new Vector3(120, 0, 0), new Vector3(0, 0, -120) })
-            Node("PoliceSignal", null).AddComponent<SphereCollider>().transform.position = at;
+        {
+            GameObject signal = Node("PoliceSignal", null);
+            signal.layer = LayerMask.NameToLayer("MapSignals");
+            signal.AddComponent<SphereCollider>().transform.position = at;
+        }
 
         GameObject path = Node("PedestrianPath");
         var points = path.AddComponent<SWS.PathManager>();

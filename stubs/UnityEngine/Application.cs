@@ -31,8 +31,6 @@ namespace UnityEngine
             }
         }
 
-        public static string loadedLevelName { get { return World.sceneName; } }
-
         // The build index: scenes are numbered in the order the host registered them.
         public static int loadedLevel { get { return World.builders.Keys.ToList().IndexOf(World.sceneName); } }
 

@@ -44,7 +44,6 @@ namespace UnityEngine
         public void SendMessage(string methodName) { attachedTo.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { attachedTo.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { attachedTo.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { attachedTo.BroadcastMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -62,7 +61,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
+        internal bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

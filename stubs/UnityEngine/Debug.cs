@@ -12,7 +12,7 @@ namespace UnityEngine
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 
-        public static void LogException(Exception exception)
+        internal static void LogException(Exception exception)
         {
             exceptions.Add(exception);
             Console.WriteLine("Exception: " + exception);

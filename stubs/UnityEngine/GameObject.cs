@@ -183,12 +183,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            if (!activeInHierarchy) return;
-            foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>()) World.Call(b, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))

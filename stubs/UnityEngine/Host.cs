@@ -30,7 +30,7 @@ namespace UnityEngine
             World.Build(build);
         }
 
-        // Destroys every object, clears time, input and scene builders, and reloads the prefs from their folder.
+        // Destroys every object, clears time, the tilt and scene builders, and reloads the prefs from their folder.
         public static void Reset()
         {
             World.Reset();
@@ -43,8 +43,6 @@ namespace UnityEngine
 
         public static List<Exception> Exceptions { get { return Debug.exceptions; } }
 
-        public static void SetAxis(string name, float value) { Input.axes[name] = value; }
-        public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
         public static void SetAcceleration(Vector3 tilt) { Input.acceleration = tilt; }
     }
 }

@@ -102,7 +102,7 @@ namespace UnityEngine
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        internal static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             axis = axis.normalized;
             double half = angle * Mathf.Deg2Rad / 2;
@@ -188,7 +188,7 @@ namespace UnityEngine
             return m < 1e-6f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
 
-        public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+        internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
@@ -234,7 +234,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI / 180f;
+        internal const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }
@@ -264,7 +264,7 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
-        public static Color white { get { return new Color(1, 1, 1, 1); } }
+        internal static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
         public static Color magenta { get { return new Color(1, 0, 1, 1); } }
         public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
@@ -307,6 +307,21 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-        public static int GetMask(params string[] layerNames) { return ~0; }
+        // The project's layer names: the engine's built-in ones, then each new name takes the next user layer.
+        static readonly System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>
+            { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+
+        public static int NameToLayer(string layerName)
+        {
+            if (!names.Contains(layerName)) names.Add(layerName);
+            return names.IndexOf(layerName);
+        }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (string name in layerNames) mask |= 1 << NameToLayer(name);
+            return mask;
+        }
     }
 }

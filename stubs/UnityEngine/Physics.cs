@@ -40,14 +40,15 @@ namespace UnityEngine
     public class CapsuleCollider : Collider
     {
         public Vector3 center;
-        public float radius = 0.5f, height = 2f;
+        public float height = 2f;
+        [SerializeField] float radius = 0.5f;
         internal override float Radius { get { return Mathf.Max(radius, height / 2); } }
         internal override Vector3 Centre { get { return transform.TransformPoint(center); } }
     }
 
     public class SphereCollider : Collider
     {
-        public float radius = 0.5f;
+        [SerializeField] float radius = 0.5f;
         internal override float Radius { get { return radius; } }
     }
 

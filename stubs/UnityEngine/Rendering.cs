@@ -6,8 +6,9 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, orthographicSize = 5f;
-        public int pixelWidth { get { return 1280; } }
+        public float orthographicSize = 5f;
+        internal float fieldOfView = 60f;
+        internal int pixelWidth { get { return 1280; } }
         public int pixelHeight { get { return 720; } }
 
         // The camera tagged MainCamera, as in the engine.

@@ -10,8 +10,7 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get { return step * scale; } }
         public static float fixedDeltaTime { get; set; } = step;
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
+                public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
 
         public static float timeScale
@@ -26,13 +25,13 @@ namespace UnityEngine
             scaled += (double)step * scale;
             unscaled += step;
             time = (float)scaled;
-            unscaledTime = realtimeSinceStartup = (float)unscaled;
+            realtimeSinceStartup = (float)unscaled;
         }
 
         internal static void Reset()
         {
             scaled = unscaled = 0;
-            time = unscaledTime = realtimeSinceStartup = 0;
+            time = realtimeSinceStartup = 0;
             frameCount = 0;
             scale = 1f;
             fixedDeltaTime = step;

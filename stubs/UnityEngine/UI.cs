@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: the UI components (UnityEngine.UI), the event system (UnityEngine.EventSystems)
 // and UnityEvent (UnityEngine.Events). They hold what the scripts set; nothing is drawn.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -48,10 +47,7 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Selectable : MonoBehaviour
-    {
-        public bool interactable = true;
-    }
+    public class Selectable : MonoBehaviour { }
 
     public class Button : Selectable { }
 
@@ -91,19 +87,10 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.Events
 {
+    // The listeners a scene wires in the editor are not here: invoking calls none.
     [System.Serializable]
     public class UnityEvent
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in listeners.ToArray()) call();
-        }
+        public void Invoke() { }
     }
-
-    public delegate void UnityAction();
 }

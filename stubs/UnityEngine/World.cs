@@ -260,7 +260,6 @@ namespace UnityEngine
                     doomed.Remove(d);
                     DestroyNow(d.Key);
                 }
-            Input.EndFrame();
             if (sceneToLoad != null) LoadNow();
         }
 

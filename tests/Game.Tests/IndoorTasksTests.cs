@@ -228,7 +228,7 @@ public class IndoorTasksTests : GameTest
     }
 
     [Fact]
-    public void ClientFetchedOnFootIsHandedToTheBoss()
+    public void ClientFetchedByCarIsHandedToTheBoss()
     {
         UserPrefs.isEmployed = true;
         UserPrefs.OfficeRoundRobin = 1;
@@ -245,6 +245,10 @@ public class IndoorTasksTests : GameTest
 
         GTTSceneManager.instance.ChangeScene(SceneName.main); // out through the office's door
         Host.Run(3);
+        var ops = ManagerOperations.instance;
+        ops.player.SendMessage("OnTriggerEnter", GameObject.Find("PlayerCar").transform.Find("DriverDoor").GetComponent<Collider>());
+        ops.HUD.ToggleSitButton();
+        Host.Run(2);
         GameObject home = GameObject.Find("ClientApartmentTrigger");
         Assert.Same(home.transform, MapSignalManager.instance.target);
         Walk(home);

@@ -19,7 +19,7 @@ namespace CnControls
     public class VirtualButton
     {
         public readonly string Name;
-        public bool IsPressed { get; private set; }
+        internal bool IsPressed { get; private set; }
         internal int pressedFrame = -1;
 
         public VirtualButton(string name)

@@ -7,7 +7,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
     public class ThirdPersonCharacter : MonoBehaviour
     {
         public float moveSpeed = 5f;
-        public float groundCheckDistance = 0.1f;
+        internal float groundCheckDistance = 0.1f;
         public Vector3 move;
         public bool crouch;
         public bool jump;
