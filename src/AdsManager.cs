@@ -136,6 +136,8 @@ public class AdsManager : SingeltonBase<AdsManager>
         if (mgr.IsRewardedAdReady())
         {
             mgr.ShowRewardedVideo(this.RewardUser);
+            // The next rewarded video is requested 1 s after one is shown.
+            Invoke("LoadRewardedVideo", 1.0f);
         }
         else
         {
@@ -233,6 +235,7 @@ public class AdsManager : SingeltonBase<AdsManager>
     {
         // This waits one frame, then loads the category cross-promotion 3 s after the overall one.
         yield return null;
+        LoadRewardedVideo();
         mgr.LoadCrossPromotion(AdTypes.CPOverAll, AdSizes.Large);
         yield return new WaitForSeconds(3.0f);
         mgr.LoadCrossPromotion(AdTypes.CPCategory, AdSizes.Large);

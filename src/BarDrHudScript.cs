@@ -830,9 +830,12 @@ public class BarDrHudScript : MonoBehaviour
 			DoJobTrigger.SetActive(true);
 			IsTriggered=false;
 
-			Constants.showLevelCompleteOnSceneChange=false;
-			Constants.msgLevelComplete="Activity Completed.";
-			Constants.rewardLevelComplete=1200;
+			if(Constants.isTaskAssigned)
+			{
+				Constants.showLevelCompleteOnSceneChange=false;
+				Constants.msgLevelComplete="Activity Completed.";
+				Constants.rewardLevelComplete=1200;
+			}
 
 			RePositionPlayer();
 			CurrentDialogue=0;

@@ -289,7 +289,7 @@ public class GameManager : SingeltonBase<GameManager> {
             if (currentGameState != GameState.CPCategory)
             {
                 CPFallBack = false;
-                if (!UserPrefs.isAmazonBuild && !SingeltonBase<AdsManager>.Instance.isIntLoaded() && !CPShown)
+                if (!SingeltonBase<AdsManager>.Instance.isIntLoaded() && !CPShown)
                 {
                 
                     beforeCPState = gameState;
@@ -565,7 +565,6 @@ public class GameManager : SingeltonBase<GameManager> {
                 switch (SingeltonBase<GameManager>.Instance.GetCurrentGameState())
                 {
                     case GameState.FREECOINS:
-                        SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
                         SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(Constants.rewardedCashAmount);
                         SingeltonBase<PlayerDataController>.Instance.Save();
                         break;
@@ -615,8 +614,8 @@ public class GameManager : SingeltonBase<GameManager> {
 
 
 
-        // This runs for every status, including LOADED, DISPLAYED and SKIPPED. It also runs after
-        // a reward case has already changed state.
+        // This runs for every status, including LOADED, DISPLAYED and SKIPPED: the game goes back to
+        // the state it was in before the video.
         if (GetCurrentGameState() != GameState.GAMEPLAY)
         {
             SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());

@@ -45,8 +45,6 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
 
 		levelCompleteCash.text=Constants.rewardedCashAmount.ToString();
 
-
-        SingeltonBase<GameManager>.Instance.AddCoins(Constants.rewardedCashAmount);
 		if(UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode-1] == UserPrefs.currentLevel && UserPrefs.currentLevel != 12) {
 			UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode-1]++;
 		}

@@ -204,7 +204,7 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
 
     public void ChangeRes()
     {
-
+        QualitySettings.SetQualityLevel(5 - 2 * UserPrefs.resolution); // 5 high (as GameManager.SetQuality), 3 med, 1 low
     }
 
     void initializeControls()

@@ -202,6 +202,7 @@ public class BarsAndStuntsTests : GameTest
         Assert.True(hud.Player.activeSelf && !hud.PlayerDoingJob.activeSelf && !hud.Customer2.activeSelf);
         Assert.Equal(hud.PlayerSpawnPosition.transform.position, hud.Player.transform.position);
         Assert.False(hud.gameObject.activeSelf);
+        Assert.Equal(0, Constants.rewardLevelComplete); // no task ran: nothing for the next one to take
         Assert.Empty(Host.Exceptions);
     }
 

@@ -101,6 +101,8 @@ public class MenuTests : GameTest
         settings.SwitchToSecondaryControls();
         settings.ToggleSound();
         settings.ToggleMusic();
+        settings.ChangeRestoLow();
+        Assert.Equal(1, typeof(QualitySettings).GetField("level", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
         Assert.Equal("sound-off music-off steer-on touch-off", Sprites(settings.SoundBtn, settings.MusicBtn, settings.steerControl, settings.touchControl));
         Assert.True(settings.secondaryControls.activeSelf && !settings.primaryControls.activeSelf);
         Assert.True(effects.mute && music.mute);
@@ -259,6 +261,7 @@ public class MenuTests : GameTest
         Assert.Equal("600", panel.totalCash.text);
         Assert.Equal(1600, Cash);
         Assert.Equal(1600, UserPrefs.totalCoins);
+        Assert.Equal(2, UserPrefs.unlockLevelsArrays[0]);
 
         panel.OnContinue();
         Host.Run(5);
@@ -294,26 +297,25 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void LevelCompletePanelOfTheLevelListUnlocksTheNextLevelAndRetries()
+    public void LevelCompleteOpensTheNextLevelForTheNextRunAndRetriesTheLevel()
     {
-        Launch();
-        UserPrefs.currentLevel = 1;
-        var panel = Make("LevelCompleteMenu", go =>
-        {
-            var p = go.AddComponent<LevelCompleteMenuLocalize>();
-            p.levelCompleteCash = Add<UnityEngine.UI.Text>(go);
-            p.panel1 = new GameObject("Panel1");
-            p.panel2 = new GameObject("Panel2");
-        }).GetComponent<LevelCompleteMenuLocalize>();
-        Host.Step();
-        Assert.Equal(1600, Cash);
-        Assert.Equal(2, UserPrefs.unlockLevelsArrays[0]);
-
-        panel.bttnRetry();
+        UserPrefs.currentLevelForRateUs = 1;
+        ToCity();
+        Complete();
+        Find<LevelCompleteMenuLocalize>().bttnRetry();
         Host.Run(1.5f);
-        Assert.Equal(1, UserPrefs.currentLevel);
         Assert.NotNull(Popup("Loading"));
+        Host.Run(3);
+        Assert.Equal(State.GAMEPLAY, Now);
+        Assert.Equal(1, UserPrefs.currentLevel);
+        Assert.Equal(1600, Cash);
         Assert.Empty(Host.Exceptions);
+
+        Host.Reset(); // the next run
+        Launch();
+        Find<MainMenuEventListner>().Play();
+        Host.Step();
+        Assert.False(Level(2).lockedSprite.activeSelf);
     }
 
     [Fact]

@@ -64,9 +64,18 @@ public class StoreAndAdsTests : GameTest
     public void RewardedVideosPayUnlockOrSayNoneIsReady()
     {
         Launch();
+        Host.Step();
         var main = Find<MainMenuEventListner>();
         main.InvincibleModeClicked();
-        Find<UnlockModesEventListner>().OnClickWatchVideo(); // none loaded yet
+        Find<UnlockModesEventListner>().OnClickWatchVideo(); // loaded once the ad service was ready
+        Host.Step();
+        Assert.True(UserPrefs.modesUnlockArray[3]);
+        Assert.Equal(State.MAINMENU, Now);
+        main.InvincibleModeClicked();
+        Assert.Equal(UserPrefs.GAME_MODE.INVINCIBLE, UserPrefs.GameMode);
+
+        main.FunModeClicked();
+        Find<UnlockModesEventListner>().OnClickWatchVideo(); // the next one is asked for 1 s after a video
         Host.Step();
         Assert.NotNull(Popup("NoVideoAvailable"));
         Assert.Null(Popup("UnlockModes"));
@@ -74,20 +83,13 @@ public class StoreAndAdsTests : GameTest
         Host.Run(2.5f);
         Assert.Null(Popup("NoVideoAvailable"));
 
-        main.InvincibleModeClicked(); // a video has loaded since
-        Find<UnlockModesEventListner>().OnClickWatchVideo();
-        Host.Step();
-        Assert.True(UserPrefs.modesUnlockArray[3]);
-        Assert.Equal(State.MAINMENU, Now);
-        main.InvincibleModeClicked();
-        Assert.Equal(UserPrefs.GAME_MODE.INVINCIBLE, UserPrefs.GameMode);
-
         Level(1).OnClick();
         Host.Step();
-        AdsManager.Instance.LoadRewardedVideo();
+        State before = Now;
         Find<VehicleMenuManager>().FreeCoins();
         Host.Step();
         Assert.Equal(1000 + Constants.rewardedCashAmount, Cash);
+        Assert.Equal(before, Now);
         Assert.Empty(Host.Exceptions);
     }
 
@@ -144,7 +146,7 @@ public class StoreAndAdsTests : GameTest
     }
 
     [Fact]
-    public void AnAmazonBuildLoadsShowsAndPromotesNothing()
+    public void AnAmazonBuildLoadsAndShowsNoAds()
     {
         UserPrefs.isAmazonBuild = true;
         Launch();
@@ -153,11 +155,6 @@ public class StoreAndAdsTests : GameTest
         Host.Run(4);
         Assert.False(TapdaqManager.Instance.IsInterstitialAdLoaded);
         Assert.False(Find<TapdaqListener>().OverCploadedLarge);
-
-        GameManager.Instance.ChangeState(Sound.LEVELFAILSOUND, State.CRASHED);
-        Host.Step();
-        Assert.Equal(State.CRASHED, Now);
-        Assert.NotNull(Popup("LevelCrash"));
     }
 
     [Fact]
