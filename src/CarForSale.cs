@@ -1,10 +1,12 @@
 using UnityEngine;
 using WelviRa;
 
-// Roadside car for sale: a player on foot gets the buy popup; once paid, the player gets in.
+// Roadside car for sale: a player on foot gets the buy popup; once paid, the player gets in, and its door, shut until
+// then, opens to him.
 public class CarForSale : MonoBehaviour
 {
     public VehicleStats carStats;
+    public GameObject driverDoor;
 
     void OnTriggerEnter(Collider other)
     {
@@ -20,6 +22,7 @@ public class CarForSale : MonoBehaviour
         PersonController player = ManagerOperations.instance.player;
         player.EnteringDoorTrigger(GetComponentInParent<CarController>());
         player.SitButtonPressed();
+        if (driverDoor) driverDoor.SetActive(true);
         Destroy(this);
     }
 }

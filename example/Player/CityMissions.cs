@@ -36,7 +36,7 @@ public static partial class Scenes
         // 3: kill the three gangsters within the time limit; they wait at their hideout until the player comes.
         MissionEntity kill = Mission(missions, cuts, 3, "Wipe out the gang at their hideout before time runs out.", 2, 1);
         MissionTask gang = kill.StartTask = Task(kill, Task_Type.KILL_GANGSTER, "Kill the three gangsters!", "The gang is finished!");
-        gang.gameObject.AddComponent<TaskTimer>().Task_Time_Duration = new TimeDuration { Seconds = 30 };
+        gang.gameObject.AddComponent<TaskTimer>().Task_Time_Duration = new TimeDuration { Minutes = 2 };
         GameObject[] gangsters = Enumerable.Range(1, 3).Select(i =>
         {
             GameObject g = Cop(kill.MissionPropsAndCharacters.transform);
@@ -44,6 +44,7 @@ public static partial class Scenes
             g.tag = Constants.tagGangster;
             g.GetComponent<CharacterHealthManager>().healthType = HealthType.Enemy;
             g.GetComponent<CharacterAIControl>().AlertInStart = false;
+            g.GetComponent<CharacterAIControl>().charBehavior = CharacterBehavior.shootAttack;
             g.SetActive(true);
             return g;
         }).ToArray();

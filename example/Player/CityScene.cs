@@ -271,10 +271,12 @@ public static partial class Scenes
         hud.startTalkBtn = Node("StartTalk", p, false);
         hud.MissionStartButton = Node("MissionStart", p, false);
         hud.GraffittiButton = Node("Graffiti", p, false);
+        hud.GraffittiButton.AddComponent<SimpleButton>().ButtonName = "Spray";
         hud.SitButtonRoot = Node("Sit", p);
         hud.timerLabel = Ui<Text>("Timer", p);
         var walkRun = Ui<HUD_WalkRunToggle>("WalkRun", p);
         walkRun.isRunToggle = walkRun.gameObject.AddComponent<Toggle>();
+        walkRun.isRunToggle.onValueChanged.AddListener(on => walkRun.UpdateToggle());
         walkRun.walk = Ui<Image>("Walk", walkRun.transform);
         GameObject carControls = Node("CarControls", p, false);
         hud.switchableObjects = new[] { carControls };

@@ -32,10 +32,13 @@ public static partial class Scenes
         // Bought at its roadside sign; its door opens only to its owner.
         GameObject forSale = Car("CarForSale", null, -1, false, true);
         forSale.transform.position = new Vector3(-10, 0, -10);
-        forSale.transform.Find("DriverDoor").gameObject.SetActive(false);
+        GameObject door = forSale.transform.Find("DriverDoor").gameObject;
+        door.SetActive(false);
         GameObject sign = Node("SaleSign", forSale.transform);
         sign.AddComponent<BoxCollider>().isTrigger = true;
-        sign.AddComponent<CarForSale>().carStats = new VehicleStats { name = "Roadster", price = 3000, topspeed = 90, accel = 50, control = 30 };
+        var seller = sign.AddComponent<CarForSale>();
+        seller.carStats = new VehicleStats { name = "Roadster", price = 3000, topspeed = 90, accel = 50, control = 30 };
+        seller.driverDoor = door;
 
         // Rockets blast whatever is near; traffic cars take shots and blasts.
         ops.RocketsPool.ObjectToPool.GetComponent<RocketBehavior>().EffectingObjects = ~0;

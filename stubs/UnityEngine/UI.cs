@@ -58,7 +58,21 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public bool isOn;
+        bool on;
+
+        // What the scene wires to the toggle: a new value, set by a tap or a script, calls it.
+        public Events.UnityEvent<bool> onValueChanged = new Events.UnityEvent<bool>();
+
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on == value) return;
+                on = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 }
 
@@ -92,5 +106,17 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         public void Invoke() { }
+    }
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    // An event the scene builder wires in code, as the editor would.
+    public class UnityEvent<T0>
+    {
+        UnityAction<T0> listeners;
+
+        public void AddListener(UnityAction<T0> call) { listeners += call; }
+
+        public void Invoke(T0 arg0) { if (listeners != null) listeners(arg0); }
     }
 }

@@ -392,6 +392,7 @@ public class CityTests : GameTest
         Assert.Equal(500, Data.GetPlayerCash());
         Assert.Null(UnityEngine.Object.FindObjectOfType<BuyVehicle>());
         Assert.Null(car.GetComponentInChildren<CarForSale>());
+        Assert.True(car.transform.Find("DriverDoor").gameObject.activeSelf); // it opens to its owner now
         Assert.Equal(PersonMode.Drive, ops.player.personMode);
         Assert.Equal(car.transform, ops.player.transform.parent);
         Assert.Empty(Host.Exceptions);

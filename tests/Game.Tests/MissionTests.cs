@@ -208,11 +208,11 @@ public class MissionTests : GameTest
         SkipCutScene();
         Host.Run(1);
         Assert.True(Hud.TimePanel.activeSelf);
-        Assert.Equal("00:29", Hud.TimeString.text);
+        Assert.Equal("01:59", Hud.TimeString.text);
         if (dies) ManagerOperations.instance.player.GetComponent<CharacterHealthManager>().ApplyDamage(1000, DamageType.Weapon);
         else
         {
-            Host.Run(29);
+            Host.Run(119);
             Assert.Equal("00:00", Hud.TimeString.text);
             Host.Run(1);
             Assert.Equal("Mission failed!", Hud.MessageText.text);

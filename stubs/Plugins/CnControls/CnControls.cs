@@ -54,6 +54,16 @@ namespace CnControls
             buttons.Add(button);
         }
 
+        internal static void UnregisterVirtualAxis(VirtualAxis axis)
+        {
+            axes.Remove(axis);
+        }
+
+        internal static void UnregisterVirtualButton(VirtualButton button)
+        {
+            buttons.Remove(button);
+        }
+
         // The first non-zero value among the axes of that name.
         public static float GetAxis(string name)
         {
@@ -77,8 +87,48 @@ namespace CnControls
         }
     }
 
+    // The on-screen stick: its two axes count while it is enabled; the host holds it at a value.
     public class SimpleJoystick : MonoBehaviour
     {
+        public string HorizontalAxisName = "Horizontal";
+        public string VerticalAxisName = "Vertical";
+        public VirtualAxis HorizontalAxis { get; private set; }
+        public VirtualAxis VerticalAxis { get; private set; }
+
+        void OnEnable()
+        {
+            HorizontalAxis = HorizontalAxis ?? new VirtualAxis(HorizontalAxisName);
+            VerticalAxis = VerticalAxis ?? new VirtualAxis(VerticalAxisName);
+            CnInputManager.RegisterVirtualAxis(HorizontalAxis);
+            CnInputManager.RegisterVirtualAxis(VerticalAxis);
+        }
+
+        // Hidden, the stick is let go.
+        void OnDisable()
+        {
+            HorizontalAxis.Value = VerticalAxis.Value = 0;
+            CnInputManager.UnregisterVirtualAxis(HorizontalAxis);
+            CnInputManager.UnregisterVirtualAxis(VerticalAxis);
+        }
+    }
+
+    // An on-screen button: its VirtualButton, named ButtonName, counts while it is enabled; the host holds it.
+    public class SimpleButton : MonoBehaviour
+    {
+        public string ButtonName = "Jump";
+        public VirtualButton Button { get; private set; }
+
+        void OnEnable()
+        {
+            Button = Button ?? new VirtualButton(ButtonName);
+            CnInputManager.RegisterVirtualButton(Button);
+        }
+
+        void OnDisable()
+        {
+            Button.Release();
+            CnInputManager.UnregisterVirtualButton(Button);
+        }
     }
 
     public class Touchpad : MonoBehaviour

@@ -1,5 +1,5 @@
-// Stand-in for Standard Assets' ThirdPersonCharacter as the game modified it: Move turns the character toward the move and steps
-// it forward by the move's forward part (moveSpeed a second), holding the last input; nothing is animated.
+// Stand-in for Standard Assets' ThirdPersonCharacter as the game modified it: Move turns the character toward the move, as the
+// kit does, and steps it forward by the move's forward part (moveSpeed a second), holding the last input; nothing is animated.
 using UnityEngine;
 
 namespace UnityStandardAssets.Characters.ThirdPerson
@@ -28,8 +28,9 @@ namespace UnityStandardAssets.Characters.ThirdPerson
             this.crouch = crouch;
             this.jump = jump;
             Vector3 local = transform.InverseTransformDirection(move);
-            float turn = (float)System.Math.Atan2(local.x, local.z) * Mathf.Rad2Deg;
-            transform.Rotate(0, turn * Mathf.Min(1f, 10f * Time.deltaTime), 0);
+            // The turn (radians) times a turn speed from 180 degrees a second standing to 360 moving.
+            float turn = (float)System.Math.Atan2(local.x, local.z);
+            transform.Rotate(0, turn * Mathf.Lerp(180f, 360f, local.z) * Time.deltaTime, 0);
             transform.position += transform.forward * local.z * moveSpeed * Time.deltaTime;
         }
     }
