@@ -64,7 +64,9 @@ public static class Program
                 stick.VerticalAxis.Value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
                 break;
             case "hold": Button(words[1]).Press(); break;
-            case "release": Button(words[1]).Release(); break;
+            case "release": // a button that the game has hidden meanwhile was let go then
+                foreach (SimpleButton b in UnityEngine.Object.FindObjectsOfType<SimpleButton>().Where(b => b.ButtonName == words[1])) b.Button.Release();
+                break;
             case "tap":
                 UnityEngine.UI.Toggle toggle = Named(words[1], typeof(UnityEngine.UI.Toggle)).GetComponent<UnityEngine.UI.Toggle>();
                 toggle.isOn = !toggle.isOn;
