@@ -50,7 +50,9 @@ public static partial class Scenes
         var chase = policeCar.GetComponent<CarChaseBehaviour>();
         chase.IsPoliceCar = true;
         chase.CurrentCarState = CarStates.CHASING; // sent out, it sets off after the player
-        chase.DistanceToStop = 8;
+        // It stops (and its cops get out) within reach of PoliceBustingBehavior, which busts a player sitting still in a
+        // car within 5 m of it; from 8 m off, a player waiting in his car was never busted.
+        chase.DistanceToStop = 4.5f;
         chase.LeftDoor = Node("LeftDoorTween", policeCar.transform).AddComponent<TweenRotation>();
         chase.RightDoor = Node("RightDoorTween", policeCar.transform).AddComponent<TweenRotation>();
         chase.Driver = Node("PoliceDriver", policeCar.transform);
