@@ -63,7 +63,11 @@ public static class Program
                 stick.HorizontalAxis.Value = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
                 stick.VerticalAxis.Value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
                 break;
-            case "hold": Button(words[1]).Press(); break;
+            case "hold":
+                SimpleButton button = UnityEngine.Object.FindObjectsOfType<SimpleButton>().FirstOrDefault(b => b.ButtonName == words[1]);
+                if (button == null) throw new ArgumentException("no active button " + words[1]);
+                button.Button.Press();
+                break;
             case "release": // a button that the game has hidden meanwhile was let go then
                 foreach (SimpleButton b in UnityEngine.Object.FindObjectsOfType<SimpleButton>().Where(b => b.ButtonName == words[1])) b.Button.Release();
                 break;
@@ -118,13 +122,6 @@ public static class Program
             t = t.parent;
         }
         return true;
-    }
-
-    static VirtualButton Button(string name)
-    {
-        SimpleButton button = UnityEngine.Object.FindObjectsOfType<SimpleButton>().FirstOrDefault(b => b.ButtonName == name);
-        if (button == null) throw new ArgumentException("no active button " + name);
-        return button.Button;
     }
 
     // As a finger does: the drag begins on the piece, moves it over the slot, where the engine reports the 2D trigger,

@@ -141,7 +141,6 @@ public class MenuTests : GameTest
         Level(3).OnClick(); // the next locked level: a video unlocks it
         Host.Step();
         Assert.Equal(State.LOCKEDLEVELUNLOCK, Now);
-        AdsManager.Instance.LoadRewardedVideo();
         Find<UnlockModesEventListner>().OnClickWatchVideo();
         Host.Step();
         Assert.Equal(3, UserPrefs.unlockLevelsArrays[0]);
@@ -360,7 +359,6 @@ public class MenuTests : GameTest
         Host.Step();
         Assert.Equal(State.GAMEPLAY, Now);
         GameManager.Instance.ChangeState(State.OUTOFCOINS);
-        AdsManager.Instance.LoadRewardedVideo();
         Find<LevelOutOfCoins>().ShowRewardedVideo();
         Host.Step();
         Assert.Equal(1450, Cash);

@@ -29,12 +29,12 @@ public class ProgressTests : GameTest
     public void CashAndUnlocksOfOneRunAreReadByTheNext()
     {
         Launch();
+        Host.Step(); // the ad service has loaded a video
         Find<MainMenuEventListner>().Play();
         Level(2).OnClick();
-        AdsManager.Instance.LoadRewardedVideo();
         Find<UnlockModesEventListner>().OnClickWatchVideo();
+        Host.Run(1); // and the next
         Level(1).OnClick();
-        AdsManager.Instance.LoadRewardedVideo();
         Find<VehicleMenuManager>().FreeCoins();
         Assert.Equal(1600, Cash);
 

@@ -103,7 +103,6 @@ public class StoreAndAdsTests : GameTest
         Assert.Equal(State.CRASHED, Now);
         Assert.False(ops.levelPlaying || ops.Map.activeSelf);
 
-        AdsManager.Instance.LoadRewardedVideo();
         Find<LevelCrashMenuLocalize>().btnRevive();
         Host.Run(1.5f);
         Assert.Equal(State.GAMEPLAY, Now);

@@ -90,15 +90,13 @@ namespace CnControls
     // The on-screen stick: its two axes count while it is enabled; the host holds it at a value.
     public class SimpleJoystick : MonoBehaviour
     {
-        public string HorizontalAxisName = "Horizontal";
-        public string VerticalAxisName = "Vertical";
         public VirtualAxis HorizontalAxis { get; private set; }
         public VirtualAxis VerticalAxis { get; private set; }
 
         void OnEnable()
         {
-            HorizontalAxis = HorizontalAxis ?? new VirtualAxis(HorizontalAxisName);
-            VerticalAxis = VerticalAxis ?? new VirtualAxis(VerticalAxisName);
+            HorizontalAxis = HorizontalAxis ?? new VirtualAxis("Horizontal");
+            VerticalAxis = VerticalAxis ?? new VirtualAxis("Vertical");
             CnInputManager.RegisterVirtualAxis(HorizontalAxis);
             CnInputManager.RegisterVirtualAxis(VerticalAxis);
         }
@@ -115,7 +113,7 @@ namespace CnControls
     // An on-screen button: its VirtualButton, named ButtonName, counts while it is enabled; the host holds it.
     public class SimpleButton : MonoBehaviour
     {
-        public string ButtonName = "Jump";
+        public string ButtonName;
         public VirtualButton Button { get; private set; }
 
         void OnEnable()

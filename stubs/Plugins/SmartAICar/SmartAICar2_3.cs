@@ -7,7 +7,7 @@ public class SmartAICar2_3 : MonoBehaviour
     public Transform[] targets;
     public Behaviour navigator;
     public Rigidbody Mechanics;
-    public float speed = 15f, stoppingDistance = 3f;
+    const float speed = 15f, stoppingDistance = 3f;
 
     public void AssignTarget(Transform[] targets)
     {
