@@ -34,6 +34,7 @@ public class LevelComplete : MonoBehaviour {
         timeBonus.text = totaliBonus.ToString();
         totalCash.text = amount.ToString();
         SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(amount);
+        SingeltonBase<PlayerDataController>.Instance.Save();
 
 		
 	}

@@ -25,11 +25,12 @@ public static partial class Scenes
         walk.TutorialToShowInMissionStart = Hint(hints, TutorialType.DRAWWEAPON, Hint(hints, TutorialType.MELEE_FIGHT, null));
         Checkpoints(walk, 1, 1);
 
-        // 2: steal the red van and park it at the point, which stops the van and puts the player out.
-        MissionEntity steal = Mission(missions, cuts, 2, "Steal the red van and park it at the marked point.", 2, 1);
+        // 2: steal the red van and park it at the point, which stops the van and puts the player out; only the van's
+        // delivery (the steal task) scores, not the point itself.
+        MissionEntity steal = Mission(missions, cuts, 2, "Steal the red van and park it at the marked point.", 1, 1);
         steal.StartTask = Task(steal, Task_Type.STEAL_CAR, "Take the red van.", "Van delivered!");
         Car("RedVan", steal.MissionPropsAndCharacters.transform, -1, false, true).transform.localPosition = new Vector3(5, 0, 5);
-        MissionPoint park = Checkpoints(steal, 1)[0];
+        MissionPoint park = Checkpoints(steal, 0)[0];
         park.IsVehicleStop = park.ComeOutOfVehicle = true;
         park.gameObject.AddComponent<ParkingTask>().TargetVanName = "RedVan";
 
@@ -41,6 +42,7 @@ public static partial class Scenes
         {
             GameObject g = Cop(kill.MissionPropsAndCharacters.transform);
             g.name = "Gangster" + i;
+            g.transform.localPosition = new Vector3(3 * (i - 2), 0, 23); // at the hideout, just past its checkpoint
             g.tag = Constants.tagGangster;
             g.GetComponent<CharacterHealthManager>().healthType = HealthType.Enemy;
             g.GetComponent<CharacterAIControl>().AlertInStart = false;

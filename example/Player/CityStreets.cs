@@ -69,8 +69,9 @@ public static partial class Scenes
         lights.blueLight = Node("Blue", policeCar.transform, false);
         lights.enabled = false;
 
-        // Where police cars set off from (PoliceStation takes the farthest ones around the player).
-        foreach (Vector3 at in new[] { new Vector3(120, 0, 0), new Vector3(0, 0, -120) })
+        // Where police cars set off from (PoliceStation takes the farthest ones around the player and sets a car off
+        // 2.5 m below: the signals stand that high above the road).
+        foreach (Vector3 at in new[] { new Vector3(120, 2.5f, 0), new Vector3(0, 2.5f, -120) })
         {
             GameObject signal = Node("PoliceSignal", null);
             signal.layer = LayerMask.NameToLayer("MapSignals");

@@ -28,6 +28,7 @@ namespace WelviRa
 					ManagerOperations.instance.ExplosionPool.Instantiate(transform.position, transform.rotation);
 				}
 				
+				isAlive = false;
 				OnDeath();
 				PoliceStation.instance.AlertPoliceNew(1f, false);
 			}

@@ -71,6 +71,18 @@ public class FightAndPoliceTests : GameTest
         ops.HUD.OnClickPunch();
         Host.Run(1);
         Assert.Equal(car.maxHealth - 10, car.currHealth);
+
+        car.currHealth = 10; // the next shot wrecks it, once (a shot every 1.3 s); no one else in sight to aim at then
+        foreach (AimTarget other in AimHandler.instance.allPedestrians.FindAll(t => t != car.GetComponent<AimTarget>()))
+            other.gameObject.SetActive(false);
+        Host.Run(0.5f);
+        ops.HUD.OnClickPunch();
+        Host.Run(1.5f);
+        Assert.False(car.gameObject.activeSelf);
+        Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+        ops.HUD.OnClickPunch();
+        Host.Run(1.5f); // the first explosion is over (2 s), and the shot at the wreck makes none
+        Assert.Null(GameObject.Find("Explosion(Clone)"));
         Assert.Empty(Host.Exceptions);
     }
 
@@ -123,7 +135,7 @@ public class FightAndPoliceTests : GameTest
         Assert.Equal(ops.HUD.YellowImage, ops.HUD.Stars[0].sprite);
         Assert.Equal(ops.HUD.NormalImage, ops.HUD.Stars[1].sprite);
         GameObject policeCar = Assert.Single(police.objectsFollowing);
-        Assert.Contains(policeCar.transform.position, new[] { new Vector3(120, -2.5f, 0), new Vector3(0, -2.5f, -120) });
+        Assert.Contains(policeCar.transform.position, new[] { new Vector3(120, 0, 0), new Vector3(0, 0, -120) });
         Assert.True(policeCar.activeSelf);
 
         ops.player.transform.position = new Vector3(-200, 0, 0);

@@ -312,6 +312,7 @@ public class MenuTests : GameTest
 
         Host.Reset(); // the next run
         Launch();
+        Assert.Equal(1600, Cash);
         Find<MainMenuEventListner>().Play();
         Host.Step();
         Assert.False(Level(2).lockedSprite.activeSelf);

@@ -111,6 +111,10 @@ public class MissionTests : GameTest
     {
         City(1, 3, 4);
         StartAt("Mission2Point");
+        Enter(Checkpoint(1), Player);
+        Enter(Checkpoint(1), Player);
+        Host.Run(1);
+        Assert.Equal(0, ManagerOperations.instance.Score); // only the van counts
         PersonController player = ManagerOperations.instance.player;
         GameObject van = Mission.transform.Find("Props/RedVan").gameObject;
         player.SendMessage("OnTriggerEnter", van.transform.Find("DriverDoor").GetComponent<Collider>());
@@ -136,6 +140,7 @@ public class MissionTests : GameTest
         CharacterAIControl[] gang = Mission.transform.Find("Props").GetComponentsInChildren<CharacterAIControl>();
         Assert.Equal(3, gang.Length);
         Assert.DoesNotContain(gang, g => g.isAlerted);
+        Assert.All(gang, g => Assert.InRange(Vector3.Distance(g.transform.position, Checkpoint(1).transform.position), 0, 5));
 
         Enter(Checkpoint(1), Player);
         Assert.All(gang, g => Assert.True(g.isAlerted));
