@@ -42,7 +42,7 @@ public static partial class Scenes
         {
             GameObject g = Cop(kill.MissionPropsAndCharacters.transform);
             g.name = "Gangster" + i;
-            g.transform.localPosition = new Vector3(0, 0, 23); // at the hideout, just past its checkpoint
+            g.transform.localPosition = new Vector3(0, 0, 23); // together at the hideout, just past its checkpoint
             g.tag = Constants.tagGangster;
             g.GetComponent<CharacterHealthManager>().healthType = HealthType.Enemy;
             g.GetComponent<CharacterAIControl>().AlertInStart = false;

@@ -44,7 +44,7 @@ public class FightAndPoliceTests : GameTest
     }
 
     [Fact]
-    public void TheSwitchButtonDrawsThePistolWhoseShotsHurtTheLockedCopAndTrafficCar()
+    public void TheSwitchButtonDrawsThePistolWhoseShotsHurtTheLockedCopAndWreckTheTrafficCarOnce()
     {
         ManagerOperations ops = CityTests.City();
         ops.HUD.SwitchWeapon(true);
