@@ -10,7 +10,7 @@ public class CheckPointsManager : MonoBehaviour {
     
 	/// <summary>
 	/// Checkpoints must not be empty: an int modulo by zero length throws. Moving from 0 to 1 hides
-	/// checkpoint 0 and shows 1. With 3 checkpoints, index 2 wraps to 0.
+	/// checkpoint 0 and shows 1. With 3 checkpoints, index 2 wraps to 0 and hides checkpoint 2.
 	/// </summary>
 	public void NextCheckPoint()
     {
@@ -23,6 +23,10 @@ public class CheckPointsManager : MonoBehaviour {
         if (CurrentCheckPointIndex - 1 >= 0)
         {
             Checkpoints[CurrentCheckPointIndex - 1].SetActive(false);
+        }
+        else
+        {
+            Checkpoints[Checkpoints.Length - 1].SetActive(false);
         }
 
         if (!HasNextCheckPoint())

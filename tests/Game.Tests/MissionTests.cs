@@ -94,8 +94,10 @@ public class MissionTests : GameTest
         Assert.True(Checkpoint(2).activeSelf);
         Assert.Equal("Follow the marker on the map.", Hud.MessageText.text);
 
+        Checkpoint(2).GetComponent<MissionPoint>().EnableNextCheckPoint = true; // a round that leads back to the first
         Enter(Checkpoint(2), Player);
         Assert.Equal(2, ManagerOperations.instance.Score);
+        Assert.False(Checkpoint(2).activeSelf);
         Assert.True(Hud.CutSceneSkipButton.activeSelf);
         Host.Run(2);
         Assert.True(Hud.ContinueButton.activeSelf);
