@@ -31,11 +31,11 @@ public class TouchCamera : MonoBehaviour
                     return;
                 if (oldTouchPositions[0] == null || oldTouchPositions[1] != null)
                 {
-                    oldTouchPositions[0] = Input.GetTouch(1).position;
+                    oldTouchPositions[0] = Input.mousePosition;
                     oldTouchPositions[1] = null;
                     return;
                 }
-                var newPos = Input.GetTouch(1).position;
+                Vector2 newPos = Input.mousePosition;
                 // Pixel delta becomes world units: with orthographicSize 5 and pixelHeight 1000, a
                 // 100-pixel drag gives (100 × 5 / 1000) × 2 = 1.
                 Temp = ((oldTouchPositions[0].Value - newPos) * GetComponent<Camera>().orthographicSize / GetComponent<Camera>().pixelHeight) * 2f;
