@@ -614,9 +614,8 @@ public class GameManager : SingeltonBase<GameManager> {
 
 
 
-        // This runs for every status, including LOADED, DISPLAYED and SKIPPED: the game goes back to
-        // the state it was in before the video.
-        if (GetCurrentGameState() != GameState.GAMEPLAY)
+        // After a failed or finished video the game goes back to the state it was in before it.
+        if ((status == TapDaqRewardedAdsStatus.FAILED || status == TapDaqRewardedAdsStatus.FINISHED) && GetCurrentGameState() != GameState.GAMEPLAY)
         {
             SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
         }
