@@ -101,14 +101,14 @@ public class FadeInFadeOut : MonoBehaviour
         while (t < 1)
         {
             yield return null;
-            t += Time.deltaTime;
+            t += Time.unscaledDeltaTime;
             m_Image.color = Color.Lerp(startColor, endColor, t);
         }
 
         m_Image.color = endColor;
         m_Image.sprite = null;
 
-        if(UserPrefs.isActivity && endColor == darkBlackColor)
+        if(UserPrefs.isActivity && endColor == darkBlackColor && !IsInvoking("FadeIn"))
         {
             Time.timeScale = 0;
         }

@@ -9,6 +9,7 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float deltaTime { get { return step * scale; } }
+        public static float unscaledDeltaTime { get { return step; } }
         public static float fixedDeltaTime { get; set; } = step;
                 public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }

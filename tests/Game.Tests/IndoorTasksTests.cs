@@ -126,6 +126,27 @@ public class IndoorTasksTests : GameTest
     }
 
     [Fact]
+    public void FadesDuringAnActivityComeBackAndStartTimeAgain()
+    {
+        City();
+        FadeInFadeOut fade = FadeInFadeOut.instance;
+        UserPrefs.isActivity = true; // as a shop's panel sets it
+        fade.FadeOutFadeIn();
+        Host.Run(3);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(UserPrefs.isActivity);
+
+        UserPrefs.isActivity = true;
+        fade.FadeOut();
+        Host.Run(1.5f);
+        Assert.Equal(0, Time.timeScale);
+        fade.FadeIn();
+        Host.Run(1.5f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(0, fade.GetComponent<Image>().color.a);
+    }
+
+    [Fact]
     public void ArrivalGoesHomeWhereTheWifeGivesTheFirstTask()
     {
         UserPrefs.arrivalShown = false;
