@@ -45,10 +45,12 @@ public class LevelSelectionMenuManager : MonoBehaviour {
     public void Left()
     {
         MoveVector.x = Mathf.Clamp(MoveVector.x + 900.0f, -3400f, 0.0f);
+        dragPanel.anchoredPosition = new Vector2(MoveVector.x, dragPanel.anchoredPosition.y);
     }
 
     public void Right()
     {
         MoveVector.x = Mathf.Clamp(MoveVector.x - 900.0f, -3400f, 0.0f);
+        dragPanel.anchoredPosition = new Vector2(MoveVector.x, dragPanel.anchoredPosition.y);
     }
 }

@@ -147,6 +147,12 @@ public class MenuTests : GameTest
         Assert.Equal("unlocked 0", Shown(3));
         Assert.Null(Popup("LockedLevelUnlock"));
 
+        var pages = Page(1).GetComponent<LevelSelectionMenuManager>();
+        pages.Right();
+        pages.Right();
+        pages.Left();
+        Assert.Equal(-900, pages.dragPanel.anchoredPosition.x);
+
         Level(5).OnClick(); // further on: not yet
         Host.Step();
         Assert.NotNull(Popup("LevelNotUnlocked"));
