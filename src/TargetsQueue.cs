@@ -28,6 +28,6 @@ public class TargetsQueue : MonoBehaviour {
 	}
 	public bool HasNextTarget()
 	{
-		return Index > MissionTargets.Length;
+		return Index < MissionTargets.Length - 1;
 	}
 }
