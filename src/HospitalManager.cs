@@ -17,7 +17,8 @@ public class HospitalManager : MonoBehaviour
     public PackageStats[] packages;
     void OnEnable()
     {
-		// Each time the panel opens, the kit count is refreshed and the first item is shown.
+		// Each time the panel opens, the kit count is refreshed and the first item is shown and chosen.
+		currentSelectedId = 0;
 		healthKitsNo.text = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerMedicalKits().ToString ();
 		currentPrice.text = items [0].price.ToString ();
 		currentImage.sprite = items [0].image;

@@ -293,6 +293,10 @@ public class CityTests : GameTest
         Assert.True(ops.HUD.hudPanel.activeSelf);
         Assert.True(ops.MainCamera.activeSelf);
         Assert.False(ops.InShop);
+
+        EnterShop(ops, "HospitalTrigger"); // open again: the first item is shown, and bought
+        hospital.OnBuyPackage();
+        Assert.Equal(cash - 1000, Data.GetPlayerCash());
         Assert.Empty(Host.Exceptions);
     }
 
