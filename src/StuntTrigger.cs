@@ -40,12 +40,12 @@ public class StuntTrigger : MonoBehaviour
 		if (other.gameObject.CompareTag("Player")) {
 			if(GetComponent<AudioSource>())
 			GetComponent<AudioSource>().PlayOneShot(Sound);
-			// In timed levels each ring is independent. Collecting it pays and hides the visual
-			// but does not advance any sequence.
+			// In timed levels each ring is independent. Collecting it pays and switches the ring
+			// off but does not advance any sequence.
 			if(forLevel.istimeBasedLevel)
 			{
 				SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(getCashAmount);
-				triggerObj.SetActive(false);
+				SetTriggerActiveStatus(false);
 			}
 			else
 			{

@@ -322,6 +322,7 @@ public class BarsAndStuntsTests : GameTest
         Enter(ring.gameObject, stunts.vehicle.taggedColliders[0]);
         Assert.Equal(1010, UserPrefs.totalCoins);
         Assert.False(ring.triggerObj.activeSelf);
+        Assert.False(ring.GetComponent<Collider>().enabled); // it pays once
         Host.Run(10.1f);
         Assert.Equal(GameManager.GameState.CRASHED, State);
         Assert.False(Constants.isTaskAssigned);
