@@ -48,6 +48,8 @@ public class VehicleMenuManager : MonoBehaviour {
 
 		posy = platform.transform.localPosition.y;
 
+		currentTool = UserPrefs.currentVehicle - 1;
+		tool.sprite = toolSprites [currentTool];
 		SetVehicleStatus ();
 	}
 

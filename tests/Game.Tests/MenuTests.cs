@@ -203,6 +203,18 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void VehicleMenuOpensOnTheSavedVehicle()
+    {
+        UserPrefs.currentVehicle = 3;
+        ToVehicles();
+        var menu = Find<VehicleMenuManager>();
+        Assert.Equal("30%", menu.Powerpercentage.text);
+        Assert.Equal("tool3", menu.tool.sprite.name);
+        menu.NextVehicle();
+        Assert.Equal(4, UserPrefs.currentVehicle);
+    }
+
+    [Fact]
     public void LoadingScreenLoadsTheCityAndStartsPlay()
     {
         ToVehicles();
