@@ -71,6 +71,10 @@ public class OutOfTimeEventListner : MonoBehaviour {
 
 	public void btnSkipClicked() {
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELSKIP);
+		if (UserPrefs.isAudioDisabled) {
+			UserPrefs.isSound = true;
+			UserPrefs.isAudioDisabled = false;
+		}
 	}
 	
 	public void purchaseFuel(int price, int fuel){
