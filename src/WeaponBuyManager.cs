@@ -17,6 +17,10 @@ public class WeaponBuyManager : MonoBehaviour
 	{
 		// The shop always reopens on gun 0.
 		currentSelectedGunId = 0;
+		for(int i = 0; i < gunsStats.Length; i++)
+		{
+			gunsStats [i].selected.enabled = gunsStats [i].gunId == currentSelectedGunId;
+		}
 		RefreshStats (currentSelectedGunId);
 		
 	}
