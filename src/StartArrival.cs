@@ -82,6 +82,7 @@ public class StartArrival : MonoBehaviour {
 			yield return null;
 		}
 		VerticalAxis.Value = 0;
+		CnInputManager.UnregisterVirtualAxis(VerticalAxis);
 		yield return new WaitForSeconds (1f);
 		yield return new WaitForSeconds (1f);
 		OnGoHomePressed ();

@@ -54,7 +54,7 @@ namespace CnControls
             buttons.Add(button);
         }
 
-        internal static void UnregisterVirtualAxis(VirtualAxis axis)
+        public static void UnregisterVirtualAxis(VirtualAxis axis)
         {
             axes.Remove(axis);
         }
