@@ -70,6 +70,10 @@ public class CarChaseBehaviour : MonoBehaviour
         RightDoor.transform.eulerAngles = D2Pos;
         Driver.transform.position = Dr1Pos;
         Rider.transform.position  = Dr2Pos;
+        // The occupants hidden at arrival sit in the car again, and it sets off once more when reused.
+        Driver.SetActive(true);
+        Rider.SetActive(true);
+        CurrentCarState = CarStates.CHASING;
     }
     private void Update()
     {
@@ -236,7 +240,8 @@ public class CarChaseBehaviour : MonoBehaviour
     private IEnumerator FixRB(bool b,float WaitTime)
     {
         yield return new WaitForSeconds(WaitTime);
-        smartCarAI.Mechanics.isKinematic = b;
+        var body = AIControllerMode == Mode.VEHICLE_FOLLOW_INPUT ? vehiclePhyX.objectRigidbody : smartCarAI.Mechanics;
+        body.isKinematic = b;
     }
 
     public void CopsProceeding()

@@ -197,6 +197,34 @@ public class FightAndPoliceTests : GameTest
         var cop = PoliceStation.instance.objectsFollowing[1].GetComponent<CharacterAIControl>();
         Assert.Equal(policeCar.transform.Find("Cop1").position, cop.transform.position);
         Assert.Equal(ops.player.transform, cop.targetTransform);
+
+        var chase = policeCar.GetComponent<CarChaseBehaviour>();
+        chase.DestroyCar(); // back in the pool, behind the other car: sent out again, its cops are aboard and it sets off
+        PoliceStation.instance.PoliceCars.Instantiate(Vector3.zero, Quaternion.identity);
+        Assert.Same(policeCar, PoliceStation.instance.PoliceCars.Instantiate(Vector3.zero, Quaternion.identity));
+        Host.Step();
+        Assert.True(chase.Driver.activeSelf && chase.Rider.activeSelf);
+        Assert.True(policeCar.GetComponent<SmartAICar2_3>().enabled);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void APoliceCarDrivenByFollowInputReleasesItsBodyToChaseAndHoldsItOnArrival()
+    {
+        ManagerOperations ops = CityTests.City();
+        GameObject prefab = PoliceStation.instance.PoliceCars.ObjectToPool;
+        prefab.GetComponent<CarChaseBehaviour>().AIControllerMode = Mode.VEHICLE_FOLLOW_INPUT;
+        prefab.GetComponent<Rigidbody>().isKinematic = true;
+        GameObject car = Object.Instantiate(prefab, ops.player.transform.position + new Vector3(30, 0, 0), Quaternion.identity);
+        car.SetActive(true);
+        Host.Step(2);
+        Assert.Equal(ops.player.transform, car.GetComponent<VehicleFollowInput>().targetTransform);
+        Assert.False(car.GetComponent<Rigidbody>().isKinematic);
+
+        car.transform.position = ops.player.transform.position + new Vector3(3, 0, 0);
+        Host.Step(2);
+        Assert.Equal(CarStates.ARRIVED, car.GetComponent<CarChaseBehaviour>().CurrentCarState);
+        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
         Assert.Empty(Host.Exceptions);
     }
 
