@@ -28,16 +28,21 @@ public class CutSceneManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // The single instance persists across scene loads.
+        // The single instance persists across scene loads; the copy that a later load brings is dropped.
+        if (Instance && Instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
 
         DontDestroyOnLoad(this.gameObject);
 	}
 	
     /// <summary>
-    /// Instantiates the holder of the first entry for the current mission, once per manager.
-    /// Cameras then bind in array order while CutSceneIndex equals a running counter. Entries
-    /// listed 0,1,2 bind cameras 0,1,2, but entries listed 1,0 bind only camera 0.
+    /// Instantiates the holder of the first entry for the current mission, once per call; a mission
+    /// with no entry binds nothing. Cameras then bind in array order while CutSceneIndex equals a
+    /// running counter. Entries listed 0,1,2 bind cameras 0,1,2, but entries listed 1,0 bind only camera 0.
     /// </summary>
     public void SpawnCutScenes()
     {
@@ -54,6 +59,10 @@ public class CutSceneManager : MonoBehaviour {
             }
         }
 
+        if (!cts)
+        {
+            return;
+        }
         var cameras = (cts.GetComponent<CutSceneGroup>());
 
         int i=0;
@@ -65,6 +74,8 @@ public class CutSceneManager : MonoBehaviour {
                 cut.CutSceneCamera = cameras.totalCameras[i++];
             }
         }
+        // The manager outlives the city's load, so the next mission spawns its own holder.
+        ParentSpawned = false;
     }
 
     /// <summary>

@@ -121,6 +121,10 @@ public class MissionEntity : UnityBase {
 
 		Constants.CurrentMissionIndex = MissionIndex;
 		Constants.isMissionStarted = true;
+		if (!CutSceneManager.Instance)
+		{
+			CutSceneManager.Instance = FindObjectOfType <CutSceneManager>();
+		}
 		CutSceneManager.Instance.SpawnCutScenes();
 
 		MissionManager.Instance.HideAllOtherMissionsExcept(this);
@@ -134,11 +138,6 @@ public class MissionEntity : UnityBase {
 
 		ManagerOperations.instance.HUD.MissionStartButton.SetActive(false);
 		MissionManager.Instance.currentMissionId = CurrentMissionIndex;
-
-		if (!CutSceneManager.Instance)
-		{
-			CutSceneManager.Instance = FindObjectOfType <CutSceneManager>();
-		}
 
 		Invoke(StartNextLoop, 1.5f);
 	}
