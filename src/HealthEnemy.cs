@@ -222,7 +222,7 @@ public class HealthEnemy : MonoBehaviour
                     if (isPedestrian)
                         Constants.PedestriansKilled++;
 
-                    if (Constants.PedestriansKilled % 2 == 0)
+                    if (isPedestrian && Constants.PedestriansKilled % 2 == 0)
                     {
                         WelviRa.PoliceStation.instance.AlertPoliceNew(1f);
                     }
@@ -271,7 +271,7 @@ public class HealthEnemy : MonoBehaviour
 
         if (health > 0)
         {
-            if (isAlive)
+            if (isAlive && damage > 0)
             {
                 if (isPedestrian && isLady)
                     SingeltonBase<SoundManager>.Instance.LadyHurt();
@@ -299,7 +299,7 @@ public class HealthEnemy : MonoBehaviour
         if (isPedestrian)
             Constants.PedestriansKilled++;
 
-        if (Constants.PedestriansKilled % 2 == 0)
+        if (isPedestrian && Constants.PedestriansKilled % 2 == 0)
         {
             WelviRa.PoliceStation.instance.AlertPoliceNew(2f);
         }
@@ -415,7 +415,7 @@ public class HealthEnemy : MonoBehaviour
         m_Animator.SetInteger("Health", totalhealth);
         if (m_Animator.GetBool("GetDamage"))
         {
-            m_Animator.SetTrigger("GetDamage");
+            m_Animator.ResetTrigger("GetDamage");
         }
     }
 

@@ -118,6 +118,27 @@ public class FightAndPoliceTests : GameTest
         Assert.Empty(Host.Exceptions);
     }
 
+    [Fact]
+    public void AFastCarRunsDownAPedestrianButNotOneWhoNeverDies()
+    {
+        ManagerOperations ops = CityTests.City();
+        GameObject car = ops.trafficSpawner.transform.GetChild(0).gameObject;
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10);
+        var hit = new Collision { gameObject = car, rigidbody = car.GetComponent<Rigidbody>() };
+        var man = GameObject.Find("P0Man").GetComponent<HealthEnemy>();
+        var lady = GameObject.Find("P1Lady").GetComponent<HealthEnemy>();
+        lady.neverDie = true;
+        man.SendMessage("OnCollisionEnter", hit);
+        lady.SendMessage("OnCollisionEnter", hit);
+        Host.Step();
+        Assert.False(man.isAlive);
+        Assert.True(man == null);
+        Assert.True(lady.isAlive);
+        Assert.Equal(100, lady.health);
+        Assert.True(lady.gameObject.activeSelf);
+        Assert.Empty(Host.Exceptions);
+    }
+
     static void KillPedestrians(ManagerOperations ops, int count)
     {
         foreach (string name in new[] { "P0Man", "P1Lady" })
