@@ -227,7 +227,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (Input.GetKey(KeyCode.T))
+        if (Input.GetKeyDown(KeyCode.T))
         {
             SwitchWeapon(true);
         }
@@ -235,7 +235,7 @@ public class HUDMenuEventListner : MonoBehaviour
         time += Time.deltaTime;
         if (timerLabel)
         {
-            timerLabel.text = string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), time % 60);
+            timerLabel.text = string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60));
         }
 
         if (UserPrefs.accelerometerFactor == 2)
@@ -571,6 +571,7 @@ public class HUDMenuEventListner : MonoBehaviour
         }
         catch (Exception e)
         {
+            Debug.LogError(e);
         }
     }
 
@@ -855,14 +856,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
     public void OnClickCancelConversationButton()
     {
-        foreach (var control in OldControls)
-        {
-            control.SetActive(true);
-        }
-        foreach (var control in NewControls)
-        {
-            control.SetActive(true);
-        }
+        changecontrols();
         DialogueText.gameObject.SetActive(false);
         DialogueBg.gameObject.SetActive(false);
         
@@ -892,7 +886,7 @@ public class HUDMenuEventListner : MonoBehaviour
             Constants.endTimeForActiveTask = Time.time + 600;
             Constants.isTaskAssigned = true;
             Constants.currentTask = TaskName.PedestrianToLunch;
-            OnClickCancelConversationButton();
+            StartCoroutine(EndConvo());
             UserPrefs.isWithPedistrian = true;
             UserPrefs.Save();
             GTT_TriggerManager.instance.ResetTriggers();

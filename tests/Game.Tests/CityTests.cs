@@ -467,13 +467,14 @@ public class CityTests : GameTest
         Assert.Equal(TaskName.PedestrianToLunch, Constants.currentTask);
         Assert.True(UserPrefs.isWithPedistrian);
         Assert.False(lady.activeSelf);
-        Assert.True(ops.HUD.punchBtn.activeSelf);
         Assert.True(GameObject.Find("DrinkBarTrigger").activeSelf);
         GameObject follower = GameObject.Find("PedestrianFemale1");
         Assert.Equal(lady.transform.position, follower.transform.position);
         ops.player.transform.position = follower.transform.position + new Vector3(0, 0, 10);
         Host.Run(1);
         Assert.InRange(Vector3.Distance(follower.transform.position, ops.player.transform.position), 1, 9);
+        Host.Run(1); // the talk closes 2 s after her answer
+        Assert.True(ops.HUD.punchBtn.activeSelf);
         Assert.Empty(Host.Exceptions);
     }
 
@@ -489,6 +490,7 @@ public class CityTests : GameTest
         Assert.Equal(accepted, Constants.isTaskAssigned);
         Assert.Equal(!accepted, lady.activeSelf);
         Assert.False(ops.HUD.DialogueText.gameObject.activeSelf);
+        Assert.All(ops.HUD.OldControls.Concat(ops.HUD.NewControls), c => Assert.False(c.activeSelf)); // on foot, as before the talk
         Assert.False(lady.GetComponent<PedestrianTalkTrigger>().canTalk);
         Assert.Empty(Host.Exceptions);
     }
