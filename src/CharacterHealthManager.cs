@@ -152,8 +152,8 @@ public class CharacterHealthManager : MonoBehaviour
 			if (healthType == HealthType.Cop)
 			{	// Cop Logic on Death
 				Constants.AlivePoliceMen--;
-				// Keeps the count non-negative: 0 minus 1 gives -1, which becomes 1.
-				Constants.AlivePoliceMen = Mathf.Abs(Constants.AlivePoliceMen);
+				// Keeps the count non-negative: a cop dying while it is 0 leaves it at 0.
+				Constants.AlivePoliceMen = Mathf.Max(Constants.AlivePoliceMen, 0);
 				if (Constants.AlivePoliceMen < 2)
 				{
 					PoliceStation.instance.ReInitCopsCalling();

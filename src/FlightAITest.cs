@@ -58,6 +58,7 @@ public class FlightAITest : UnityBase
         }
         else
         {
+            agent.enabled = true;
             agent.Resume();
         }
         agent.enabled = b;

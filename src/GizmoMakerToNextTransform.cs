@@ -9,7 +9,7 @@ public class GizmoMakerToNextTransform : MonoBehaviour
 
         Gizmos.color = Color.magenta;
         string[] properties = gameObject.name.Split(new string[] { "(", ")" }, System.StringSplitOptions.None);
-        int nextNameIndex = int.Parse(properties[1]);
+        int nextNameIndex = properties.Length > 1 ? int.Parse(properties[1]) : 0;
         if (transform.parent.childCount > nextNameIndex+1)
             Gizmos.DrawLine(transform.position, transform.parent.GetChild(nextNameIndex+1).position);
     }

@@ -25,6 +25,7 @@ public class PickupsManager : SingeltonBase<PickupsManager> {
 				{
 					G = WelviRa.ManagerOperations.instance.cashPickupPool.Instantiate(pos.position, pos.rotation);
 					G.GetComponent <PickupItem>().value = value;
+					G.GetComponent <PickupItem>().pickupType = type;
 				}
 				break;
 			
@@ -32,6 +33,7 @@ public class PickupsManager : SingeltonBase<PickupsManager> {
 				{
                     G = WelviRa.ManagerOperations.instance.cashPickupPool.Instantiate(pos.position, pos.rotation);
 					G.GetComponent <PickupItem>().value = value;
+					G.GetComponent <PickupItem>().pickupType = type;
 				}
 				break;
 			
@@ -39,6 +41,7 @@ public class PickupsManager : SingeltonBase<PickupsManager> {
 				{
                     G = WelviRa.ManagerOperations.instance.cashPickupPool.Instantiate(pos.position, pos.rotation);
 					G.GetComponent <PickupItem>().value = value;
+					G.GetComponent <PickupItem>().pickupType = type;
 				}
 				break;
 		}

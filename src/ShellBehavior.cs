@@ -9,6 +9,6 @@ public class ShellBehavior : MonoBehaviour {
     void Start () {
 
         // A single push when the object spawns, mixing up and right as weighted by PosOffsets.
-        GetComponent<Rigidbody>().AddForce(((transform.up * PosOffsets.x) + (transform.right * PosOffsets.y)) * Force * Time.deltaTime, ForceMode.Force);
+        GetComponent<Rigidbody>().AddForce(((transform.up * PosOffsets.x) + (transform.right * PosOffsets.y)) * Force, ForceMode.Impulse);
     }
 }
