@@ -118,6 +118,27 @@ public class FightAndPoliceTests : GameTest
         Assert.Empty(Host.Exceptions);
     }
 
+    [Fact]
+    public void AFastCarRunsDownAPedestrianButNotOneWhoNeverDies()
+    {
+        ManagerOperations ops = CityTests.City();
+        GameObject car = ops.trafficSpawner.transform.GetChild(0).gameObject;
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10);
+        var hit = new Collision { gameObject = car, rigidbody = car.GetComponent<Rigidbody>() };
+        var man = GameObject.Find("P0Man").GetComponent<HealthEnemy>();
+        var lady = GameObject.Find("P1Lady").GetComponent<HealthEnemy>();
+        lady.neverDie = true;
+        man.SendMessage("OnCollisionEnter", hit);
+        lady.SendMessage("OnCollisionEnter", hit);
+        Host.Step();
+        Assert.False(man.isAlive);
+        Assert.True(man == null);
+        Assert.True(lady.isAlive);
+        Assert.Equal(100, lady.health);
+        Assert.True(lady.gameObject.activeSelf);
+        Assert.Empty(Host.Exceptions);
+    }
+
     static void KillPedestrians(ManagerOperations ops, int count)
     {
         foreach (string name in new[] { "P0Man", "P1Lady" })
@@ -197,6 +218,34 @@ public class FightAndPoliceTests : GameTest
         var cop = PoliceStation.instance.objectsFollowing[1].GetComponent<CharacterAIControl>();
         Assert.Equal(policeCar.transform.Find("Cop1").position, cop.transform.position);
         Assert.Equal(ops.player.transform, cop.targetTransform);
+
+        var chase = policeCar.GetComponent<CarChaseBehaviour>();
+        chase.DestroyCar(); // back in the pool, behind the other car: sent out again, its cops are aboard and it sets off
+        PoliceStation.instance.PoliceCars.Instantiate(Vector3.zero, Quaternion.identity);
+        Assert.Same(policeCar, PoliceStation.instance.PoliceCars.Instantiate(Vector3.zero, Quaternion.identity));
+        Host.Step();
+        Assert.True(chase.Driver.activeSelf && chase.Rider.activeSelf);
+        Assert.True(policeCar.GetComponent<SmartAICar2_3>().enabled);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void APoliceCarDrivenByFollowInputReleasesItsBodyToChaseAndHoldsItOnArrival()
+    {
+        ManagerOperations ops = CityTests.City();
+        GameObject prefab = PoliceStation.instance.PoliceCars.ObjectToPool;
+        prefab.GetComponent<CarChaseBehaviour>().AIControllerMode = Mode.VEHICLE_FOLLOW_INPUT;
+        prefab.GetComponent<Rigidbody>().isKinematic = true;
+        GameObject car = Object.Instantiate(prefab, ops.player.transform.position + new Vector3(30, 0, 0), Quaternion.identity);
+        car.SetActive(true);
+        Host.Step(2);
+        Assert.Equal(ops.player.transform, car.GetComponent<VehicleFollowInput>().targetTransform);
+        Assert.False(car.GetComponent<Rigidbody>().isKinematic);
+
+        car.transform.position = ops.player.transform.position + new Vector3(3, 0, 0);
+        Host.Step(2);
+        Assert.Equal(CarStates.ARRIVED, car.GetComponent<CarChaseBehaviour>().CurrentCarState);
+        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
         Assert.Empty(Host.Exceptions);
     }
 
