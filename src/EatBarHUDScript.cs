@@ -382,6 +382,7 @@ public class EatBarHUDScript : MonoBehaviour
         PlayerEatingCamera.gameObject.SetActive(false);
         PlayerFood.SetActive(false);
         CharacterController.Player.SetActive(true);
+        PlayerController.SetActive(true);
         RePositionPlayer();
     }
     public void StartDialogue()

@@ -225,7 +225,7 @@ public class BarsAndStuntsTests : GameTest
         Meal(hud.OrderingDialogueNextButton, hud.OnClickingOrderingFoodNextButton, hud.FoodMenu, hud.BeveragesMenuScreen, hud.OnClickOrderButton, hud.OnClickOrderBeveragesButton, 1, 1);
         Assert.Equal(997, UserPrefs.totalCoins);
         Host.Run(16.1f);
-        Assert.True(cast.Player.activeSelf && cast.ExitingTrigger.activeSelf && !cast.EatingWife.activeSelf);
+        Assert.True(cast.Player.activeSelf && hud.PlayerController.activeSelf && cast.ExitingTrigger.activeSelf && !cast.EatingWife.activeSelf);
         AssertCompleted(997);
     }
 
