@@ -97,10 +97,8 @@ public class PlayerPositionHandler : MonoBehaviour {
 						break;
 					}
 
-					Transform spawnPos = SpawnPositions [Random.Range (0, SpawnPositions.Length)];
-
-					ManagerOperations.instance.player.transform.position = spawnPos.position;
-					ManagerOperations.instance.player.transform.rotation = spawnPos.rotation;
+					ManagerOperations.instance.player.transform.position = playerPos.position;
+					ManagerOperations.instance.player.transform.rotation = playerPos.rotation;
 
 				} else {
 					Debug.LogError ("U are in main scene with scene not main!!!");

@@ -17,7 +17,7 @@ public class CityTests : GameTest
         ManagerOperations ops = ManagerOperations.instance;
         Assert.False(ops.trafficSpawner.activeSelf);
         Assert.False(ops.pedestrianSpawner.activeSelf);
-        Assert.Contains(ops.player.transform.position.x, new[] { 0f, 2f });
+        Assert.Equal(new Vector3(-20, 0, 0), ops.player.transform.position); // from the menus, early levels start at home
         Assert.Equal(PlayerDataController.Instance.playerData.GetPlayerCash().ToString(), ops.HUD.coinText.text);
         Assert.Equal("1", ops.HUD.healthKits.text);
         Host.Run(0.5f);
@@ -54,6 +54,16 @@ public class CityTests : GameTest
         Assert.Equal(new Vector3(-20, 0, 4), GameObject.Find("Vehicle1(Clone)").transform.position);
         Assert.Null(MissionManager.Instance.CurrentMission);
         Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void WithNoTaskThePlayerStartsAtTheDoorOfTheBankHeLeft()
+    {
+        UserPrefs.arrivalShown = true;
+        Host.Build(Scenes.BuildCity);
+        GTTSceneManager.instance.previousScene = SceneName.Bank;
+        Host.Step();
+        Assert.Equal(new Vector3(20, 0, -20), ManagerOperations.instance.player.transform.position);
     }
 
     // The city as a later visit finds it: arrival seen, the three first missions cleared (none auto-starts), in play.
