@@ -102,7 +102,7 @@ public class HouseHudScript : MonoBehaviour {
 		} else {
 			housetriggerhandler.SetTriggers (false);
 			OutsideGuide.SetActive (true);
-			Player.transform.rotation = PlayerSpawnPosition.transform.rotation;
+			Player.transform.position = PlayerSpawnPosition2.transform.position;
 			Player.transform.rotation = PlayerSpawnPosition2.transform.rotation;
 		}
 
@@ -111,7 +111,6 @@ public class HouseHudScript : MonoBehaviour {
 		housetriggerhandler.resetTrigger ();
 
 		PlayerController.SetActive (true);
-		Player.transform.position = PlayerSpawnPosition.transform.position;
 	}
 
 

@@ -456,6 +456,7 @@ public class HudScript : MonoBehaviour {
         IsTriggered = false;
         SecratoryTrigger.SetActive(true);
         player.transform.position = PlayerSpawnPosition.transform.position;
+        PlayerController.SetActive(true);
 
         if (Constants.isTaskAssigned && Constants.currentTask== TaskName.Office_CashWithdrawal)
         {
@@ -969,6 +970,6 @@ public class HudScript : MonoBehaviour {
 
     public void UpdateCashOnHand()
     {
-        CashText.text = "$ " + UserPrefs.totalCoins;
+        CashText.text = "$ " + CashOnHand;
     }
 }

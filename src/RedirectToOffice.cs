@@ -61,7 +61,7 @@ public class RedirectToOffice : MonoBehaviour {
 		// The client appears within 1 unit of the player on x and z, at the player's height.
 		GTT_TriggerManager.instance.client.transform.position = ManagerOperations.instance.player.transform.position + new Vector3(Random.Range(-1f, 1f), 0, Random.Range(-1f, 1f));
 		Constants.userCanControl = true;
-		ManagerOperations.instance.player.transform.root.GetComponent<Rigidbody>().isKinematic = false;
+		ManagerOperations.instance.player.transform.parent.GetComponent<Rigidbody>().isKinematic = false;
 		// This is the last step because deactivating this object also stops the coroutine.
 		gameObject.SetActive(false);
 	}

@@ -82,6 +82,9 @@ public class TaskComplete : MonoBehaviour {
 		ManagerOperations.instance.HUD.gameObject.SetActive(true);
 
 		Constants.userCanControl = true;
+		if (ManagerOperations.instance.player.transform.parent != null) {
+			ManagerOperations.instance.player.transform.parent.GetComponent<Rigidbody>().isKinematic = false;
+		}
 
 		// The result values are set only after control returns. Destroy comes last because it also
 		// ends this coroutine.

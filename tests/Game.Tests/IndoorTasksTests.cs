@@ -147,6 +147,7 @@ public class IndoorTasksTests : GameTest
         Assert.Equal(1, UserPrefs.RoundRobin);
         Assert.True(hud.ExitTrigger.activeSelf);
         Assert.True(hud.FollowingWife.activeSelf);
+        Assert.Equal(hud.PlayerSpawnPosition2.transform.position, hud.Player.transform.position);
         Assert.Matches(@"^4:5\d$", TimerText);
         Assert.Equal(ConstantTexts.Home_Hints_OnTaskAssign[0], GTTInfoManager.instance.topInfo.textForInfo.text);
 
@@ -246,7 +247,9 @@ public class IndoorTasksTests : GameTest
         GTTSceneManager.instance.ChangeScene(SceneName.main); // out through the office's door
         Host.Run(3);
         var ops = ManagerOperations.instance;
-        ops.player.SendMessage("OnTriggerEnter", GameObject.Find("PlayerCar").transform.Find("DriverDoor").GetComponent<Collider>());
+        GameObject car = GameObject.Find("PlayerCar");
+        car.transform.SetParent(new GameObject("ParkedCars").transform); // the car kept under a parent of its own
+        ops.player.SendMessage("OnTriggerEnter", car.transform.Find("DriverDoor").GetComponent<Collider>());
         ops.HUD.ToggleSitButton();
         Host.Run(2);
         GameObject home = GameObject.Find("ClientApartmentTrigger");
@@ -254,6 +257,7 @@ public class IndoorTasksTests : GameTest
         Walk(home);
         Host.Run(6.5f);
         Assert.True(GTT_TriggerManager.instance.client.activeSelf);
+        Assert.False(car.GetComponent<Rigidbody>().isKinematic);
         Assert.Same(GameObject.Find("OfficeTrigger").transform, MapSignalManager.instance.target);
 
         Enter("OfficeTrigger");
@@ -262,6 +266,26 @@ public class IndoorTasksTests : GameTest
         Walk(hud.ClientToBossTrigger);
         Host.Run(7.5f);
         Assert.Equal(State.LEVELCOMPLETE, GameState);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void KidsDrivenToSchoolSeeItsCutSceneAndTheCarRollsAgain()
+    {
+        Task(TaskName.Home_KidsToSchool, 600);
+        City();
+        var school = GameObject.Find("SchoolTrigger").GetComponent<TaskComplete>();
+        school.activityCompleteCutScene = new GameObject("SchoolCutScene");
+        school.activityCompleteCutScene.SetActive(false);
+        var ops = ManagerOperations.instance;
+        GameObject car = GameObject.Find("PlayerCar");
+        ops.player.SendMessage("OnTriggerEnter", car.transform.Find("DriverDoor").GetComponent<Collider>());
+        ops.HUD.ToggleSitButton();
+        Host.Run(2);
+        Walk(school.gameObject);
+        Host.Run(6.5f);
+        Assert.Equal(State.LEVELCOMPLETE, GameState);
+        Assert.False(car.GetComponent<Rigidbody>().isKinematic);
         Assert.Empty(Host.Exceptions);
     }
 
@@ -308,7 +332,7 @@ public class IndoorTasksTests : GameTest
         hud.OnClickLoanAmount(hud.LoanAmount3.GetComponentInChildren<Text>());
         hud.OnClickLoanDialogueNextButton();
         hud.OnClickLoanDialogueNextButton();
-        Assert.True(hud.player.activeSelf);
+        Assert.True(hud.player.activeSelf && hud.PlayerController.activeSelf);
         Assert.False(hud.LoanCamera.gameObject.activeSelf);
 
         Walk(hud.ATMTrigger);
@@ -325,6 +349,7 @@ public class IndoorTasksTests : GameTest
         hud.OnClickCashWithdrawalButton();
         hud.OnClickAmountButton(amounts.Single(t => t.text == "5000 $"));
         Assert.True(hud.CollectCashScreen.activeSelf);
+        Assert.Equal("$ 8000", hud.CashText.text); // 3000 on hand and the 5000 drawn
         hud.OnClickOkButton();
         hud.OnClickAnotherTransactionNoButton();
         Assert.False(hud.ATMImage.gameObject.activeSelf);
