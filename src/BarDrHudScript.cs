@@ -584,6 +584,8 @@ public class BarDrHudScript : MonoBehaviour
 				yield return new WaitForSeconds(2f);
 			}
 			EatingClient.SetActive(false);
+			EatingPedistrian1.SetActive(false);
+			EatingPedistrian2.SetActive(false);
 		}
 		DialogueText.gameObject.SetActive(false);
 	    DialogueOverlay.gameObject.SetActive(false);

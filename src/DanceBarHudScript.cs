@@ -498,7 +498,7 @@ public class DanceBarHudScript : MonoBehaviour
         WifeDialogueOff.gameObject.SetActive(true);
 
         charactermanager.TalkingWithWifeAnimator.SetBool("StartTalking", true);
-        charactermanager.TalkingWifeAnimator.SetBool("StartTalking", true);
+        charactermanager.TalkingWifeAnimator.SetBool("StartTalking", false);
 
         WifeDialogueNextButton.GetComponentInChildren<Text>().text = "Next";
         WifeDialogueRejectButton.gameObject.SetActive(false);
@@ -543,6 +543,7 @@ public class DanceBarHudScript : MonoBehaviour
 
         WithWifeCamera1.gameObject.SetActive(false);
         charactermanager.TalkingWithWifePlayer.SetActive(false);
+        charactermanager.TalkingWife.SetActive(false);
         charactermanager.DrinkingPlayer.SetActive(true);
         charactermanager.DrinkingWife.SetActive(true);
 

@@ -27,6 +27,7 @@ public class EatInBarTrigger : MonoBehaviour
                 {
                     transform.GetChild(0).gameObject.SetActive(false);
                 }
+                HUD.IsTriggered = true;
                 StartCoroutine(LoadPlayerForEating());
             }
         }

@@ -17,7 +17,7 @@ public class GS_PickItemButton : MonoBehaviour
     {
         isActive = true;
         displayImage.sprite = storeItem.imgGlow;
-        
+        CancelInvoke("DeactivateButton");
         Invoke("DeactivateButton", forTime);
     }
     public void DeactivateButton()

@@ -31,6 +31,7 @@ public class MMFollowPlayer : MonoBehaviour {
 		errorLength=0.25f;
 		m_Animator.SetBool (danceAnimName, false);
 		m_Animator.SetBool (drinkAnimName, false);
+		glassMesh.gameObject.SetActive(false);
 		myState = DanceBarGirlStates.walkingTowardsIdle;
 	}
 
