@@ -594,6 +594,7 @@ public class BarDrHudScript : MonoBehaviour
 		PlayerEatingCamera.gameObject.SetActive(false);
 		PlayerFood.SetActive(false);
 		Player.SetActive(true);
+		PlayerController.SetActive(true);
 		RePositionPlayer();
 	}
 

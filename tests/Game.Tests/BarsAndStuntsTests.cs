@@ -140,7 +140,7 @@ public class BarsAndStuntsTests : GameTest
         Assert.True(hud.FoodItems[1].activeSelf && hud.Beverages[2].activeSelf && hud.ClientFood.activeSelf);
         Assert.Equal("$ 995", hud.CoinsText.text);
         Host.Run(14.1f);
-        Assert.True(hud.ExitTrigger.activeSelf && hud.Player.activeSelf);
+        Assert.True(hud.ExitTrigger.activeSelf && hud.Player.activeSelf && hud.PlayerController.activeSelf);
         AssertCompleted(995);
     }
 
