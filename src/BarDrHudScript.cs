@@ -584,6 +584,8 @@ public class BarDrHudScript : MonoBehaviour
 				yield return new WaitForSeconds(2f);
 			}
 			EatingClient.SetActive(false);
+			EatingPedistrian1.SetActive(false);
+			EatingPedistrian2.SetActive(false);
 		}
 		DialogueText.gameObject.SetActive(false);
 	    DialogueOverlay.gameObject.SetActive(false);
@@ -592,6 +594,7 @@ public class BarDrHudScript : MonoBehaviour
 		PlayerEatingCamera.gameObject.SetActive(false);
 		PlayerFood.SetActive(false);
 		Player.SetActive(true);
+		PlayerController.SetActive(true);
 		RePositionPlayer();
 	}
 

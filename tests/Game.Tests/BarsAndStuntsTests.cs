@@ -140,7 +140,7 @@ public class BarsAndStuntsTests : GameTest
         Assert.True(hud.FoodItems[1].activeSelf && hud.Beverages[2].activeSelf && hud.ClientFood.activeSelf);
         Assert.Equal("$ 995", hud.CoinsText.text);
         Host.Run(14.1f);
-        Assert.True(hud.ExitTrigger.activeSelf && hud.Player.activeSelf);
+        Assert.True(hud.ExitTrigger.activeSelf && hud.Player.activeSelf && hud.PlayerController.activeSelf);
         AssertCompleted(995);
     }
 
@@ -225,7 +225,7 @@ public class BarsAndStuntsTests : GameTest
         Meal(hud.OrderingDialogueNextButton, hud.OnClickingOrderingFoodNextButton, hud.FoodMenu, hud.BeveragesMenuScreen, hud.OnClickOrderButton, hud.OnClickOrderBeveragesButton, 1, 1);
         Assert.Equal(997, UserPrefs.totalCoins);
         Host.Run(16.1f);
-        Assert.True(cast.Player.activeSelf && cast.ExitingTrigger.activeSelf && !cast.EatingWife.activeSelf);
+        Assert.True(cast.Player.activeSelf && hud.PlayerController.activeSelf && cast.ExitingTrigger.activeSelf && !cast.EatingWife.activeSelf);
         AssertCompleted(997);
     }
 
