@@ -151,7 +151,7 @@ namespace WelviRa
         }
         bool CanShoot()
         {
-            if (Vector3.SqrMagnitude(targetTransform.position - transform.position) < ShootDistance)
+            if (Vector3.SqrMagnitude(targetTransform.position - transform.position) < ShootDistance * ShootDistance)
             {
                 return !IsBuildingOnThePath(transform.position, targetTransform.position);
             }
