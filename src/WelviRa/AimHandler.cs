@@ -61,6 +61,8 @@ namespace WelviRa
 				if (player.personMode != PersonMode.FreeWalk) {
 
 					DisableAim();
+
+					return;
 				}
 
 				if (mainCamera) {
@@ -218,7 +220,7 @@ namespace WelviRa
 			
 			while (true) {
 				
-				if (isEnabled) {
+				if (isEnabled && player != null) {
 					
 					if (!isAimLocked || !switchToLockMode) {
 						

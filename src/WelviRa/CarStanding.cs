@@ -22,7 +22,7 @@ namespace WelviRa
 			localCoroutineRunning = true;
 			Vector3 oldLocalEulerAngles = objectToRotate.transform.localEulerAngles;
 			yield return null;
-			if(Mathf.Abs(oldLocalEulerAngles.x) > 20 || Mathf.Abs(oldLocalEulerAngles.z) > 20)
+			if((oldLocalEulerAngles.x > 20 && oldLocalEulerAngles.x < 340) || (oldLocalEulerAngles.z > 20 && oldLocalEulerAngles.z < 340))
 			{
 				Vector3 newLocalEulerAngles = new Vector3(0, oldLocalEulerAngles.y, 0);
 				objectToRotate.transform.localEulerAngles = newLocalEulerAngles;

@@ -28,6 +28,10 @@ namespace WelviRa
         // Update is called once per frame
         void Update()
         {
+            if (player.carControl)
+            {
+                targetRigidbody = player.carControl.GetComponent<Rigidbody>();
+            }
             if (player.personMode != PersonMode.Drive || targetRigidbody == null || Vector3.Distance(targetRigidbody.transform.position, myRigidbody.transform.position) >= 5f)
             {
                 nearTimeRemaining = Constants.policeNearTimeToBust;

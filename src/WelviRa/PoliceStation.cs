@@ -239,8 +239,14 @@ namespace WelviRa
 			
 			PolicePoint.transform.position = Player.transform.position;
 			AlertPoint = Player.transform.position;
+			Distance = 0;
+			RecoilAlert = false;
 
 			CalculatePoints ();
+			if (!Farthest) {
+				PoliceCallings [(int)Stars - 1] = 0;
+				return;
+			}
 			CurrentStarsLevel = Stars;
 
 			Quaternion pointA = Quaternion.LookRotation (Player.transform.position - Farthest.transform.position);

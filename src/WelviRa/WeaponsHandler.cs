@@ -22,6 +22,7 @@ namespace WelviRa
         bool isAiming = false;
         int currentWeaponIndex = -1;
         int currentEquippedWeaponIndex = -1;
+        Coroutine fireCoroutine;
         bool isWeaponEquipped = true;
 
         void Start()
@@ -60,7 +61,7 @@ namespace WelviRa
 			} else {
                 currentEquippedWeaponIndex -= 1;
             }
-			if (currentEquippedWeaponIndex == SingeltonBase<PlayerDataController>.Instance.playerData.totalEquippedWeapons) {
+			if (currentEquippedWeaponIndex == SingeltonBase<PlayerDataController>.Instance.playerData.totalEquippedWeapons || currentEquippedWeaponIndex == -1) {
 				if (GetComponent<IKHandler> ())
 					GetComponent<IKHandler> ().enabled = false;
 				currentEquippedWeaponIndex = -1;
@@ -142,7 +143,7 @@ namespace WelviRa
         {
             if (isProcessing) return;
             isProcessing = true;
-            StartCoroutine(ProcessFire());
+            fireCoroutine = StartCoroutine(ProcessFire());
         }
         void SetTrigger(string fireAnim)
         {
@@ -311,8 +312,11 @@ namespace WelviRa
         {
             if (!isPlayer)
             {
-                if (isProcessing)
-                    StopCoroutine(ProcessFire());
+                if (isProcessing && !IsInvoking("SetIdleState"))
+                {
+                    StopCoroutine(fireCoroutine);
+                    isProcessing = false;
+                }
                 ToggleAim(false);
                 myAnim.SetTrigger("GetDamage");
             }
@@ -339,9 +343,9 @@ namespace WelviRa
                             else if (aimHandler.aimTarget.GetComponent<HealthEnemy>())
                             {
                                 aimHandler.aimTarget.GetComponent<HealthEnemy> ().ApplyDamage (gameObject, 20, 0, false);
-                                if(aimHandler.GetComponent<WeaponsHandler>())
+                                if(aimHandler.aimTarget && aimHandler.aimTarget.GetComponent<WeaponsHandler>())
                                 {
-                                    aimHandler.GetComponent<WeaponsHandler>().TakeMeleeDamage();
+                                    aimHandler.aimTarget.GetComponent<WeaponsHandler>().TakeMeleeDamage();
                                 }
                                 SingeltonBase<SoundManager>.Instance.PlayPunchSound();
                             }

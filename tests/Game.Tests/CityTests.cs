@@ -153,6 +153,22 @@ public class CityTests : GameTest
     }
 
     [Fact]
+    public void ACarThatLandsTiltedOnTheGroundIsSetUprightButNotOneTiltedAFewDegrees()
+    {
+        var car = new GameObject("Car");
+        car.AddComponent<CarStanding>();
+        var ground = new GameObject("Ground") { tag = "Terrain" }.AddComponent<BoxCollider>();
+        foreach (float tilt in new[] { -10f, 30f })
+        {
+            car.transform.localEulerAngles = new Vector3(tilt, 90, 0);
+            car.SendMessage("OnTriggerEnter", ground);
+            Host.Step(2);
+            Assert.Equal(tilt < 0 ? 350 : 0, car.transform.localEulerAngles.x, 1);
+        }
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
     public void TheSitButtonRidesTheBikeTheTankAndTheHelicopterAndGetsOffAgain()
     {
         ManagerOperations ops = City();

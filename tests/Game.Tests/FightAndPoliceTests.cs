@@ -44,6 +44,44 @@ public class FightAndPoliceTests : GameTest
     }
 
     [Fact]
+    public void GettingIntoACarAsTheLockedTargetGoesHidesBothCrosshairs()
+    {
+        ManagerOperations ops = CityTests.City();
+        HealthEnemy pedestrian = PedestrianAhead(ops, 3);
+        Assert.True(AimHandler.instance.isAimLocked);
+        pedestrian.gameObject.SetActive(false);
+        ops.player.SendMessage("OnTriggerEnter", GameObject.Find("PlayerCar").transform.Find("DriverDoor").GetComponent<Collider>());
+        ops.HUD.ToggleSitButton();
+        Host.Step();
+        Assert.False(AimHandler.instance.primaryAim.gameObject.activeSelf);
+        Assert.False(AimHandler.instance.lockAim.gameObject.activeSelf);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void AnAimStartedBeforeThePlayerExistsLocksOnAPedestrianOnceHeDoes()
+    {
+        ManagerOperations ops = CityTests.City();
+        PersonController player = ops.player;
+        AimHandler first = AimHandler.instance;
+        first.enabled = false;
+        ops.player = null;
+        var aim = new GameObject("Aim").AddComponent<AimHandler>();
+        aim.primaryAim = first.primaryAim;
+        aim.lockAim = first.lockAim;
+        aim.allPedestrians = new System.Collections.Generic.List<AimTarget>();
+        Host.Step(2);
+        ops.player = player;
+        var pedestrian = GameObject.Find("P0Man");
+        pedestrian.transform.position = player.transform.position + player.transform.forward * 6 + player.transform.right * 2;
+        pedestrian.SetActive(false);
+        pedestrian.SetActive(true); // registers with the new aim a second later
+        Host.Run(2.5f);
+        Assert.Equal(pedestrian.GetComponent<AimTarget>(), aim.aimTarget);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
     public void TheSwitchButtonDrawsThePistolWhoseShotsHurtTheLockedCopAndWreckTheTrafficCarOnce()
     {
         ManagerOperations ops = CityTests.City();
@@ -53,6 +91,10 @@ public class FightAndPoliceTests : GameTest
         Assert.True(weapons.CurrentWeapon.weaponMesh.activeSelf);
         Assert.Equal(ops.HUD.weaponSprites[0], ops.HUD.WeaponImage.sprite);
         Assert.Equal(ops.HUD.fightImages[1], ops.HUD.fightBtn.sprite);
+        ops.HUD.SwitchWeapon(false); // back to the fists, and on again
+        Assert.False(weapons.allWeapons[0].weaponMesh.activeSelf);
+        Assert.Equal(ops.HUD.weaponSprites[9], ops.HUD.WeaponImage.sprite);
+        ops.HUD.SwitchWeapon(true);
 
         Vector3 ahead = ops.player.transform.position + ops.player.transform.forward * 6;
         var cop = ops.CopsPool.Instantiate(ahead, Quaternion.identity).GetComponent<CharacterHealthManager>();
@@ -201,6 +243,66 @@ public class FightAndPoliceTests : GameTest
     }
 
     [Fact]
+    public void APoliceCarSentWhileThePlayerWalksBustsHimOnceHeSitsInACar()
+    {
+        ManagerOperations ops = CityTests.City();
+        KillPedestrians(ops, 2);
+        Host.Step();
+        GameObject policeCar = PoliceStation.instance.objectsFollowing[0];
+        GameObject car = GameObject.Find("PlayerCar");
+        ops.player.SendMessage("OnTriggerEnter", car.transform.Find("DriverDoor").GetComponent<Collider>());
+        ops.HUD.ToggleSitButton();
+        Host.Run(2);
+        policeCar.transform.position = car.transform.position + new Vector3(4, 0, 0);
+        Host.Run(3.1f);
+        Assert.Equal(GameManager.GameState.BUSTED, GameManager.Instance.GetCurrentGameState());
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void EachChaseRecallsTheCopsOnFootOnceThePlayerIsHalfWayToGettingAway()
+    {
+        ManagerOperations ops = CityTests.City();
+        PoliceStation police = PoliceStation.instance;
+        Vector3 start = ops.player.transform.position;
+        var car = ops.trafficSpawner.transform.GetChild(0).GetComponent<iTsVehicleHealth>();
+        KillPedestrians(ops, 2);
+        for (int chase = 0; chase < 2; chase++)
+        {
+            if (chase == 1) car.TakeDamage(1000); // a wreck starts the second chase
+            Host.Step();
+            Assert.True(police.IsPoliceAlerted);
+            GameObject cop = ops.CopsPool.Instantiate(start, Quaternion.identity);
+            police.objectsFollowing.Add(cop); // out of his car, after the player
+            ops.player.transform.position = start + new Vector3(-80, 0, 0);
+            Host.Step(2);
+            Assert.False(cop.activeSelf);
+            ops.player.transform.position = start + new Vector3(-160, 0, 0);
+            Host.Step(2);
+            Assert.False(police.IsPoliceAlerted);
+            ops.player.transform.position = start;
+        }
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void AKillFarFromEveryPoliceSignalSendsNoneAndLeavesTheNextCallOpen()
+    {
+        ManagerOperations ops = CityTests.City();
+        Vector3 start = ops.player.transform.position;
+        ops.player.transform.position = new Vector3(-200, 0, 0);
+        KillPedestrians(ops, 2);
+        Host.Step();
+        Assert.False(PoliceStation.instance.IsPoliceAlerted);
+        ops.player.transform.position = start;
+        ops.trafficSpawner.transform.GetChild(0).GetComponent<iTsVehicleHealth>().TakeDamage(1000);
+        Host.Step();
+        Assert.True(PoliceStation.instance.IsPoliceAlerted);
+        Assert.Single(PoliceStation.instance.objectsFollowing);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
     public void AGangsterThePlayerComesNearChasesAndPunchesHimAndACopShootsHim()
     {
         ManagerOperations ops = CityTests.City();
@@ -218,6 +320,37 @@ public class FightAndPoliceTests : GameTest
         Assert.True(cop.GetComponent<Animator>().GetBool("isAim"));
         Assert.True(health.TotalHealth < health.OriginalHealth);
         Assert.Equal(health.TotalHealth / health.OriginalHealth, ops.HUD.healthBar.fillAmount);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void ThePlayersPunchMakesTheGangsterFightingHimDropHisGuard()
+    {
+        ManagerOperations ops = CityTests.City();
+        GameObject gangster = GameObject.Find("P2Gangster");
+        gangster.transform.position = ops.player.transform.position + new Vector3(0, 0, 4.5f);
+        Host.Run(2);
+        Assert.Equal(gangster.GetComponent<AimTarget>(), AimHandler.instance.aimTarget);
+        Assert.True(gangster.GetComponent<Animator>().GetBool("isMeleeFight"));
+        ops.player.SendMessage("MeleeDamageEnemy", 0);
+        Assert.False(gangster.GetComponent<Animator>().GetBool("isMeleeFight"));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void APunchWhileACopTurnsToFireCancelsTheShot()
+    {
+        ManagerOperations ops = CityTests.City();
+        var health = ops.player.GetComponent<CharacterHealthManager>();
+        GameObject cop = ops.CopsPool.Instantiate(ops.player.transform.position + new Vector3(3, 0, 0), Quaternion.identity);
+        cop.GetComponent<CharacterAIControl>().enabled = false; // he fires once, side-on to the player
+        var weapons = cop.GetComponent<WeaponsHandler>();
+        weapons.OnFireButtonPressed();
+        Host.Step(3);
+        cop.GetComponent<CharacterHealthManager>().ApplyDamage(20, DamageType.Melee);
+        Host.Run(2);
+        Assert.Equal(health.OriginalHealth, health.TotalHealth);
+        Assert.False(weapons.isProcessing);
         Assert.Empty(Host.Exceptions);
     }
 
