@@ -41,6 +41,7 @@ namespace WelviRa
 		}
 
 		void OnDisable () {
+			CancelInvoke ("RegisterEnemy");
 			if (AimHandler.instance) {
 				AimHandler.instance.UnRegisterEnemy (this);
 			}

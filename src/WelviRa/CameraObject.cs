@@ -53,10 +53,12 @@ namespace WelviRa
 				playerindicator.gameObject.SetActive(false);
 			}
 
+			bool isEnemyShown = false;
 			for(int i=0; i<enemies.Length; i++)
 			{
 				if(enemies[i])
 				{
+					isEnemyShown = true;
 					enemyIndicator[i].gameObject.SetActive(true);
 				
 					enemyIndicator[i].transform.position = new Vector3(enemies[i].transform.position.x,enemyIndicator[i].transform.position.y, enemies[i].transform.position.z);
@@ -69,7 +71,7 @@ namespace WelviRa
 				}
 			}
 
-			if(player || enemies.Length > 0)
+			if(player || isEnemyShown)
 			{
 				mesh.enabled = true;
 			}

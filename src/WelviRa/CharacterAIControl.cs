@@ -26,6 +26,7 @@ namespace WelviRa
 		WeaponsHandler weaponsHandler;
 		Animator m_Anim;
 		CharacterBehavior OriginalBehavior;
+		float OriginalShootDistance;
 		float stillFireToggleTime;
 		float timeForContinuousFiring = 4f;
 		float timeForBreakInContinuousFiring = 4f;
@@ -41,6 +42,7 @@ namespace WelviRa
 			m_Anim = GetComponent<Animator>();
 			weaponsHandler.switchWeapon(true);
 			OriginalBehavior = charBehavior;
+			OriginalShootDistance = ShootDistance;
 		}
 
 		public void Alert()
@@ -199,7 +201,7 @@ namespace WelviRa
 		
 		public void ReCalculateShootingDistance()
 		{
-			ShootDistance += UnityEngine.Random.Range(9f, 20f);
+			ShootDistance = OriginalShootDistance + UnityEngine.Random.Range(9f, 20f);
 		}
 		
 		bool CanShoot()

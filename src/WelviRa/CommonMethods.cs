@@ -98,7 +98,7 @@ namespace WelviRa
 		
 		public float GetDistanceFromCenter(Vector3 positionToMeasure)
 		{
-			positionToMeasure.y = 0;
+			positionToMeasure.y = centerPosition.y;
 			return Vector3.Distance(positionToMeasure, centerPosition);
 		}
 		

@@ -54,6 +54,7 @@ namespace WelviRa {
                     Debug.Log(agentPersonController.personMode.ToString());
                     StopAIMovement();
                     StopAllCoroutines();
+                    yield break;
                 }
 
                 character.Move(agent.desiredVelocity, false, false);

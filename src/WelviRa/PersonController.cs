@@ -250,6 +250,7 @@ namespace WelviRa
                     {
                         carControl.GetComponent<TSCarControl>().enableWithDistance = true ;
                         carControl.GetComponent<TSCarControl>().enabled = true ;
+                        carControl.GetComponent<TSTrafficAI>().enabled = true;
                         carControl.GetComponent<TSNavigation>().enabled = true;
                         carControl.isAICar = true;
                     }
@@ -545,6 +546,7 @@ namespace WelviRa
             }
             ManagerOperations.instance.SwitchInputMethod(false);
             personMode = PersonMode.FreeWalk;
+            ManagerOperations.instance.HUD.ToggleButtonForSit(personMode);
         }
 
 

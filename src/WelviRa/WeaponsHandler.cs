@@ -130,7 +130,7 @@ namespace WelviRa
             else if (onWeaponIndex >= 0 && onWeaponIndex < allWeapons.Length)
             {
                 allWeapons[onWeaponIndex].UpdateWeaponActiveState(isActive);
-                CurrentWeapon.Toggle_WeaponIK(true);
+                CurrentWeapon.Toggle_WeaponIK(isActive);
                 myAnim.SetBool("isDoubleHandedWeapon", allWeapons[onWeaponIndex].isDoubleHandedWeapon && isActive);
             }
             else
