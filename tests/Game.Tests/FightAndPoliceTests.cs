@@ -404,20 +404,7 @@ public class FightAndPoliceTests : GameTest
     }
 
     [Fact]
-    public void ACopOpensFireFromFifteenMetres()
-    {
-        ManagerOperations ops = CityTests.City();
-        var health = ops.player.GetComponent<CharacterHealthManager>();
-        GameObject cop = ops.CopsPool.Instantiate(ops.player.transform.position + new Vector3(15, 0, 0), Quaternion.identity);
-        Host.Run(1.5f); // a shot takes 1 s; he has not come within 10 m by then
-        Assert.Equal(CharacterAction.performingAction, cop.GetComponent<CharacterAIControl>().charAction);
-        Assert.True(cop.GetComponent<Animator>().GetBool("isAim"));
-        Assert.True(health.TotalHealth < health.OriginalHealth);
-        Assert.Empty(Host.Exceptions);
-    }
-
-    [Fact]
-    public void AGangsterWithAGunShootsFromFifteenMetres()
+    public void ACopAndAGangsterWithAGunOpenFireFromFifteenMetres()
     {
         ManagerOperations ops = CityTests.City();
         var health = ops.player.GetComponent<CharacterHealthManager>();
@@ -428,7 +415,10 @@ public class FightAndPoliceTests : GameTest
         gangster.transform.position = ops.player.transform.position + new Vector3(0, 0, 4.5f);
         Host.Step(); // he turns gangster when the player comes near, then steps back
         gangster.transform.position = ops.player.transform.position + new Vector3(0, 0, 15);
-        Host.Run(1.5f);
+        GameObject cop = ops.CopsPool.Instantiate(ops.player.transform.position + new Vector3(15, 0, 0), Quaternion.identity);
+        Host.Run(1.5f); // a shot takes 1 s; neither has come within 10 m by then
+        Assert.Equal(CharacterAction.performingAction, cop.GetComponent<CharacterAIControl>().charAction);
+        Assert.True(cop.GetComponent<Animator>().GetBool("isAim"));
         Assert.Equal(CharacterAction.performingAction, gangster.GetComponent<GangsterBehavior>().charAction);
         Assert.True(gangster.GetComponent<Animator>().GetBool("isAim"));
         Assert.True(health.TotalHealth < health.OriginalHealth);
