@@ -362,6 +362,9 @@ public class FightAndPoliceTests : GameTest
         Assert.InRange(Vector3.Distance(gangster.transform.position, ops.player.transform.position), 0, 2.7f);
         Animator gangsterAnim = gangster.GetComponent<Animator>();
         Assert.True(gangsterAnim.GetBool("Attack") && gangsterAnim.GetBool("isMeleeFight"));
+        Assert.Equal(gangster.GetComponent<AimTarget>(), AimHandler.instance.aimTarget);
+        ops.player.SendMessage("MeleeDamageEnemy", 0); // the player's punch makes him drop his guard
+        Assert.False(gangsterAnim.GetBool("isMeleeFight"));
 
         var health = ops.player.GetComponent<CharacterHealthManager>();
         GameObject cop = ops.CopsPool.Instantiate(ops.player.transform.position + new Vector3(5, 0, 0), Quaternion.identity);
@@ -369,20 +372,6 @@ public class FightAndPoliceTests : GameTest
         Assert.True(cop.GetComponent<Animator>().GetBool("isAim"));
         Assert.True(health.TotalHealth < health.OriginalHealth);
         Assert.Equal(health.TotalHealth / health.OriginalHealth, ops.HUD.healthBar.fillAmount);
-        Assert.Empty(Host.Exceptions);
-    }
-
-    [Fact]
-    public void ThePlayersPunchMakesTheGangsterFightingHimDropHisGuard()
-    {
-        ManagerOperations ops = CityTests.City();
-        GameObject gangster = GameObject.Find("P2Gangster");
-        gangster.transform.position = ops.player.transform.position + new Vector3(0, 0, 4.5f);
-        Host.Run(2);
-        Assert.Equal(gangster.GetComponent<AimTarget>(), AimHandler.instance.aimTarget);
-        Assert.True(gangster.GetComponent<Animator>().GetBool("isMeleeFight"));
-        ops.player.SendMessage("MeleeDamageEnemy", 0);
-        Assert.False(gangster.GetComponent<Animator>().GetBool("isMeleeFight"));
         Assert.Empty(Host.Exceptions);
     }
 
