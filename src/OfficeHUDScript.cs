@@ -571,7 +571,7 @@ public class OfficeHUDScript : MonoBehaviour
         UserPrefs.OfficeRoundRobin = (UserPrefs.OfficeRoundRobin + 1) % 4;
         UserPrefs.Save();
         gameObject.SetActive(false);
-        SetPlayerPosition();
+        activitymanager.StartCoroutine(SetPlayerPosition());
         
     }
 

@@ -287,6 +287,9 @@ public class IndoorTasksTests : GameTest
         Walk(hud.ClientToBossTrigger);
         Host.Run(7.5f);
         Assert.Equal(State.LEVELCOMPLETE, GameState);
+        Host.Run(2.5f); // after the cut scene the player comes back at the office's spawn
+        Assert.True(hud.Player.activeSelf);
+        Assert.Equal(hud.PlayerSpawnPosition.transform.position, hud.Player.transform.position);
         Assert.Empty(Host.Exceptions);
     }
 
