@@ -330,15 +330,15 @@ namespace WelviRa
 		}
 
 		//pedestrian on Disable
-		public void UnRegisterEnemy (AimTarget newEnemy) {
-			allPedestrians.Remove (newEnemy);
+		public void UnRegisterEnemy (AimTarget enemy) {
+			allPedestrians.Remove (enemy);
 		}
 
 		//pedestrian died
-		public void IsDead (AimTarget newEnemy) {
+		public void EnemyDied (AimTarget enemy) {
 			
 			// Clearing the target makes the next Update see a null transform and unlock.
-			if (aimTarget == newEnemy) {
+			if (aimTarget == enemy) {
 				aimTarget = null;
 				targetTransform = null;
 			}

@@ -24,7 +24,7 @@ namespace WelviRa
 		//called from pedestrian when dies
 		public void DeclareDead () {
 			isAlive = false;
-			AimHandler.instance.IsDead (this);
+			AimHandler.instance.EnemyDied (this);
 			Debug.Log("Killed");
 		}
 

@@ -13,9 +13,9 @@ namespace WelviRa
 		void Update()
 		{
 			if(ManagerOperations.instance) {
-				bool j = !(ManagerOperations.instance.isDemoScene || ManagerOperations.instance.gamePaused);
-				j = j && ManagerOperations.instance.levelPlaying;
-				vehicleControl.carSounds.IdleEngine.gameObject.transform.parent.gameObject.SetActive (j);
+				bool engineSoundOn = !(ManagerOperations.instance.isDemoScene || ManagerOperations.instance.gamePaused);
+				engineSoundOn = engineSoundOn && ManagerOperations.instance.levelPlaying;
+				vehicleControl.carSounds.IdleEngine.gameObject.transform.parent.gameObject.SetActive (engineSoundOn);
 			}
 		}
 	}

@@ -71,10 +71,10 @@ namespace WelviRa
 			ToggleAlertEnemy(AlertInStart);
 		}
 
-		public void ToggleAlertEnemy(bool b)
+		public void ToggleAlertEnemy(bool alerted)
 		{
-			charAction = b ? CharacterAction.performingAction : CharacterAction.idle;
-			isAlerted = b;
+			charAction = alerted ? CharacterAction.performingAction : CharacterAction.idle;
+			isAlerted = alerted;
 		}
 		
 		void Update()

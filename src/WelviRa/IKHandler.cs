@@ -16,9 +16,9 @@ namespace WelviRa
 		}
 
 		// A null newTargets keeps the current targets.
-		public void Toggle_IK(bool b, IKTargets newTargets)
+		public void Toggle_IK(bool isActive, IKTargets newTargets)
 		{
-			isIKActive = b;
+			isIKActive = isActive;
 			if (newTargets != null)
 			{
 				targets = newTargets;

@@ -145,8 +145,8 @@ namespace WelviRa
         }
         #endregion
 
-        public void Inc_Score(int Score) {
-            this.Score += Score;
+        public void Inc_Score(int points) {
+            this.Score += points;
             if (this.Score >= MissionManager.Instance.CurrentMission.RequiredScore) {
                 CutSceneManager csm = CutSceneManager.Instance;
                 if (csm.HasNextCutScene()) {
@@ -203,7 +203,7 @@ namespace WelviRa
                 instance.HUD.CutSceneSkipButton.SetActive(false);
 
                 Map.SetActive(false);
-                ((Component)HUD).gameObject.SetActive(false);
+                HUD.gameObject.SetActive(false);
                 joystick.SetActive(false);
 
                 GameManager.Instance.ChangeState(GameManager.SoundState.LEVELSUCCESSSOUND, GameManager.GameState.LEVELCOMPLETE);
@@ -223,7 +223,7 @@ namespace WelviRa
         public void LevelFailReal() {
             if (!instance.isDemoScene) {
                 Map.SetActive(false);
-                ((Component)HUD).gameObject.SetActive(false);
+                HUD.gameObject.SetActive(false);
                 joystick.SetActive(false);
 
                 if (Constants.isMissionStarted) {
@@ -245,7 +245,7 @@ namespace WelviRa
         public void LevelFailUpgradeVehicle() {
             if (levelPlaying && !instance.isDemoScene) {
                 Map.SetActive(false);
-                ((Component)HUD).gameObject.SetActive(false);
+                HUD.gameObject.SetActive(false);
                 joystick.SetActive(false);
                 levelPlaying = false;
             }
@@ -256,7 +256,7 @@ namespace WelviRa
         public void VideoAdWatchedRevivePlayer() {
             levelPlaying = true;
             Map.SetActive(true);
-            ((Component)HUD).gameObject.SetActive(true);
+            HUD.gameObject.SetActive(true);
 
             SubMenusManager.Instance.EnableHud();
             Invoke("DelayedRevivePerson", 1f);

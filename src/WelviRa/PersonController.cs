@@ -71,7 +71,7 @@ namespace WelviRa
         {
             for (int i = 0; i < beardStyles.Length; i++)
             {
-                if (i == SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerBeardStyle())
+                if (i == PlayerDataController.Instance.playerData.GetPlayerBeardStyle())
                 {
                     beardStyles[i].SetActive(true);
                 }
@@ -83,7 +83,7 @@ namespace WelviRa
 
             for (int i = 0; i < hairStyles.Length; i++)
             {
-                if (i == SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerHairStyle())
+                if (i == PlayerDataController.Instance.playerData.GetPlayerHairStyle())
                 {
                     hairStyles[i].SetActive(true);
                 }
@@ -210,7 +210,7 @@ namespace WelviRa
                 {
                     if (carControl.physType == PhysType.Bike_MSK)
                     {
-                        SingeltonBase<SoundManager>.Instance.MuteMusic();
+                        SoundManager.Instance.MuteMusic();
                         RideOnBike();
                         AssignBikeValues();
                     }
@@ -226,7 +226,7 @@ namespace WelviRa
                     }
                     if (UserPrefs.currentLevel == 1)
                     {
-                        SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:EnterCar_FreeWalk");
+                        GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:EnterCar_FreeWalk");
                     }
                 }
                     break;
@@ -261,11 +261,11 @@ namespace WelviRa
                     }
                     if (UserPrefs.currentLevel == 1)
                     {
-                        SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:EnterCar_Drive");
+                        GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:EnterCar_Drive");
                     }
                     if(carControl.physType == PhysType.Bike_MSK)
                     {
-                        SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+                        SoundManager.Instance.UnMuteMusic();
                         ExitFromBike();
                     }
                     else

@@ -39,12 +39,12 @@ namespace WelviRa
 
 		public void PlayerBusted()
 		{
-			if(SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.GAMEPLAY)
+			if(GameManager.Instance.GetCurrentGameState() == GameManager.GameState.GAMEPLAY)
 			{
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("Busted:Level" + UserPrefs.currentLevel);
+				GAManager.Instance.LogDesignEvent("Busted:Level" + UserPrefs.currentLevel);
 
 				Constants.isTaskAssigned = false;
-				SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.BUSTED);
+				GameManager.Instance.ChangeState(GameManager.GameState.BUSTED);
 				Constants.currentTask = TaskName.none;
 				Constants.rewardLevelComplete = 0;
 				GTTSceneManager.instance.currentScene = SceneName.main;
@@ -79,9 +79,9 @@ namespace WelviRa
 
 			DebugNew.LogError ("Police Recoil Call");
 			int count = 0;
-			foreach (GameObject some in objectsFollowing) {
-				if (some.GetComponent<CharacterAIControl> () != null) {
-					ManagerOperations.instance.CopsPool.DestroyObject (some, 0);
+			foreach (GameObject follower in objectsFollowing) {
+				if (follower.GetComponent<CharacterAIControl> () != null) {
+					ManagerOperations.instance.CopsPool.DestroyObject (follower, 0);
 
 					Constants.AlivePoliceMen--;
 
@@ -159,13 +159,13 @@ namespace WelviRa
             for (int i=0; i < PoliceCallings.Length; i++)
 				PoliceCallings[i] = 0;
 
-			foreach (GameObject some in objectsFollowing) {
-				if (some.GetComponent<FlightAITest> () && EvadeHelcopter)
-					some.SetActive (false);
-				if (some.GetComponent<SmartAICar2_3> () && EvadeCars)
-					PoliceCars.DestroyObject (some, 0);
-				if (some.GetComponent<CharacterAIControl> () && EvadeCops)
-					ManagerOperations.instance.CopsPool.DestroyObject (some, 0);	
+			foreach (GameObject follower in objectsFollowing) {
+				if (follower.GetComponent<FlightAITest> () && EvadeHelcopter)
+					follower.SetActive (false);
+				if (follower.GetComponent<SmartAICar2_3> () && EvadeCars)
+					PoliceCars.DestroyObject (follower, 0);
+				if (follower.GetComponent<CharacterAIControl> () && EvadeCops)
+					ManagerOperations.instance.CopsPool.DestroyObject (follower, 0);	
 			}
 			objectsFollowing.Clear ();
 			IsPoliceAlerted = !(EvadeCops && EvadeHelcopter && EvadeCars);//Evade All then off otherwise showoff
@@ -249,23 +249,23 @@ namespace WelviRa
 			}
 			CurrentStarsLevel = Stars;
 
-			Quaternion pointA = Quaternion.LookRotation (Player.transform.position - Farthest.transform.position);
-			Quaternion pointB = Quaternion.LookRotation (Player.transform.position - SecondFarthest.transform.position);
+			Quaternion farthestRotation = Quaternion.LookRotation (Player.transform.position - Farthest.transform.position);
+			Quaternion secondFarthestRotation = Quaternion.LookRotation (Player.transform.position - SecondFarthest.transform.position);
 
 
 			if (Stars >0 ) {
-				GameObject obj = PoliceCars.Instantiate (Farthest.position - new Vector3 (0, 2.5f, 0), pointA);
-				objectsFollowing.Add (obj);
+				GameObject policeCar = PoliceCars.Instantiate (Farthest.position - new Vector3 (0, 2.5f, 0), farthestRotation);
+				objectsFollowing.Add (policeCar);
 			}
 
 
 			if (Stars >1 && Stars<3) {				
 				if (SecondFarthest != Farthest) {
 					Debug.Log ("2 Cars");
-					GameObject obj = PoliceCars.Instantiate (SecondFarthest.position - new Vector3 (0, 2.5f, 0), pointB);
-					objectsFollowing.Add (obj);
+					GameObject policeCar = PoliceCars.Instantiate (SecondFarthest.position - new Vector3 (0, 2.5f, 0), secondFarthestRotation);
+					objectsFollowing.Add (policeCar);
 				} else {
-					this.Invoke ("DelayedInvoke", 6f);
+					this.Invoke ("SpawnSecondPoliceCar", 6f);
 				}
 			}
 
@@ -280,12 +280,12 @@ namespace WelviRa
 			IsPoliceAlerted = true;
 		}
 
-		private void DelayedInvoke()
+		private void SpawnSecondPoliceCar()
 		{
 			Debug.Log ("2 Cars Delayed");
-			Quaternion pointC = Quaternion.LookRotation (Player.transform.position - Farthest.transform.position);
-			GameObject obj = PoliceCars.Instantiate (SecondFarthest.position - new Vector3 (0, 2.5f, 0), pointC);
-			objectsFollowing.Add (obj);
+			Quaternion rotation = Quaternion.LookRotation (Player.transform.position - Farthest.transform.position);
+			GameObject policeCar = PoliceCars.Instantiate (SecondFarthest.position - new Vector3 (0, 2.5f, 0), rotation);
+			objectsFollowing.Add (policeCar);
 		}
 		private float DistanceBetween(Transform P1, Transform P2)
 		{

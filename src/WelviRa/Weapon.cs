@@ -65,9 +65,9 @@ namespace WelviRa
             }
 
 			if (weaponsHandler && weaponsHandler.isPlayer) {
-				fireDelay = SingeltonBase<PlayerDataController>.Instance.WeaponsList[ID].fireRate;
-				reloadTime = SingeltonBase<PlayerDataController>.Instance.WeaponsList[ID].reloadTime;
-				weaponDamage = SingeltonBase<PlayerDataController>.Instance.WeaponsList[ID].damage;
+				fireDelay = PlayerDataController.Instance.WeaponsList[ID].fireRate;
+				reloadTime = PlayerDataController.Instance.WeaponsList[ID].reloadTime;
+				weaponDamage = PlayerDataController.Instance.WeaponsList[ID].damage;
 			}
         }
 
@@ -154,11 +154,11 @@ namespace WelviRa
             }
         }
 
-        public void Toggle_WeaponIK(bool b)
+        public void Toggle_WeaponIK(bool isActive)
         {
             if (ParentIK)
             {
-                ParentIK.Toggle_IK(b, null);
+                ParentIK.Toggle_IK(isActive, null);
                 ParentIK.LeftHandWeight = IKWeights.x;
                 ParentIK.RightHandWeight = IKWeights.y;
             }

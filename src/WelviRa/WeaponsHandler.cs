@@ -34,11 +34,11 @@ namespace WelviRa
             if(isPlayer)
             {
                 int j = 0;
-                for (int i = 0; i < SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList.Length; i++)
+                for (int i = 0; i < PlayerDataController.Instance.playerData.WeaponsList.Length; i++)
                 {
-                    if (SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[i].weaponState == PlayerDataController.WEAPON_STATE.EQUIPED)
+                    if (PlayerDataController.Instance.playerData.WeaponsList[i].weaponState == PlayerDataController.WEAPON_STATE.EQUIPED)
                     {
-                        equippedWeapons[j] = allWeapons[SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[i].id];
+                        equippedWeapons[j] = allWeapons[PlayerDataController.Instance.playerData.WeaponsList[i].id];
                         j++;
                     }
                 }
@@ -61,13 +61,13 @@ namespace WelviRa
 			} else {
                 currentEquippedWeaponIndex -= 1;
             }
-			if (currentEquippedWeaponIndex == SingeltonBase<PlayerDataController>.Instance.playerData.totalEquippedWeapons || currentEquippedWeaponIndex == -1) {
+			if (currentEquippedWeaponIndex == PlayerDataController.Instance.playerData.totalEquippedWeapons || currentEquippedWeaponIndex == -1) {
 				if (GetComponent<IKHandler> ())
 					GetComponent<IKHandler> ().enabled = false;
 				currentEquippedWeaponIndex = -1;
 				currentWeaponIndex = -1;
 			} else if (currentEquippedWeaponIndex == -2) {
-				currentEquippedWeaponIndex = SingeltonBase<PlayerDataController>.Instance.playerData.totalEquippedWeapons-1;
+				currentEquippedWeaponIndex = PlayerDataController.Instance.playerData.totalEquippedWeapons-1;
 				currentWeaponIndex = currentEquippedWeaponIndex;
 			}
 
@@ -218,10 +218,9 @@ namespace WelviRa
             }
         }
 
-        public void ToggleDualTransform(int x)
+        public void ToggleDualTransform(int shootPose)
         {
-            bool b = x==1?true:false;
-            if(b)
+            if(shootPose == 1)
             {
                 CurrentWeapon.SwitchToShootValues();
             }
@@ -338,7 +337,7 @@ namespace WelviRa
                             {
                                 DebugNew.LogError("Making Damage: 20 to " + aimHandler.aimTarget.gameObject.name);
                                 aimHandler.aimTarget.GetComponent<CharacterHealthManager>().ApplyDamage(20, DamageType.Melee);
-								SingeltonBase<SoundManager>.Instance.PlayPunchSound();
+								SoundManager.Instance.PlayPunchSound();
                             }
                             else if (aimHandler.aimTarget.GetComponent<HealthEnemy>())
                             {
@@ -347,7 +346,7 @@ namespace WelviRa
                                 {
                                     aimHandler.aimTarget.GetComponent<WeaponsHandler>().TakeMeleeDamage();
                                 }
-                                SingeltonBase<SoundManager>.Instance.PlayPunchSound();
+                                SoundManager.Instance.PlayPunchSound();
                             }
                             else
                             {
@@ -363,7 +362,7 @@ namespace WelviRa
                 {
                     if (Vector3.Dot((ManagerOperations.instance.player.transform.position - transform.position).normalized, transform.forward) > 0.5f)
                     {
-						SingeltonBase<SoundManager>.Instance.PlayPunchSound();
+						SoundManager.Instance.PlayPunchSound();
 						ManagerOperations.instance.player.GetComponent<CharacterHealthManager>().ApplyDamage(meleeSystem.punchDamage, DamageType.Melee);
                     }
                 }
@@ -457,8 +456,7 @@ namespace WelviRa
                 if (isPlayer)
                 {
                     CurrentWeapon.Toggle_WeaponIK(isAim);
-                    int x = isAim ? 1 : 0;
-                    ToggleDualTransform(x);
+                    ToggleDualTransform(isAim ? 1 : 0);
                 }
             }
         }
