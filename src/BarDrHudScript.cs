@@ -257,7 +257,7 @@ public class BarDrHudScript : MonoBehaviour
 
 	public void OnClickingOrderingFoodNextButton()
 	{
-		SingeltonBase<SoundManager>.Instance.PlayTickSound();
+		SoundManager.Instance.PlayTickSound();
 
 		if(CurrentDialogue<3)
 		{
@@ -315,7 +315,7 @@ public class BarDrHudScript : MonoBehaviour
 	IEnumerator ShowMenu()
 	{
 		yield return new WaitForSeconds(1f);
-		SingeltonBase<SoundManager>.Instance.Play1ShotPickAThing();
+		SoundManager.Instance.Play1ShotPickAThing();
 		FoodMenuP.SetActive(true);
 		FoodMenuW.SetActive(false);
 	}
@@ -328,7 +328,7 @@ public class BarDrHudScript : MonoBehaviour
 
 	public void OnClickOrderButton(Button button)
 	{
-		SingeltonBase<SoundManager>.Instance.PlayTickSound();
+		SoundManager.Instance.PlayTickSound();
 
 		OrderingDialogueNextButton.gameObject.SetActive(false);
 		rejectButton.gameObject.SetActive(false);
@@ -384,7 +384,7 @@ public class BarDrHudScript : MonoBehaviour
 
 	public void OnClickOrderBeveragesButton(Button button)
 	{
-		SingeltonBase<SoundManager>.Instance.PlayTickSound();
+		SoundManager.Instance.PlayTickSound();
 
 		OrderingDialogueNextButton.gameObject.SetActive(false);
 		rejectButton.gameObject.SetActive(false);
@@ -407,7 +407,7 @@ public class BarDrHudScript : MonoBehaviour
 			if(UserPrefs.totalCoins>=num)
 			{
 				BeveragesItemNum=0;
-				SingeltonBase<GameManager>.Instance.AddCoins(-1 * num);
+				GameManager.Instance.AddCoins(-1 * num);
 				DialogueText.text=ConstantTexts.DrinkBar_OrderingFoodConversation[CurrentDialogue];
 				WaitressAnimator.SetBool("StartTalking",true);
 				FoodMenu.gameObject.SetActive(false);
@@ -428,7 +428,7 @@ public class BarDrHudScript : MonoBehaviour
 			if(UserPrefs.totalCoins>=num)
 			{
 				BeveragesItemNum=1;
-				SingeltonBase<GameManager>.Instance.AddCoins(-1 * num);
+				GameManager.Instance.AddCoins(-1 * num);
 				DialogueText.text=ConstantTexts.DrinkBar_OrderingFoodConversation[CurrentDialogue];
 				WaitressAnimator.SetBool("StartTalking",true);
 				FoodMenu.gameObject.SetActive(false);
@@ -449,7 +449,7 @@ public class BarDrHudScript : MonoBehaviour
 			if(UserPrefs.totalCoins>=num)
 			{
 				BeveragesItemNum=2;
-				SingeltonBase<GameManager>.Instance.AddCoins(-1 * num);
+				GameManager.Instance.AddCoins(-1 * num);
 				DialogueText.text=ConstantTexts.DrinkBar_OrderingFoodConversation[CurrentDialogue];
 				WaitressAnimator.SetBool("StartTalking",true);
 				FoodMenu.gameObject.SetActive(false);
@@ -622,7 +622,7 @@ public class BarDrHudScript : MonoBehaviour
 
 	public void OnClickDialogueNextButton()
 	{
-		SingeltonBase<SoundManager>.Instance.PlayTickSound();
+		SoundManager.Instance.PlayTickSound();
 
 		if(CurrentDialogue<3)
 		{

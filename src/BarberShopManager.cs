@@ -39,8 +39,8 @@ public class BarberShopManager : MonoBehaviour
 	{
 		// Resets the preview to the owned styles, so any unpaid preview is dropped when stats are
 		// set again.
-		currentHS = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerHairStyle ();
-		currentBS = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerBeardStyle ();
+		currentHS = PlayerDataController.Instance.playerData.GetPlayerHairStyle ();
+		currentBS = PlayerDataController.Instance.playerData.GetPlayerBeardStyle ();
 
 		SetCharacterStyle (hairStylesGO, currentHS);
 		SetCharacterStyle (beardStylesGO, currentBS);
@@ -67,19 +67,19 @@ public class BarberShopManager : MonoBehaviour
 	{
 		
       // Choosing the style already owned does nothing and costs nothing.
-      if(currentHS != SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerHairStyle())
+      if(currentHS != PlayerDataController.Instance.playerData.GetPlayerHairStyle())
         {
             Package hs = hairStyles[currentHS];
             // If cash is short, the out-of-coins screen opens and the preview stays unsaved.
-            if(SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash() < hs.price)
+            if(PlayerDataController.Instance.playerData.GetPlayerCash() < hs.price)
             {
-				SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
+				GameManager.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
 				//Out Of Coins Here
 				return;
 			}
 
-			SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash (-hs.price);
-            SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerHairStyle(currentHS);
+			PlayerDataController.Instance.playerData.SetPlayerCash (-hs.price);
+            PlayerDataController.Instance.playerData.SetPlayerHairStyle(currentHS);
             RefreshMenuStats(hairstyleStats, currentHS);
 			WelviRa.ManagerOperations.instance.player.setCharacterStyle ();
         }	
@@ -87,19 +87,19 @@ public class BarberShopManager : MonoBehaviour
 
     public void OnGetBeardstyle()
     {
-        if (currentBS != SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerBeardStyle())
+        if (currentBS != PlayerDataController.Instance.playerData.GetPlayerBeardStyle())
         {
             Package bs = beardStyles[currentBS];
-            if (SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash() < bs.price)
+            if (PlayerDataController.Instance.playerData.GetPlayerCash() < bs.price)
             {
-                SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
+                GameManager.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
 				//Out Of Coins Here
                 return;
             }
             else
             {
-                SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(-bs.price);
-                SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerBeardStyle(currentBS);
+                PlayerDataController.Instance.playerData.SetPlayerCash(-bs.price);
+                PlayerDataController.Instance.playerData.SetPlayerBeardStyle(currentBS);
                 RefreshMenuStats(beardstyleStats, currentBS);
 				WelviRa.ManagerOperations.instance.player.setCharacterStyle ();
             }
@@ -164,7 +164,7 @@ public class BarberShopManager : MonoBehaviour
             }
             hairstyleStats[id].selected.enabled = true;
 			SetCharacterStyle(hairStylesGO,currentHS);
-			SingeltonBase<SoundManager>.Instance.PlaySoundClip (clickSound);
+			SoundManager.Instance.PlaySoundClip (clickSound);
         }
 		public void OnClickBeardStyle(int id)
         {
@@ -177,7 +177,7 @@ public class BarberShopManager : MonoBehaviour
             beardstyleStats[id].selected.enabled = true;
 
 			SetCharacterStyle(beardStylesGO,currentBS);
-			SingeltonBase<SoundManager>.Instance.PlaySoundClip (clickSound);
+			SoundManager.Instance.PlaySoundClip (clickSound);
     }
 
     }

@@ -29,7 +29,7 @@ public class CharacterHealthManager : MonoBehaviour
 	{	// On character spawn logic happens here
 		if (this.healthType == HealthType.Player)
 		{
-			OriginalHealth = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerMaxHealth();
+			OriginalHealth = PlayerDataController.Instance.playerData.GetPlayerMaxHealth();
 			TotalHealth = OriginalHealth;
 		}
 		else

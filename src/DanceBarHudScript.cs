@@ -43,7 +43,7 @@ public class DanceBarHudScript : MonoBehaviour
             GTTInfoManager.instance.ActivateInfo(InfoState.Top, "Go to dance stage or bar side with wife.");
         }
 
-        SingeltonBase<SoundManager>.Instance.GamePlayDanceBarBgSound();
+        SoundManager.Instance.GamePlayDanceBarBgSound();
     }
 
 
@@ -104,7 +104,7 @@ public class DanceBarHudScript : MonoBehaviour
 
     public void OnClickGirlDialogueNextButton()
     {
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
 
         if (CurrentDialogue == 1)
         {
@@ -151,7 +151,7 @@ public class DanceBarHudScript : MonoBehaviour
             GirlOfferAccepted = true;
             if (UserPrefs.currentLevel == 1)
             {
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:AcceptPressed:Activity");
+                GAManager.Instance.LogDesignEvent("Gameplay:AcceptPressed:Activity");
             }
 
             GirlDialogueNextButton.gameObject.SetActive(false);
@@ -213,7 +213,7 @@ public class DanceBarHudScript : MonoBehaviour
 
     IEnumerator StartDanceWithGirl()
     {
-        SingeltonBase<SoundManager>.Instance.GamePlayDancingBgSound();
+        SoundManager.Instance.GamePlayDancingBgSound();
 
         yield return new WaitForSeconds(2f);
 
@@ -231,7 +231,7 @@ public class DanceBarHudScript : MonoBehaviour
 
         FadeInFadeOut.instance.FadeOut();
 
-        SingeltonBase<SoundManager>.Instance.GamePlayDanceBarBgSound();
+        SoundManager.Instance.GamePlayDanceBarBgSound();
 
         charactermanager.SetGirls(true);
         charactermanager.SetGirlTriggers(true, ActivityGirlNumber);
@@ -267,9 +267,9 @@ public class DanceBarHudScript : MonoBehaviour
     {
         if (UserPrefs.currentLevel == 1)
         {
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:DeclinePressed:Activity");
+            GAManager.Instance.LogDesignEvent("Gameplay:DeclinePressed:Activity");
         }
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
 
         GirlDialogueOff.gameObject.SetActive(true);
         PlayerDialogueOn.gameObject.SetActive(true);
@@ -390,7 +390,7 @@ public class DanceBarHudScript : MonoBehaviour
 
     public void OnClickWifeDialogueNextButton()
     {
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
         if (CurrentDialogue == 1)
         {
 
@@ -409,7 +409,7 @@ public class DanceBarHudScript : MonoBehaviour
             WifeOfferAccepted = true;
             if (UserPrefs.currentLevel == 1)
             {
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:AcceptPressed:Activity");
+                GAManager.Instance.LogDesignEvent("Gameplay:AcceptPressed:Activity");
             }
 
             WifeDialogueNextButton.gameObject.SetActive(false);
@@ -488,9 +488,9 @@ public class DanceBarHudScript : MonoBehaviour
     {
         if (UserPrefs.currentLevel == 1)
         {
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:DeclinePressed:Activity");
+            GAManager.Instance.LogDesignEvent("Gameplay:DeclinePressed:Activity");
         }
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
 
         PlayerDialogueOff.gameObject.SetActive(false);
         WifeDialogueOn.gameObject.SetActive(false);
@@ -513,7 +513,7 @@ public class DanceBarHudScript : MonoBehaviour
 
     IEnumerator StartDanceWithWife()
     {
-        SingeltonBase<SoundManager>.Instance.GamePlayDancingBgSound();
+        SoundManager.Instance.GamePlayDancingBgSound();
         GTTInfoManager.instance.DeactivateInfo();
         yield return new WaitForSeconds(2f);
 
@@ -589,7 +589,7 @@ public class DanceBarHudScript : MonoBehaviour
         {
             this.PlayerController.SetActive(false);
             Constants.showLevelCompleteOnSceneChange = false;
-            SingeltonBase<SoundManager>.Instance.GamePlayBgSound();
+            SoundManager.Instance.GamePlayBgSound();
 
             Constants.msgLevelComplete = "Activity Completed.";
             Constants.rewardLevelComplete = 1200;
@@ -602,7 +602,7 @@ public class DanceBarHudScript : MonoBehaviour
             {
                 this.PlayerController.SetActive(false);
                 Constants.showLevelCompleteOnSceneChange = false;
-                SingeltonBase<SoundManager>.Instance.GamePlayBgSound();
+                SoundManager.Instance.GamePlayBgSound();
                 Constants.msgLevelComplete = "Activity Completed.";
                 Constants.rewardLevelComplete = 1200;
                 gameObject.SetActive(false);

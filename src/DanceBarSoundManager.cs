@@ -17,7 +17,7 @@ public class DanceBarSoundManager : MonoBehaviour
     {
         if (collider.CompareTag("Player"))
         {
-            SingeltonBase<SoundManager>.Instance.GamePlayBgSound();
+            SoundManager.Instance.GamePlayBgSound();
         }
     }
 

@@ -149,7 +149,7 @@ public class EatBarHUDScript : MonoBehaviour
 
     public void OnClickingOrderingFoodNextButton()
     {
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
         if (CurrentDialogue < 3)
         {
             if (CurrentDialogue % 2 == 1)
@@ -190,7 +190,7 @@ public class EatBarHUDScript : MonoBehaviour
     IEnumerator ShowMenu()
     {
         yield return new WaitForSeconds(1);
-        SingeltonBase<SoundManager>.Instance.Play1ShotPickAThing();
+        SoundManager.Instance.Play1ShotPickAThing();
         FoodMenuP.SetActive(true);
         FoodMenuW.SetActive(false);
     }
@@ -201,7 +201,7 @@ public class EatBarHUDScript : MonoBehaviour
     }
     public void OnClickOrderButton(Button button)
     {
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
         OrderingDialogueNextButton.gameObject.SetActive(false);
         switch(button.name)
         {
@@ -246,7 +246,7 @@ public class EatBarHUDScript : MonoBehaviour
     }
     public void OnClickOrderBeveragesButton(Button button)
     {
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
         OrderingDialogueNextButton.gameObject.SetActive(false);
         int Cost = 0;
         if (FoodItemNum == 0)
@@ -268,7 +268,7 @@ public class EatBarHUDScript : MonoBehaviour
                 if (UserPrefs.totalCoins >= Cost)
                 {
                     BeveragesItemNum = 0;
-                    SingeltonBase<GameManager>.Instance.AddCoins(-1*Cost);
+                    GameManager.Instance.AddCoins(-1*Cost);
                     DialogueText.text = ConstantTexts.DrinkBar_OrderingFoodConversation[CurrentDialogue];
                     CharacterController.WaitressAnimator.SetBool("StartTalking", true);
                     FoodMenu.gameObject.SetActive(false);
@@ -286,7 +286,7 @@ public class EatBarHUDScript : MonoBehaviour
                 if (UserPrefs.totalCoins >= Cost)
                 {
                     BeveragesItemNum = 1;
-                    SingeltonBase<GameManager>.Instance.AddCoins(-1 * Cost);
+                    GameManager.Instance.AddCoins(-1 * Cost);
                     DialogueText.text = ConstantTexts.DrinkBar_OrderingFoodConversation[CurrentDialogue];
                     CharacterController.WaitressAnimator.SetBool("StartTalking", true);
                     FoodMenu.gameObject.SetActive(false);
@@ -304,7 +304,7 @@ public class EatBarHUDScript : MonoBehaviour
                 if (UserPrefs.totalCoins >= Cost)
                 {
                     BeveragesItemNum = 2;
-                    SingeltonBase<GameManager>.Instance.AddCoins(-1 * Cost);
+                    GameManager.Instance.AddCoins(-1 * Cost);
                     DialogueText.text = ConstantTexts.DrinkBar_OrderingFoodConversation[CurrentDialogue];
                     CharacterController.WaitressAnimator.SetBool("StartTalking", true);
                     FoodMenu.gameObject.SetActive(false);
@@ -405,7 +405,7 @@ public class EatBarHUDScript : MonoBehaviour
 
     public void OnClickDialogueNextButton()
     {
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
         if (CurrentDialogue < 3)
         {
             if (CurrentDialogue % 2 == 1)

@@ -27,7 +27,7 @@ public class GS_FlipItem : MonoBehaviour
             t += Time.deltaTime * 1;
             yield return null;
         }
-        SingeltonBase<SoundManager>.Instance.Play1ShotPickAThing();
+        SoundManager.Instance.Play1ShotPickAThing();
         transform.localPosition = finalPlacementPos;
     }
 }

@@ -49,7 +49,7 @@ public class GS_PickItemButton : MonoBehaviour
         if(isActive)
         {
             hud.AddItemInCart(storeItem, this);
-            SingeltonBase<SoundManager>.Instance.PlayTickSound();
+            SoundManager.Instance.PlayTickSound();
             DeactivateButton();
             DisableButton();
         }

@@ -38,7 +38,7 @@ public class GTTSceneManager : MonoBehaviour
 
         if (UserPrefs.currentLevel == 1)
         {
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:From" + previousScene + "To" + currentScene);
+            GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:From" + previousScene + "To" + currentScene);
         }
 
         if (currentScene < SceneName.drive)
@@ -51,7 +51,7 @@ public class GTTSceneManager : MonoBehaviour
 
     IEnumerator LoadSceneAsync()
     {
-        SingeltonBase<SubMenusManager>.Instance.DisableHud();
+        SubMenusManager.Instance.DisableHud();
         Constants.isDriveSafe = false;
 
         FadeInFadeOut fadeInOut = FadeInFadeOut.instance;
@@ -104,12 +104,12 @@ public class GTTSceneManager : MonoBehaviour
         {
             if (UserPrefs.currentLevel == 1)
             {
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:TaskComplete_" + Constants.currentTask);
+                GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:TaskComplete_" + Constants.currentTask);
             }
 
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelComplete:Level:" + UserPrefs.currentLevel);
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("TaskComplete:TaskName:" + Constants.currentTask);
-            SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "indoor", "TaskComplete", "TaskName" + Constants.currentTask, Constants.rewardLevelComplete);
+            GAManager.Instance.LogDesignEvent("LevelComplete:Level:" + UserPrefs.currentLevel);
+            GAManager.Instance.LogDesignEvent("TaskComplete:TaskName:" + Constants.currentTask);
+            GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "indoor", "TaskComplete", "TaskName" + Constants.currentTask, Constants.rewardLevelComplete);
 
             Constants.isTaskAssigned = false;
 
@@ -119,7 +119,7 @@ public class GTTSceneManager : MonoBehaviour
                 WelviRa.ManagerOperations.instance.HUD.hudPanel.SetActive(false);                
             }
 
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.APPLAUSESOUND, GameManager.GameState.LEVELCOMPLETE);
+            GameManager.Instance.ChangeState(GameManager.SoundState.APPLAUSESOUND, GameManager.GameState.LEVELCOMPLETE);
 
             Constants.currentTask = TaskName.none;
             currentScene = SceneName.main;
@@ -133,15 +133,15 @@ public class GTTSceneManager : MonoBehaviour
         {
             if (UserPrefs.currentLevel == 1)
             {
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:TaskFail_" + Constants.currentTask);
+                GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:TaskFail_" + Constants.currentTask);
             }
 
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelFail:Level:" + UserPrefs.currentLevel);
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("TaskFail:TaskName:" + Constants.currentTask);
-            SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "indoor", "TaskFail", "TaskName" + Constants.currentTask, 0);
+            GAManager.Instance.LogDesignEvent("LevelFail:Level:" + UserPrefs.currentLevel);
+            GAManager.Instance.LogDesignEvent("TaskFail:TaskName:" + Constants.currentTask);
+            GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "indoor", "TaskFail", "TaskName" + Constants.currentTask, 0);
 
             Constants.isTaskAssigned = false;
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.CRASHED);
+            GameManager.Instance.ChangeState(GameManager.GameState.CRASHED);
             Constants.currentTask = TaskName.none;
             Constants.rewardLevelComplete = 0;
             currentScene = SceneName.main;
@@ -153,16 +153,16 @@ public class GTTSceneManager : MonoBehaviour
     {
         Debug.Log("CurrentLevel: " + UserPrefs.currentLevel);
         //#Ads
-        SingeltonBase<AdsManager>.Instance.ShowAdOnActivityStart();
+        AdsManager.Instance.ShowAdOnActivityStart();
 
         //#GA
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelStart:Level:" + UserPrefs.currentLevel);
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("TaskStart:TaskName:" + Constants.currentTask);
-        SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "indoor", "TaskStart", "TaskName" + Constants.currentTask, 0);
+        GAManager.Instance.LogDesignEvent("LevelStart:Level:" + UserPrefs.currentLevel);
+        GAManager.Instance.LogDesignEvent("TaskStart:TaskName:" + Constants.currentTask);
+        GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "indoor", "TaskStart", "TaskName" + Constants.currentTask, 0);
 
         if (UserPrefs.currentLevel == 1)
         {
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:TaskAssign" + Constants.currentTask);
+            GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:TaskAssign" + Constants.currentTask);
         }
     }
 

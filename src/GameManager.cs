@@ -143,7 +143,7 @@ public class GameManager : SingeltonBase<GameManager> {
         // Frame rate and quality are applied only on the first launch.
         if (UserPrefs.isAppFirstLaunch)
         {
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("GameLaunch:Splash");
+            GAManager.Instance.LogDesignEvent("GameLaunch:Splash");
             Application.targetFrameRate = 60;
             UserPrefs.isAppFirstLaunch = false;
             StartCoroutine(SetQuality());
@@ -216,13 +216,13 @@ public class GameManager : SingeltonBase<GameManager> {
             Application.LoadLevel("MenusScene");
             if (UserPrefs.isSound)
             {
-                SingeltonBase<SoundManager>.Instance.PlayMenuBgSound();
+                SoundManager.Instance.PlayMenuBgSound();
             }
         }
 
         SetGameState(state);
 
-        SingeltonBase<AdsManager>.Instance.DisplayAd();
+        AdsManager.Instance.DisplayAd();
 
         // Preferences are loaded on the first ChangeState call only. That happens after the state
         // switch and ad display have already run.
@@ -259,7 +259,7 @@ public class GameManager : SingeltonBase<GameManager> {
 
        
         Debug.Log("Here: " + state);
-        SingeltonBase<SubMenusManager>.Instance.SwitchMenu(state);
+        SubMenusManager.Instance.SwitchMenu(state);
     }
 
 
@@ -267,7 +267,7 @@ public class GameManager : SingeltonBase<GameManager> {
 
     public void ChangeState(SoundState soundState) {
         SetSoundState(soundState);
-        SingeltonBase<SoundManager>.Instance.PlaySound();
+        SoundManager.Instance.PlaySound();
     }
 
     /// <summary>
@@ -289,7 +289,7 @@ public class GameManager : SingeltonBase<GameManager> {
             if (currentGameState != GameState.CPCategory)
             {
                 CPFallBack = false;
-                if (!SingeltonBase<AdsManager>.Instance.isIntLoaded() && !CPShown)
+                if (!AdsManager.Instance.isIntLoaded() && !CPShown)
                 {
                 
                     beforeCPState = gameState;
@@ -302,7 +302,7 @@ public class GameManager : SingeltonBase<GameManager> {
                     currentGameState = gameState;
                     CPShown = true;
                     processFinished = true;
-                    SingeltonBase<AdsManager>.Instance.DisplayAd();
+                    AdsManager.Instance.DisplayAd();
 
                 }
             }
@@ -315,7 +315,7 @@ public class GameManager : SingeltonBase<GameManager> {
 
             if (gameState == GameState.GAMEPLAY)
             {
-                SingeltonBase<SoundManager>.Instance.GamePlayBgSound();
+                SoundManager.Instance.GamePlayBgSound();
             }
         }
         
@@ -338,13 +338,13 @@ public class GameManager : SingeltonBase<GameManager> {
     }
     public void PurchasePackage(string package)
     {
-        SingeltonBase<StoreManager>.Instance.PurchasePackage(package);
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("Store:IAP:Try:" + package);
+        StoreManager.Instance.PurchasePackage(package);
+        GAManager.Instance.LogDesignEvent("Store:IAP:Try:" + package);
     }
 
     public void Restore()
     {
-        SingeltonBase<StoreManager>.Instance.RestoreCompletedTransactions();
+        StoreManager.Instance.RestoreCompletedTransactions();
     }
     public void AddCoins(int coins)
     {
@@ -380,8 +380,8 @@ public class GameManager : SingeltonBase<GameManager> {
         {
             cashValue = 2500;
         }
-        SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(cashValue);
-        SingeltonBase<PlayerDataController>.Instance.Save();
+        PlayerDataController.Instance.playerData.SetPlayerCash(cashValue);
+        PlayerDataController.Instance.Save();
     }
 
     public void SubtractCoins(int coins)
@@ -435,14 +435,14 @@ public class GameManager : SingeltonBase<GameManager> {
             if (isRestore)
             {
 
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("PackageRestored:" + package);
+                GAManager.Instance.LogDesignEvent("PackageRestored:" + package);
             }
             else
             {
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("PackagePurchased:" + package);
+                GAManager.Instance.LogDesignEvent("PackagePurchased:" + package);
                 // The price is sent in cents, and the int cast truncates any fraction. Only new
                 // purchases log revenue, never restores.
-                SingeltonBase<GAManager>.Instance.LogBusinessEvent((int)(GetProPackagePrices(package) * 100), "CashPack", package, InApp_purchaseData, InApp_signature);
+                GAManager.Instance.LogBusinessEvent((int)(GetProPackagePrices(package) * 100), "CashPack", package, InApp_purchaseData, InApp_signature);
             }
 
             
@@ -557,16 +557,16 @@ public class GameManager : SingeltonBase<GameManager> {
         switch (status)
         {
             case TapDaqRewardedAdsStatus.FAILED:
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("RewardedVideos:Failed");
+                GAManager.Instance.LogDesignEvent("RewardedVideos:Failed");
                 Instantiate(Resources.Load("MenusNew/SubMenusNew/NoVideoAvailable"));
                 break;
             case TapDaqRewardedAdsStatus.FINISHED:
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("RewardedVideos:Success");
-                switch (SingeltonBase<GameManager>.Instance.GetCurrentGameState())
+                GAManager.Instance.LogDesignEvent("RewardedVideos:Success");
+                switch (GameManager.Instance.GetCurrentGameState())
                 {
                     case GameState.FREECOINS:
-                        SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(Constants.rewardedCashAmount);
-                        SingeltonBase<PlayerDataController>.Instance.Save();
+                        PlayerDataController.Instance.playerData.SetPlayerCash(Constants.rewardedCashAmount);
+                        PlayerDataController.Instance.Save();
                         break;
                     case GameState.LOCKEDLEVELUNLOCK:
 
@@ -585,7 +585,7 @@ public class GameManager : SingeltonBase<GameManager> {
                         break;
                     case GameState.REVIVE:
                         WelviRa.ManagerOperations.instance.VideoAdWatchedRevivePlayer();
-                        SingeltonBase<GameManager>.Instance.ChangeState(GameState.GAMEPLAY);
+                        GameManager.Instance.ChangeState(GameState.GAMEPLAY);
                         break;
                     // Indices 1 to 3 map to KIDS and FREE, FUN and INVINCIBLE. Index 0 is not changed here.
                     case GameState.UNLOCKMODES:
@@ -617,7 +617,7 @@ public class GameManager : SingeltonBase<GameManager> {
         // After a failed or finished video the game goes back to the state it was in before it.
         if ((status == TapDaqRewardedAdsStatus.FAILED || status == TapDaqRewardedAdsStatus.FINISHED) && GetCurrentGameState() != GameState.GAMEPLAY)
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+            GameManager.Instance.ChangeState(GameManager.Instance.GetPreviousGameState());
         }
 
     }

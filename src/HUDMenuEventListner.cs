@@ -105,7 +105,7 @@ public class HUDMenuEventListner : MonoBehaviour
  
     void OnEnable()
     {
-        SingeltonBase<AdsManager>.Instance.isLevelStart = true;
+        AdsManager.Instance.isLevelStart = true;
         changecontrols();
         if (!UserPrefs.IsMissionCleared(1) && getInCar)
         {
@@ -178,9 +178,9 @@ public class HUDMenuEventListner : MonoBehaviour
         }
         if (UserPrefs.isMusic)
         {
-            SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource>().mute = false;
-            SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource>().enabled = true;
-            SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource>().Play();
+            SoundManager.Instance.GetComponent<AudioSource>().mute = false;
+            SoundManager.Instance.GetComponent<AudioSource>().enabled = true;
+            SoundManager.Instance.GetComponent<AudioSource>().Play();
         }
         isBrakePressed = false;
         isReverse = false;
@@ -191,7 +191,7 @@ public class HUDMenuEventListner : MonoBehaviour
         accelPressedTime = 0;
         brakePressedTime = 0;
 
-        SingeltonBase<SubMenusManager>.Instance.SetHud(this.gameObject);
+        SubMenusManager.Instance.SetHud(this.gameObject);
         changecontrols();
         UpdateHealthKitsText();
         isCoinAnim = true;
@@ -201,15 +201,15 @@ public class HUDMenuEventListner : MonoBehaviour
     {
         if (healthKits)
         {
-            healthKits.text = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerMedicalKits().ToString();
+            healthKits.text = PlayerDataController.Instance.playerData.GetPlayerMedicalKits().ToString();
         }
     }
 
     public void UseHealthKit()
     {
-        if (SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerMedicalKits() > 0)
+        if (PlayerDataController.Instance.playerData.GetPlayerMedicalKits() > 0)
         {
-            SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerMedicalKits(-1);
+            PlayerDataController.Instance.playerData.SetPlayerMedicalKits(-1);
             WelviRa.ManagerOperations.instance.player.GetComponent<CharacterHealthManager>().TotalHealth = WelviRa.ManagerOperations.instance.player.GetComponent<CharacterHealthManager>().OriginalHealth;
         }
     }
@@ -304,11 +304,11 @@ public class HUDMenuEventListner : MonoBehaviour
             if (isCoinAnim)
             {
                 int _start = int.Parse(coinText.text);
-                StartCoroutine(CountTo(coinText, SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash(), _start));
+                StartCoroutine(CountTo(coinText, PlayerDataController.Instance.playerData.GetPlayerCash(), _start));
             }
             else
             {
-                coinText.text = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash().ToString();
+                coinText.text = PlayerDataController.Instance.playerData.GetPlayerCash().ToString();
             }
         }
     }
@@ -319,13 +319,13 @@ public class HUDMenuEventListner : MonoBehaviour
     
     public void onClickPauseButton()
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
         isPaused = true;
         Time.timeScale = 0;      
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.PAUSED);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.PAUSED);
     }
 
     public void ShowActivityText(string text,bool value)
@@ -346,7 +346,7 @@ public class HUDMenuEventListner : MonoBehaviour
         {
             Constants.userCanControl = false;
             GTTSceneManager.instance.ChangeScene(sceneName);
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlay:" + sceneName.ToString());
+            GAManager.Instance.LogDesignEvent("GamePlay:" + sceneName.ToString());
         }
     }
     IEnumerator FadeOutFadeIn()
@@ -370,17 +370,17 @@ public class HUDMenuEventListner : MonoBehaviour
         switch (acType)
         {
             case ActivityTrigger.ActivityType.HOSPITAL:
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlay:Hospital");
+                GAManager.Instance.LogDesignEvent("GamePlay:Hospital");
                 WelviRa.ManagerOperations.instance.hospitalManager.HospitalPanel.SetActive(true);
                 break;
             case ActivityTrigger.ActivityType.BARBER:
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlay:BarberShop");
+                GAManager.Instance.LogDesignEvent("GamePlay:BarberShop");
                 WelviRa.ManagerOperations.instance.HUD.MessagePanel.gameObject.SetActive(false);
                 WelviRa.ManagerOperations.instance.barberShopManager.barberShopPanel.SetActive(true);
                 WelviRa.ManagerOperations.instance.barberShopManager.setStats();
                 break;
             case ActivityTrigger.ActivityType.BUY_WEAPON:
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlay:WeaponShop");
+                GAManager.Instance.LogDesignEvent("GamePlay:WeaponShop");
                 WelviRa.ManagerOperations.instance.WeaponShopManager.gameObject.SetActive(true);
                 break;
         }
@@ -395,11 +395,11 @@ public class HUDMenuEventListner : MonoBehaviour
         WelviRa.ManagerOperations.instance.HUD.MessagePanel.gameObject.SetActive(true);
         WelviRa.ManagerOperations.instance.Map.SetActive(true);
         WelviRa.ManagerOperations.instance.HUD.hudPanel.SetActive(true);
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
     }
     public void onClickCameraButton()
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
@@ -407,7 +407,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
     public void onPressAccelerateForward(bool isDown)
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
@@ -439,7 +439,7 @@ public class HUDMenuEventListner : MonoBehaviour
     public void onPressBrake(bool isDown)
     {
 
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
@@ -453,7 +453,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
     public void onClickFwdDrive()
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
@@ -461,7 +461,7 @@ public class HUDMenuEventListner : MonoBehaviour
     }
     public void onClickRwdDrive()
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
@@ -470,7 +470,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
     public void onPressTurnLeft(bool isDown)
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
@@ -483,7 +483,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
     public void onPressTurnRight(bool isDown)
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
@@ -496,7 +496,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
     public void onPressRespawn(bool isDown)
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
         {
             return;
         }
@@ -776,14 +776,14 @@ public class HUDMenuEventListner : MonoBehaviour
     public void OnBuyVehicleClicked()
     {
         Constants.userCanControl = true;
-        if(SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash() >= vehicleBuyCaller.carStats.price)
+        if(PlayerDataController.Instance.playerData.GetPlayerCash() >= vehicleBuyCaller.carStats.price)
         {
-            SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(-vehicleBuyCaller.carStats.price);
+            PlayerDataController.Instance.playerData.SetPlayerCash(-vehicleBuyCaller.carStats.price);
             vehicleBuyCaller.VehiclePurchaseSuccessful();
         }
         else
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
+            GameManager.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
         }
     }    
     public void OnCancelVehicleClicked()
@@ -969,7 +969,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
     public void OnClickStoreBtn()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlay:CashShop");
+        GAManager.Instance.LogDesignEvent("GamePlay:CashShop");
         WelviRa.ManagerOperations.instance.storePanel.SetActive(true);
     }
 }

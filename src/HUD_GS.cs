@@ -87,16 +87,16 @@ public class HUD_GS : MonoBehaviour
             displayText += "$" + itemsPlacedInCart[i].price + "\n";
 
             yield return new WaitForSeconds(1);
-            SingeltonBase<SoundManager>.Instance.PlayTickSound();
+            SoundManager.Instance.PlayTickSound();
             billText.text = displayText;
         }
         yield return new WaitForSeconds(1);
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
         displayText += "\n\nTotal Bill:       $ " + totalBill;
         billText.text = displayText;
         billPayButton.gameObject.SetActive(true);
 
-        SingeltonBase<GameManager>.Instance.AddCoins(-(int)totalBill);
+        GameManager.Instance.AddCoins(-(int)totalBill);
     }
 
     void UpdateItemsInPickItemArray()
@@ -204,16 +204,16 @@ public class HUD_GS : MonoBehaviour
 
     public void onClickPauseButton()
     {
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
+        if (GameManager.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
             return;
 
         Time.timeScale = 0;
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSED);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSED);
     }
     public void OnClickPaid()
     {
         instance.UpdateCoinText();
-        SingeltonBase<SoundManager>.Instance.Play1ShotPickAThing();
+        SoundManager.Instance.Play1ShotPickAThing();
 
 
         if(Constants.isTaskAssigned && Constants.currentTask == TaskName.Home_GroceryStore)

@@ -166,12 +166,12 @@ public class HealthEnemy : MonoBehaviour
                 if (attacker.CompareTag("Player") && isPedestrian && isLady)
                 {
                     if (random > 10)
-                        SingeltonBase<SoundManager>.Instance.LadyShouting();
+                        SoundManager.Instance.LadyShouting();
                 }
                 else if (attacker.CompareTag("Player") && isPedestrian)
                 {
                     if (random > 10)
-                        SingeltonBase<SoundManager>.Instance.ManShouting();
+                        SoundManager.Instance.ManShouting();
                 }
                 health -= damage;
             }
@@ -184,15 +184,15 @@ public class HealthEnemy : MonoBehaviour
                     {
                         if (isLady)
                         {
-                            SingeltonBase<SoundManager>.Instance.LadyShouting();
+                            SoundManager.Instance.LadyShouting();
                         }
                         else
                         {
-                            SingeltonBase<SoundManager>.Instance.HumanCrySound();
+                            SoundManager.Instance.HumanCrySound();
                         }
                     }
                     else
-                        SingeltonBase<SoundManager>.Instance.HumanCrySound();
+                        SoundManager.Instance.HumanCrySound();
 
                     health = 0;
                     m_Animator.SetBool("Scared", false);
@@ -274,9 +274,9 @@ public class HealthEnemy : MonoBehaviour
             if (isAlive && damage > 0)
             {
                 if (isPedestrian && isLady)
-                    SingeltonBase<SoundManager>.Instance.LadyHurt();
+                    SoundManager.Instance.LadyHurt();
                 else
-                    SingeltonBase<SoundManager>.Instance.ManHurt();
+                    SoundManager.Instance.ManHurt();
 
                 isAlive = false;
                 DisableEnemy();
@@ -465,7 +465,7 @@ public class HealthEnemy : MonoBehaviour
 
             Destroy(Ren, 10);
 
-            SingeltonBase<SoundManager>.Instance.HumanCrySound();
+            SoundManager.Instance.HumanCrySound();
         }
         else
         {

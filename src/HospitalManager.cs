@@ -19,32 +19,32 @@ public class HospitalManager : MonoBehaviour
     {
 		// Each time the panel opens, the kit count is refreshed and the first item is shown and chosen.
 		currentSelectedId = 0;
-		healthKitsNo.text = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerMedicalKits().ToString ();
+		healthKitsNo.text = PlayerDataController.Instance.playerData.GetPlayerMedicalKits().ToString ();
 		currentPrice.text = items [0].price.ToString ();
 		currentImage.sprite = items [0].image;
     }
 	public void OnBuyPackage()
 	{
 		MedicalItem item = items[currentSelectedId];
-		if(SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash() < item.price)
+		if(PlayerDataController.Instance.playerData.GetPlayerCash() < item.price)
 		{
-			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
+			GameManager.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
 			return;
 		}
 
 		// Cash is deducted before the item type is checked. Kits take priority when both noOfItems
 		// and superHealth are set.
-		SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(-item.price);
+		PlayerDataController.Instance.playerData.SetPlayerCash(-item.price);
         if(item.noOfItems > 0)
         {
-			SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerMedicalKits(item.noOfItems);
-			healthKitsNo.text = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerMedicalKits().ToString ();
+			PlayerDataController.Instance.playerData.SetPlayerMedicalKits(item.noOfItems);
+			healthKitsNo.text = PlayerDataController.Instance.playerData.GetPlayerMedicalKits().ToString ();
 			WelviRa.ManagerOperations.instance.HUD.UpdateHealthKitsText ();
         }
         else if(item.superHealth >0)
         {
 			// superHealth only selects this branch. The amount applied is the fixed 50.
-			SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerMaxHealth(50, true);
+			PlayerDataController.Instance.playerData.SetPlayerMaxHealth(50, true);
         }
     }
     public Package GetPackage(int id)

@@ -153,7 +153,7 @@ public class HouseHudScript : MonoBehaviour {
 
 	public void OnClickDialogueNextButton()
 	{
-		SingeltonBase<SoundManager>.Instance.PlayTickSound ();
+		SoundManager.Instance.PlayTickSound ();
 		if (CurrentDialogue < 2) {
 			if (CurrentDialogue % 2 == 1) {
 
@@ -266,19 +266,19 @@ public class HouseHudScript : MonoBehaviour {
 				{
 
 					if (UserPrefs.RoundRobin == 1) { 				
-						SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_WifeToDanceClub); 
+						GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_WifeToDanceClub); 
 					}
 					else if (UserPrefs.RoundRobin == 0) { 				
-						SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_WifeToWork); 
+						GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_WifeToWork); 
 					}
 					else if (UserPrefs.RoundRobin == 4) { 				
-						SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_FamilyToRestaurant); 
+						GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_FamilyToRestaurant); 
 					}
 					else if (UserPrefs.RoundRobin == 3) { 				
-						SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_GroceryStore); 
+						GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_GroceryStore); 
 					}
 					else if (UserPrefs.RoundRobin == 2) { 				
-						SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_KidsToSchool); 
+						GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:Accept_" + TaskName.Home_KidsToSchool); 
 					}
 				}
 			}
@@ -359,23 +359,23 @@ public class HouseHudScript : MonoBehaviour {
 		if (UserPrefs.currentLevel == 1) 
 		{
 			if (UserPrefs.RoundRobin == 1) { 				
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_WifeToDanceClub); 
+				GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_WifeToDanceClub); 
 			}
 			else if (UserPrefs.RoundRobin == 0) { 				
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_WifeToWork); 
+				GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_WifeToWork); 
 			}
 			else if (UserPrefs.RoundRobin == 4) { 				
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_FamilyToRestaurant); 
+				GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_FamilyToRestaurant); 
 			}
 			else if (UserPrefs.RoundRobin == 3) { 				
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_GroceryStore); 
+				GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_GroceryStore); 
 			}
 			else if (UserPrefs.RoundRobin == 2) { 				
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_KidsToSchool); 
+				GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:DeclineButtonPress" + "_" + TaskName.Home_KidsToSchool); 
 			}
 		}
 		 
-		SingeltonBase<SoundManager>.Instance.PlayTickSound ();
+		SoundManager.Instance.PlayTickSound ();
 		DialogueNextButton.GetComponentInChildren<Text> ().text = "Next";
 
 		Dialogue2NextButton.GetComponentInChildren<Text> ().text = "Next";

@@ -510,7 +510,7 @@ public class HudScript : MonoBehaviour {
 
     public void OnClickDepositCashDialogueNextButton()
     {
-        SingeltonBase<SoundManager>.Instance.PlayTickSound();
+        SoundManager.Instance.PlayTickSound();
 
         if (CurrentDialogue < 5)
         {
@@ -519,7 +519,7 @@ public class HudScript : MonoBehaviour {
                 {
                 if (CurrentDialogue == 2)
                 {
-                    SingeltonBase<SoundManager>.Instance.Play1ShotPickAThing();
+                    SoundManager.Instance.Play1ShotPickAThing();
                     DepositCash.SetActive(true);
                 }
                 PlayerDialogueOff.gameObject.SetActive(false);

@@ -22,8 +22,8 @@ public class IAPResultHandler : MonoBehaviour {
     {
         if (success)
         {
-            SingeltonBase<SoundManager>.Instance.PlaySoundClip(clip);
-            SingeltonBase<GameManager>.Instance.AddCash(pack);
+            SoundManager.Instance.PlaySoundClip(clip);
+            GameManager.Instance.AddCash(pack);
         }
         Destroy(this.gameObject);
     }

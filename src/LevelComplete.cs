@@ -11,7 +11,7 @@ public class LevelComplete : MonoBehaviour {
 
 
 	void Awake() {
-		SingeltonBase<SubMenusManager>.Instance.DisableHud ();
+		SubMenusManager.Instance.DisableHud ();
 
 		UserPrefs.isRun = true;
 
@@ -33,39 +33,39 @@ public class LevelComplete : MonoBehaviour {
         gangsterKills.text = Constants.GangstersKilled.ToString();
         timeBonus.text = totaliBonus.ToString();
         totalCash.text = amount.ToString();
-        SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(amount);
-        SingeltonBase<PlayerDataController>.Instance.Save();
+        PlayerDataController.Instance.playerData.SetPlayerCash(amount);
+        PlayerDataController.Instance.Save();
 
 		
 	}
 
 	public void OnContinue() {
         GTTInfoManager.instance.DeactivateInfo();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
         UserPrefs.currentLevel++;
 		UserPrefs.Save ();
 		Time.timeScale = 1.0f;
 		Resources.UnloadUnusedAssets();
-        SingeltonBase<SubMenusManager>.Instance.DestroyHud();
+        SubMenusManager.Instance.DestroyHud();
 		Resources.UnloadUnusedAssets();
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
         if (UserPrefs.isAudioDisabled) {
             UserPrefs.isSound = true;
             UserPrefs.isAudioDisabled = false;
         }
 		Instantiate(Resources.Load("MenusNew/Loading"));
 		Destroy (gameObject);
-        SingeltonBase<PlayerDataController>.Instance.Save();
+        PlayerDataController.Instance.Save();
 	}
 
 	public void OnHome() {
-        SingeltonBase<SoundManager>.Instance.listener.enabled = true;
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
-        SingeltonBase<SubMenusManager>.Instance.DestroyHud();
+        SoundManager.Instance.listener.enabled = true;
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        SubMenusManager.Instance.DestroyHud();
         Resources.UnloadUnusedAssets();
         UserPrefs.currentLevel++;
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
+        GameManager.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
 	}
 
 }

@@ -39,9 +39,9 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelComplete:Episode" + UserPrefs.currentEpisode + ":Level" + UserPrefs.currentLevel);
-        SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "indoor", "LevelComplete", "Level" + UserPrefs.currentLevel, UserPrefs.starsAgainstLevel[UserPrefs.currentLevel - 1]);
-        SingeltonBase<SubMenusManager>.Instance.DisableHud ();
+        GAManager.Instance.LogDesignEvent("LevelComplete:Episode" + UserPrefs.currentEpisode + ":Level" + UserPrefs.currentLevel);
+        GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "indoor", "LevelComplete", "Level" + UserPrefs.currentLevel, UserPrefs.starsAgainstLevel[UserPrefs.currentLevel - 1]);
+        SubMenusManager.Instance.DisableHud ();
 
 		levelCompleteCash.text=Constants.rewardedCashAmount.ToString();
 
@@ -54,8 +54,8 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
 	
 	public void bttnContinueClicked() {
 
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
-        SingeltonBase<SoundManager>.Instance.StopLevelCompleteSound();
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        SoundManager.Instance.StopLevelCompleteSound();
         if (UserPrefs.currentLevel != 12)
         {
             UserPrefs.currentLevel++;
@@ -66,13 +66,13 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
         }
 
         Resources.UnloadUnusedAssets ();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
-		StartCoroutine (SingeltonBase<MenuManager>.Instance.LoadScene (1f));
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
+		StartCoroutine (MenuManager.Instance.LoadScene (1f));
 	}
 	
 	public void bttnHomeClicked() {
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
-        SingeltonBase<SubMenusManager>.Instance.DestroyHud ();
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        SubMenusManager.Instance.DestroyHud ();
 		Resources.UnloadUnusedAssets();
         if (UserPrefs.currentLevel != 12)
         {
@@ -82,12 +82,12 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
         {
             UserPrefs.currentLevel = 12;
         }
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
+        GameManager.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
 	}
 
 	public void bttnTweetPressed() {
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.TWEETDAILOG);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.TWEETDAILOG);
 	}
 
 	void playAnimationOnLabels() {
@@ -100,12 +100,12 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
 	}
 
 	public void bttnRetry(){
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
         UserPrefs.Save();
 		Time.timeScale = 1.0f;
-        SingeltonBase<SubMenusManager>.Instance.DestroyHud();
+        SubMenusManager.Instance.DestroyHud();
 		Resources.UnloadUnusedAssets();
-		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
-        StartCoroutine (SingeltonBase<MenuManager>.Instance.LoadScene (1f));
+		GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
+        StartCoroutine (MenuManager.Instance.LoadScene (1f));
 	}
 }

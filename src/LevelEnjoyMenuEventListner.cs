@@ -6,8 +6,8 @@ public class LevelEnjoyMenuEventListner : MonoBehaviour {
 	private UIPanel hudPanel;
 	// Use this for initialization
 	void Start () {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelEnjoy:Start");
-        SingeltonBase<SubMenusManager>.Instance.DisableHud();
+        GAManager.Instance.LogDesignEvent("LevelEnjoy:Start");
+        SubMenusManager.Instance.DisableHud();
 	}
 	
 	// Update is called once per frame
@@ -20,15 +20,15 @@ public class LevelEnjoyMenuEventListner : MonoBehaviour {
 		
 	public void onClickYes() 
 	{
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.RATEUS);
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelEnjoy:YesClicked");
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.RATEUS);
+        GAManager.Instance.LogDesignEvent("LevelEnjoy:YesClicked");
 	}
 
 	public void onClickNo() 
 	{
 		UserPrefs.RateUsNeverClicked = true;
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, SingeltonBase<GameManager>.Instance.GetPreviousGameState());
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelEnjoy:NoClicked");
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.Instance.GetPreviousGameState());
+        GAManager.Instance.LogDesignEvent("LevelEnjoy:NoClicked");
 
 	}
 

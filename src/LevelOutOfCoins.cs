@@ -10,30 +10,30 @@ public class LevelOutOfCoins : MonoBehaviour {
 	}
 
 	public void HomeButton() {
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
 		Application.LoadLevel ("MenusScene");
 	}
 
 	public void Okay() {
 		Destroy (gameObject);
 		Resources.UnloadUnusedAssets ();
-        Debug.Log("GS: " + SingeltonBase<GameManager>.Instance.GetPreviousGameState());
-        SingeltonBase<GameManager>.Instance.SetCurrentGameState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        Debug.Log("GS: " + GameManager.Instance.GetPreviousGameState());
+        GameManager.Instance.SetCurrentGameState(GameManager.Instance.GetPreviousGameState());
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 	}
 
     public void ShowRewardedVideo()
     {
         Destroy(gameObject);
 
-        SingeltonBase<GameManager>.Instance.SetCurrentGameState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.FREECOINS);
-        SingeltonBase<AdsManager>.Instance.ShowRewardedVideo();
+        GameManager.Instance.SetCurrentGameState(GameManager.Instance.GetPreviousGameState());
+        GameManager.Instance.ChangeState(GameManager.GameState.FREECOINS);
+        AdsManager.Instance.ShowRewardedVideo();
     }
 
     public void OpenStoreMenu() {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("GamePlay:CashShop");
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
+        GAManager.Instance.LogDesignEvent("GamePlay:CashShop");
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
 	}
 
 }

@@ -60,21 +60,21 @@ public class LevelSelectionMenuListnerNew : MonoBehaviour {
            
             if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= (int.Parse(this.gameObject.name)))
             {
-                SingeltonBase<AdsManager>.Instance.isLevelStart = true;
+                AdsManager.Instance.isLevelStart = true;
                 UserPrefs.currentLevel = int.Parse(this.gameObject.name);
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("LevelSelectionMenu:Level" + UserPrefs.currentLevel + ":Selected");
-                SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
-                SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+                GAManager.Instance.LogDesignEvent("LevelSelectionMenu:Level" + UserPrefs.currentLevel + ":Selected");
+                GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+                MenuManager.Instance.SwitchNextMenu();
           }
             else
             {
                     if (CurrentLevelClicked - 1 == UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1])
                     {
-                        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOCKEDLEVELUNLOCK);
+                        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOCKEDLEVELUNLOCK);
                     }
                     else
                     {
-                        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELNOTUNLOCKED);
+                        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELNOTUNLOCKED);
                     }
                 }
             }

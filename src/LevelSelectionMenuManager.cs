@@ -29,18 +29,18 @@ public class LevelSelectionMenuManager : MonoBehaviour {
 
     public void Back()
     {
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
-        SingeltonBase<MenuManager>.Instance.SwitchPreviousMenu();
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        MenuManager.Instance.SwitchPreviousMenu();
     }
     public void Shop()
     {
         Resources.UnloadUnusedAssets();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
     }
 
     public void UnlockAllLevels()
     {
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKALLLEVELS);
+        GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKALLLEVELS);
     }
     public void Left()
     {

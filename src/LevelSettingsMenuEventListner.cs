@@ -23,8 +23,8 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
 
     public void ShowShopMenu()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Shop");
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
+        GAManager.Instance.LogDesignEvent("MainMenu:Shop");
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
 
     }
 	// Intro Menu
@@ -38,7 +38,7 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
             }
         }
         Resources.UnloadUnusedAssets();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
        
     }
 
@@ -48,26 +48,26 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
     public void ChangeControlToSteer()
     {
         UserPrefs.accelerometerFactor = 0;
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("SettingsMenu:Controls:Steer");
+        GAManager.Instance.LogDesignEvent("SettingsMenu:Controls:Steer");
         this.InitializeControls();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
     }
 
     public void ChangeControlToTilt()
     {
         UserPrefs.accelerometerFactor = 1;
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("SettingsMenu:Controls:Tilt");
+        GAManager.Instance.LogDesignEvent("SettingsMenu:Controls:Tilt");
         this.InitializeControls();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
     }
 
 
     public void ChangeControlToTouch()
     {
         UserPrefs.accelerometerFactor = 2;
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("SettingsMenu:Controls:Touch");
+        GAManager.Instance.LogDesignEvent("SettingsMenu:Controls:Touch");
         this.InitializeControls();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
     }
 
     void OnEnable()
@@ -80,14 +80,14 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
     {
         if (UserPrefs.isSound)
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.MUTESOUND);
+            GameManager.Instance.ChangeState(GameManager.SoundState.MUTESOUND);
             UserPrefs.isSound = false;
             SoundBtn.sprite = sprtSoundOff;
         }
         else
         {
 
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTESOUND);
+            GameManager.Instance.ChangeState(GameManager.SoundState.UNMUTESOUND);
             UserPrefs.isSound = true;
             SoundBtn.sprite = sprtSoundOn;
 
@@ -137,14 +137,14 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
         {
 
             UserPrefs.isMusic = false;
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.MUTEMUSIC);
+            GameManager.Instance.ChangeState(GameManager.SoundState.MUTEMUSIC);
             MusicBtn.sprite = sprtMusicOff;
             
         }
         else
         {
             UserPrefs.isMusic = true;
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
+            GameManager.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
             MusicBtn.sprite = sprtMusicOn;
            
         }
@@ -179,27 +179,27 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
     {
 
         UserPrefs.resolution = 0; // 0 high, 1 med, 2 low
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("SettingsMenu:Graphics:High");
+        GAManager.Instance.LogDesignEvent("SettingsMenu:Graphics:High");
 
         this.ChangeRes();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 
     }
     public void ChangeRestoMed()
     {
 
         UserPrefs.resolution = 1; // 0 high, 1 med, 2 low
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("SettingsMenu:Graphics:Med");
+        GAManager.Instance.LogDesignEvent("SettingsMenu:Graphics:Med");
         this.ChangeRes();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
     }
     public void ChangeRestoLow()
     {
         UserPrefs.resolution = 2; // 0 high, 1 med, 2 low
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("SettingsMenu:Graphics:Low");
+        GAManager.Instance.LogDesignEvent("SettingsMenu:Graphics:Low");
 
         this.ChangeRes();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
     }
 
     public void ChangeRes()
@@ -235,7 +235,7 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
     }
     public void PrivacyPolicy()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:PrivacyPolicy");
+        GAManager.Instance.LogDesignEvent("MainMenu:PrivacyPolicy");
         Application.OpenURL("http://www.gamestudio.example/privacy");
 
 

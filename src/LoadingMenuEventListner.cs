@@ -25,7 +25,7 @@ public class LoadingMenuEventListner : MonoBehaviour
         UserPrefs.isloading = true;
         if (UserPrefs.isMusic)
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.MUTEMUSIC);
+            GameManager.Instance.ChangeState(GameManager.SoundState.MUTEMUSIC);
         }
         DontDestroyOnLoad(this.gameObject);
         StartCoroutine("LoadingScene");
@@ -34,7 +34,7 @@ public class LoadingMenuEventListner : MonoBehaviour
     void OnDestroy()
     {
         UserPrefs.isloading = false;
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
+        GameManager.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
     }
 
     IEnumerator LoadingScene()
@@ -50,7 +50,7 @@ public class LoadingMenuEventListner : MonoBehaviour
     IEnumerator OnSceneLoaded()
     {
         yield return new WaitForSeconds(2);
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAMEPLAY);
+        GameManager.Instance.ChangeState(GameManager.GameState.GAMEPLAY);
         Destroy(this.gameObject);
     }
 }

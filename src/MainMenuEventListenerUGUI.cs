@@ -31,7 +31,7 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 				RefreshStatus ();
 			}
 		}
-		coinsLabel.text = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash().ToString();
+		coinsLabel.text = PlayerDataController.Instance.playerData.GetPlayerCash().ToString();
 	}
 
     /// <summary>
@@ -52,7 +52,7 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 		// Music is unmuted only when both music and sound are on. Otherwise the current mute state
 		// is left as it is.
 		if (UserPrefs.isMusic && UserPrefs.isSound) {
-			SingeltonBase<SoundManager>.Instance.UnMuteMusic ();
+			SoundManager.Instance.UnMuteMusic ();
 		}
 	}
 
@@ -62,28 +62,28 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 
 	public void Play()
 	{
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Play");
-		SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+		GAManager.Instance.LogDesignEvent("MainMenu:Play");
+		MenuManager.Instance.SwitchNextMenu();
 		// disable sound listener
-		SingeltonBase<SoundManager>.Instance.listener.enabled = false;
-		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+		SoundManager.Instance.listener.enabled = false;
+		GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
     }
 
 	public void ShowSettings()
 	{
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Settings");
-		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.LEVELSETTINGS);
+		GAManager.Instance.LogDesignEvent("MainMenu:Settings");
+		GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.LEVELSETTINGS);
 	}
 
 	public void ShowShopMenu()
 	{
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Shop");
-		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.STORE);	
+		GAManager.Instance.LogDesignEvent("MainMenu:Shop");
+		GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.STORE);	
 	}
 
 	public void MoreGames()
 	{
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:MoreGames");
+		GAManager.Instance.LogDesignEvent("MainMenu:MoreGames");
 		// Amazon builds open the Amazon app store, and all other builds open a Play Store search
 		// through the market scheme.
 		if(UserPrefs.isAmazonBuild)
@@ -110,12 +110,12 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 	}
 	public void Fb()
 	{
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Facebook");
+		GAManager.Instance.LogDesignEvent("MainMenu:Facebook");
 		Application.OpenURL("https://www.facebook.com/ExampleStudio/");
 	}
 	public void Tweet()
 	{
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Twitter");
+		GAManager.Instance.LogDesignEvent("MainMenu:Twitter");
 		Application.OpenURL("https://twitter.com/ExampleStudio");
 	}
 	/// <summary>
@@ -124,10 +124,10 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 	public void NormalModeClicked()
 	{
 		UserPrefs.GameMode = UserPrefs.GAME_MODE.NORMAL;
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:NormalMode");
-		SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+		GAManager.Instance.LogDesignEvent("MainMenu:NormalMode");
+		MenuManager.Instance.SwitchNextMenu();
 		if (UserPrefs.isSound)
-			SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+			SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
     }
 	/// <summary>
 	/// Fun mode is gated by slot 2. When it is locked, the unlock screen opens,
@@ -138,13 +138,13 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 		if (UserPrefs.modesUnlockArray[2])
 		{
 			UserPrefs.GameMode = UserPrefs.GAME_MODE.FUN;
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:FunMode");
-			SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+			GAManager.Instance.LogDesignEvent("MainMenu:FunMode");
+			MenuManager.Instance.SwitchNextMenu();
 			if (UserPrefs.isSound)
-				SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+				SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
 		}else
 		{
-			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
+			GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
 			UnlockModesEventListner.mode = UserPrefs.GAME_MODE.FUN;
 		}
 	}
@@ -157,14 +157,14 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 		if (UserPrefs.modesUnlockArray[1])
 		{
 			UserPrefs.GameMode = UserPrefs.GAME_MODE.FREE;
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:FreeMode");
-			SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+			GAManager.Instance.LogDesignEvent("MainMenu:FreeMode");
+			MenuManager.Instance.SwitchNextMenu();
 			if (UserPrefs.isSound)
-				SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+				SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
 		}
 		else
 		{
-			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
+			GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
 			UnlockModesEventListner.mode = UserPrefs.GAME_MODE.FREE;
 		}
 	}
@@ -174,14 +174,14 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 		if (UserPrefs.modesUnlockArray [1])
 		{
 			UserPrefs.GameMode = UserPrefs.GAME_MODE.KIDS;
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:KidsMode");
-			SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+			GAManager.Instance.LogDesignEvent("MainMenu:KidsMode");
+			MenuManager.Instance.SwitchNextMenu();
 			if (UserPrefs.isSound)
-				SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+				SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
 		} 
 		else
 		{
-			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
+			GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
 			UnlockModesEventListner.mode = UserPrefs.GAME_MODE.KIDS;
 		}
 	}
@@ -194,14 +194,14 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
 		if (UserPrefs.modesUnlockArray[3]) 
 		{
 			UserPrefs.GameMode = UserPrefs.GAME_MODE.INVINCIBLE;
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:InvincibleMode");
-			SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+			GAManager.Instance.LogDesignEvent("MainMenu:InvincibleMode");
+			MenuManager.Instance.SwitchNextMenu();
 			if (UserPrefs.isSound)
-				SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot (SingeltonBase<SoundManager>.Instance.buttonClickSound);
+				SoundManager.Instance.gamePlayEffectsSource.PlayOneShot (SoundManager.Instance.buttonClickSound);
 		}
 		else
 		{
-			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.UNLOCKMODES);
+			GameManager.Instance.ChangeState (GameManager.GameState.UNLOCKMODES);
 			UnlockModesEventListner.mode = UserPrefs.GAME_MODE.INVINCIBLE;
 		}
 	}
@@ -210,7 +210,7 @@ public class MainMenuEventListenerUGUI : MonoBehaviour
         // Once everything is unlocked, tapping this does nothing.
         if (!UserPrefs.isAllUnlocked)
         {
-			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.UNLOCKALL);
+			GameManager.Instance.ChangeState (GameManager.GameState.UNLOCKALL);
 		}
 	}
 

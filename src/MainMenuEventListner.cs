@@ -52,16 +52,16 @@ public class MainMenuEventListner : MonoBehaviour
 
     public void Play()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Play");
-        SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
-        SingeltonBase<SoundManager>.Instance.listener.enabled = false;
+        GAManager.Instance.LogDesignEvent("MainMenu:Play");
+        MenuManager.Instance.SwitchNextMenu();
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+        SoundManager.Instance.listener.enabled = false;
     }
 
     public void ShowSettings()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Settings");
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELSETTINGS);
+        GAManager.Instance.LogDesignEvent("MainMenu:Settings");
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELSETTINGS);
     }
 
     public void ShowSharePanel()
@@ -77,13 +77,13 @@ public class MainMenuEventListner : MonoBehaviour
 
     public void ShowShopMenu()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Shop");
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
+        GAManager.Instance.LogDesignEvent("MainMenu:Shop");
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
     }
 
     public void MoreGames()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:MoreGames");
+        GAManager.Instance.LogDesignEvent("MainMenu:MoreGames");
         if (UserPrefs.isAmazonBuild)
         {
             Application.OpenURL("amzn://apps/android?s=com.gamestudio");
@@ -95,14 +95,14 @@ public class MainMenuEventListner : MonoBehaviour
     }
     public void Fb()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Facebook");
+        GAManager.Instance.LogDesignEvent("MainMenu:Facebook");
         Application.OpenURL("https://www.facebook.com/GameStudioPage/");
 
     }
 
     public void Tweet()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Twitter");
+        GAManager.Instance.LogDesignEvent("MainMenu:Twitter");
         Application.OpenURL("https://twitter.com/GameStudioPage");
     }
 
@@ -110,11 +110,11 @@ public class MainMenuEventListner : MonoBehaviour
     {
 
         UserPrefs.GameMode = UserPrefs.GAME_MODE.NORMAL;
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:NormalMode");
-        SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+        GAManager.Instance.LogDesignEvent("MainMenu:NormalMode");
+        MenuManager.Instance.SwitchNextMenu();
         if (UserPrefs.isSound)
         {
-            SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+            SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
         }
     }
 
@@ -123,16 +123,16 @@ public class MainMenuEventListner : MonoBehaviour
         if (UserPrefs.modesUnlockArray[2])
         {
             UserPrefs.GameMode = UserPrefs.GAME_MODE.FUN;
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:FunMode");
-            SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+            GAManager.Instance.LogDesignEvent("MainMenu:FunMode");
+            MenuManager.Instance.SwitchNextMenu();
             if (UserPrefs.isSound)
             {
-                SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+                SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
             }
         }
         else
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
+            GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
             UnlockModesEventListner.mode = UserPrefs.GAME_MODE.FUN;
 
         }
@@ -142,16 +142,16 @@ public class MainMenuEventListner : MonoBehaviour
         if (UserPrefs.modesUnlockArray[1])
         {
             UserPrefs.GameMode = UserPrefs.GAME_MODE.FREE;
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:FreeMode");
-            SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+            GAManager.Instance.LogDesignEvent("MainMenu:FreeMode");
+            MenuManager.Instance.SwitchNextMenu();
             if (UserPrefs.isSound)
             {
-                SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+                SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
             }
         }
         else
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
+            GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
             UnlockModesEventListner.mode = UserPrefs.GAME_MODE.FREE;
 
         }
@@ -161,16 +161,16 @@ public class MainMenuEventListner : MonoBehaviour
         if (UserPrefs.modesUnlockArray[1])
         {
             UserPrefs.GameMode = UserPrefs.GAME_MODE.KIDS;
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:KidsMode");
-            SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+            GAManager.Instance.LogDesignEvent("MainMenu:KidsMode");
+            MenuManager.Instance.SwitchNextMenu();
             if (UserPrefs.isSound)
             {
-                SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+                SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
             }
         }
         else
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
+            GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
             UnlockModesEventListner.mode = UserPrefs.GAME_MODE.KIDS;
 
         }
@@ -181,17 +181,17 @@ public class MainMenuEventListner : MonoBehaviour
         if (UserPrefs.modesUnlockArray[3])
         {
             UserPrefs.GameMode = UserPrefs.GAME_MODE.INVINCIBLE;
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:InvincibleMode");
-            SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
+            GAManager.Instance.LogDesignEvent("MainMenu:InvincibleMode");
+            MenuManager.Instance.SwitchNextMenu();
 
             if (UserPrefs.isSound)
             {
-                SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.buttonClickSound);
+                SoundManager.Instance.gamePlayEffectsSource.PlayOneShot(SoundManager.Instance.buttonClickSound);
             }
         }
         else
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
+            GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKMODES);
             UnlockModesEventListner.mode = UserPrefs.GAME_MODE.INVINCIBLE;
 
         }
@@ -201,7 +201,7 @@ public class MainMenuEventListner : MonoBehaviour
     {
         if (!UserPrefs.isAllUnlocked)
         {
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.UNLOCKALL);
+            GameManager.Instance.ChangeState(GameManager.GameState.UNLOCKALL);
         }
     }
 

@@ -9,7 +9,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 
 	// Page 0 is the main menu; a scene without pages (the city) has none.
 	void Start () {
-		if (menus.Length > 0) SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.MAINMENU);
+		if (menus.Length > 0) GameManager.Instance.ChangeState (GameManager.GameState.MAINMENU);
 	}
 
 	public void SwitchNextMenu () {

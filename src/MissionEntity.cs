@@ -116,7 +116,7 @@ public class MissionEntity : UnityBase {
 	{
 		ManagerOperations.instance.StuntsTrigger.SetActive(false);
 
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Mission"+MissionToLevelID+":Selected");
+		GAManager.Instance.LogDesignEvent("Gameplay:Mission"+MissionToLevelID+":Selected");
 		ManagerOperations.instance.LockCam();
 
 		Constants.CurrentMissionIndex = MissionIndex;
@@ -155,7 +155,7 @@ public class MissionEntity : UnityBase {
 
 	public void StartMissionGameplay()
 	{
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Mission" + MissionToLevelID + ":Started");
+		GAManager.Instance.LogDesignEvent("Gameplay:Mission" + MissionToLevelID + ":Started");
 		if (!ManagerOperations.instance.HUD.hudPanel.activeSelf)
 			ManagerOperations.instance.HUD.hudPanel.SetActive( true );
 		ManagerOperations.instance.MainCamera.SetActive(true);

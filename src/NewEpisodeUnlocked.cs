@@ -29,7 +29,7 @@ public class NewEpisodeUnlocked : MonoBehaviour {
             GameObject.FindGameObjectWithTag("CarouselMenu").GetComponent<CarouselEventListenerNew>().UnlockEpisdoe(2);
             GameObject.FindGameObjectWithTag("CarouselMenu").GetComponent<CarouselEventListenerNew>().updateOverlay();
         } 
-        SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+        GameManager.Instance.ChangeState(GameManager.Instance.GetPreviousGameState());
         Destroy(gameObject);
 	}
 	

@@ -13,7 +13,7 @@ public class NewVehicleUnlockedListner : MonoBehaviour {
 	}
 
 	public void OnClickCross(){
-        SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+        GameManager.Instance.ChangeState(GameManager.Instance.GetPreviousGameState());
 
 		Destroy (this.gameObject);
 	}

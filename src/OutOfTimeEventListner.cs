@@ -5,16 +5,16 @@ using UnityEngine.UI;
 public class OutOfTimeEventListner : MonoBehaviour {
 
 	void OnDestroy() {
-        SingeltonBase<SubMenusManager>.Instance.EnableHud ();
+        SubMenusManager.Instance.EnableHud ();
 	}
 
 	void Start(){
-        SingeltonBase<SubMenusManager>.Instance.DisableHud ();
+        SubMenusManager.Instance.DisableHud ();
 		if (UserPrefs.currentLevel + 1 > 12) {
 			NGUITools.SetActive (this.gameObject, false);
 		}
 
-        SingeltonBase<SubMenusManager>.Instance.EnableBackground();
+        SubMenusManager.Instance.EnableBackground();
 		if (UserPrefs.isSound) {
 			UserPrefs.isSound = false;
 			UserPrefs.isAudioDisabled = true;
@@ -46,10 +46,10 @@ public class OutOfTimeEventListner : MonoBehaviour {
 	}
 
 	public void btnHomeClicked() {
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
 
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.VEHICLESELECTIONMENU);
+        GameManager.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.VEHICLESELECTIONMENU);
 		if (UserPrefs.isAudioDisabled) {
 			UserPrefs.isSound = true;
 			UserPrefs.isAudioDisabled = false;
@@ -58,10 +58,10 @@ public class OutOfTimeEventListner : MonoBehaviour {
 
 	public void btnRestartClicked() {
 		Time.timeScale = 1.0f;
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
-        SingeltonBase<SubMenusManager>.Instance.DestroyHud();
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        SubMenusManager.Instance.DestroyHud();
 		Resources.UnloadUnusedAssets();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.GAMEPLAY);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.GAMEPLAY);
 		if (UserPrefs.isAudioDisabled) {
 			UserPrefs.isSound = true;
 			UserPrefs.isAudioDisabled = false;
@@ -70,7 +70,7 @@ public class OutOfTimeEventListner : MonoBehaviour {
 	}
 
 	public void btnSkipClicked() {
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELSKIP);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELSKIP);
 		if (UserPrefs.isAudioDisabled) {
 			UserPrefs.isSound = true;
 			UserPrefs.isAudioDisabled = false;
@@ -79,12 +79,12 @@ public class OutOfTimeEventListner : MonoBehaviour {
 	
 	public void purchaseFuel(int price, int fuel){
 		if(UserPrefs.totalCoins > price) {
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("CoinCons:LevelTimeUp:Boost:tb"+price+":Lvl#"+ UserPrefs.currentLevel);
-            SingeltonBase<GameManager>.Instance.SubtractCoins(price);
-			SingeltonBase<GameManager>.Instance.AddTime(fuel);
+            GAManager.Instance.LogDesignEvent("CoinCons:LevelTimeUp:Boost:tb"+price+":Lvl#"+ UserPrefs.currentLevel);
+            GameManager.Instance.SubtractCoins(price);
+			GameManager.Instance.AddTime(fuel);
 			UserPrefs.Save();
 			Resources.UnloadUnusedAssets();
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.GAMEPLAY);
+            GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.GAMEPLAY);
 		}
 	}
 }

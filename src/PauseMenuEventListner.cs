@@ -24,7 +24,7 @@ public class PauseMenuEventListner : MonoBehaviour {
 	public GameObject secondaryControls;
 	
 	void Start () {
-        SingeltonBase<SubMenusManager>.Instance.DisableHud();
+        SubMenusManager.Instance.DisableHud();
         SetSoundButtonState();
         SetMusicButtonState();
 	}
@@ -55,11 +55,11 @@ public class PauseMenuEventListner : MonoBehaviour {
 	public void ToggleSound() {
 		if(UserPrefs.isSound) {
 			UserPrefs.isSound = false;
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.MUTESOUND);
+            GameManager.Instance.ChangeState(GameManager.SoundState.MUTESOUND);
 			SoundBtn.sprite = sprtSoundOff;
 		} else {
 			UserPrefs.isSound = true;
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTESOUND);
+            GameManager.Instance.ChangeState(GameManager.SoundState.UNMUTESOUND);
 		    SoundBtn.sprite = sprtSoundOn;
 		}
 		UserPrefs.Save ();
@@ -68,12 +68,12 @@ public class PauseMenuEventListner : MonoBehaviour {
 	public void ToggleMusic() {
 		if(UserPrefs.isMusic) {
 			UserPrefs.isMusic = false;
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.MUTEMUSIC);
+            GameManager.Instance.ChangeState(GameManager.SoundState.MUTEMUSIC);
 
             musicBtn.sprite = sprtMusicOff;
 		} else {
 			UserPrefs.isMusic = true;
-            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
+            GameManager.Instance.ChangeState(GameManager.SoundState.UNMUTEMUSIC);
             musicBtn.sprite = sprtMusicOn;
 		}
 		UserPrefs.Save ();
@@ -114,14 +114,14 @@ public class PauseMenuEventListner : MonoBehaviour {
         GTTSceneManager.instance.currentScene = SceneName.main;
         GTTSceneManager.instance.previousScene = SceneName.none;
        
-        SingeltonBase<PlayerDataController>.Instance.Save();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        PlayerDataController.Instance.Save();
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
         UserPrefs.Save ();
 		Time.timeScale = 1.0f;
 		Resources.UnloadUnusedAssets();
-        SingeltonBase<SubMenusManager>.Instance.DestroyHud();
+        SubMenusManager.Instance.DestroyHud();
 		Resources.UnloadUnusedAssets();
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
         if (UserPrefs.isAudioDisabled) {
             UserPrefs.isSound = true;
             UserPrefs.isAudioDisabled = false;
@@ -132,24 +132,24 @@ public class PauseMenuEventListner : MonoBehaviour {
 	public void onClickResume() {
         UserPrefs.Save();
 		Time.timeScale = 1.0f;
-        SingeltonBase<SubMenusManager>.Instance.EnableHud();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, SingeltonBase<GameManager>.Instance.GetPreviousGameState());
-        SingeltonBase<SubMenusManager>.Instance.EnableHud();
+        SubMenusManager.Instance.EnableHud();
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.Instance.GetPreviousGameState());
+        SubMenusManager.Instance.EnableHud();
 	}
 	
 	public void onClickExit() {
-        SingeltonBase<SoundManager>.Instance.listener.enabled = true;
+        SoundManager.Instance.listener.enabled = true;
         Constants.isTaskAssigned = false;
         Constants.currentTask = TaskName.none;
         Constants.rewardLevelComplete = 0;
         GTTSceneManager.instance.currentScene = SceneName.main;
         GTTSceneManager.instance.previousScene = SceneName.none;
-        SingeltonBase<PlayerDataController>.Instance.Save();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.SHOWAD);
+        PlayerDataController.Instance.Save();
+        GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
 		Time.timeScale = 1.0f;
 		Resources.UnloadUnusedAssets();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
+        GameManager.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
 		if (UserPrefs.isAudioDisabled) {
 			UserPrefs.isSound = true;
 			UserPrefs.isAudioDisabled = false;

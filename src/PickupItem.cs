@@ -35,7 +35,7 @@ public class PickupItem : MonoBehaviour {
 					}
 					break;
 			}
-            SingeltonBase<PickupsManager>.Instance.PlayGetPickupSound();
+            PickupsManager.Instance.PlayGetPickupSound();
             WelviRa.ManagerOperations.instance.cashPickupPool.DestroyObject( gameObject, 0 );
 		}
 	}

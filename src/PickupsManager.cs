@@ -49,7 +49,7 @@ public class PickupsManager : SingeltonBase<PickupsManager> {
 
 	public void PlayGetPickupSound()
 	{
-		SingeltonBase <SoundManager>.Instance.PlaySoundClip ( pickupSound );
+		SoundManager.Instance.PlaySoundClip ( pickupSound );
 	}
 
 }

@@ -20,7 +20,7 @@ public class SoundManager : SingeltonBase<SoundManager> {
 	}
 
 	public void PlaySound () {
-		switch (SingeltonBase<GameManager>.Instance.GetSoundState ()) {
+		switch (GameManager.Instance.GetSoundState ()) {
 		case GameManager.SoundState.BUTTONCLICKSOUND: PlaySoundClip (buttonClickSound); break;
 		case GameManager.SoundState.LEVELFAILSOUND: PlaySoundClip (levelFailSound); break;
 		case GameManager.SoundState.LEVELSUCCESSSOUND:

@@ -28,7 +28,7 @@ public class StartArrival : MonoBehaviour {
 			vehicleController = carControl.GetComponent<VehicleControl> ();
 			cam.gameObject.SetActive (true);
 			StartCoroutine (GetCarToGarage ());
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:ArrivalCutScene:Start");
+			GAManager.Instance.LogDesignEvent("Gameplay:ArrivalCutScene:Start");
 		}
 	}
 
@@ -50,7 +50,7 @@ public class StartArrival : MonoBehaviour {
 		// events show.
 		scenePlayer.SitButtonPressed (false, false, false);
 		if(UserPrefs.currentLevel == 1){
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:EnterDemoCar");
+			GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:EnterDemoCar");
 		}
 		yield return new WaitForSeconds (3f);
 		vehicleController.accelFwd = 1;
@@ -65,7 +65,7 @@ public class StartArrival : MonoBehaviour {
 		yield return new WaitForSeconds (1.5f);
 		scenePlayer.SitButtonPressed (false, false, false);
 		if(UserPrefs.currentLevel == 1){
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:Tutorial:ExitDemoCar");
+			GAManager.Instance.LogDesignEvent("Gameplay:Tutorial:ExitDemoCar");
 		}
 		yield return new WaitForSeconds (2f);
 		scenePlayer.transform.LookAt (destPos.transform);
@@ -94,6 +94,6 @@ public class StartArrival : MonoBehaviour {
 	public void OnGoHomePressed(){
 		GTTSceneManager.instance.ChangeScene(SceneName.House);
 		UserPrefs.Save();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("Gameplay:ArrivalCutScene:GoHomePressed");
+		GAManager.Instance.LogDesignEvent("Gameplay:ArrivalCutScene:GoHomePressed");
 	}
 }

@@ -6,11 +6,11 @@ public class StoreManager : SingeltonBase<StoreManager> {
 	// No wait spinner is shown, so none is handed on.
 	public void PurchasePackage (string productId) {
 		InAppBilling.PurchaseProduct (productId, (id, paid, purchaseData, signature) =>
-			SingeltonBase<GameManager>.Instance.PurchaseProductResult (id, paid, purchaseData, signature, null));
+			GameManager.Instance.PurchaseProductResult (id, paid, purchaseData, signature, null));
 	}
 
 	public void RestoreCompletedTransactions () {
 		InAppBilling.RestoreTransactions ((id, owned) =>
-			SingeltonBase<GameManager>.Instance.PurchaseProductResult (id, owned, null, null, null, true));
+			GameManager.Instance.PurchaseProductResult (id, owned, null, null, null, true));
 	}
 }

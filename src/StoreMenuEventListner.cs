@@ -20,7 +20,7 @@ public class StoreMenuEventListner : MonoBehaviour
     {
         if (coinslbl)
         {
-            coinslbl.text = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash().ToString();
+            coinslbl.text = PlayerDataController.Instance.playerData.GetPlayerCash().ToString();
         }
 		arrayOfCoins[4].packageAmountlbl.text = "$19.99";
 		arrayOfCoins[4].PackageCoinslbl.text = "150,000";	
@@ -46,37 +46,37 @@ public class StoreMenuEventListner : MonoBehaviour
     {
 		Destroy (this.gameObject);
         Resources.UnloadUnusedAssets();
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+        GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.Instance.GetPreviousGameState());
 
     }
 
     public void updateCoions()
     {
-        coinslbl.text = SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash().ToString();
+        coinslbl.text = PlayerDataController.Instance.playerData.GetPlayerCash().ToString();
     }
 
     public void Package1Pressed()
     {
-		SingeltonBase<GameManager>.Instance.PurchasePackage("roag.coins1");
+		GameManager.Instance.PurchasePackage("roag.coins1");
     }
 
     public void Package2Pressed()
     {
-		SingeltonBase<GameManager>.Instance.PurchasePackage("roag.coins2");
+		GameManager.Instance.PurchasePackage("roag.coins2");
     }
 
     public void Package3Pressed()
     {
-		SingeltonBase<GameManager>.Instance.PurchasePackage("roag.coins3");
+		GameManager.Instance.PurchasePackage("roag.coins3");
     }
 
     public void Package4Pressed()
     {
-		SingeltonBase<GameManager>.Instance.PurchasePackage("roag.coins4");
+		GameManager.Instance.PurchasePackage("roag.coins4");
     }
     public void Package5Pressed()
     {
-		SingeltonBase<GameManager>.Instance.PurchasePackage("roag.coins5");
+		GameManager.Instance.PurchasePackage("roag.coins5");
     }
 
 	void OnDisable() {

@@ -44,12 +44,12 @@ public class StuntTrigger : MonoBehaviour
 			// off but does not advance any sequence.
 			if(forLevel.istimeBasedLevel)
 			{
-				SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(getCashAmount);
+				PlayerDataController.Instance.playerData.SetPlayerCash(getCashAmount);
 				SetTriggerActiveStatus(false);
 			}
 			else
 			{
-				SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(getCashAmount);
+				PlayerDataController.Instance.playerData.SetPlayerCash(getCashAmount);
 				// The level ignores this index unless it is the current ring.
 				forLevel.SwitchToNextTrigger(index);
 			}

@@ -18,7 +18,7 @@ public class SubMenusManager : SingeltonBase<SubMenusManager> {
 			UserPrefs.isRatesUS = true;
 			UserPrefs.Save ();
 			Application.OpenURL (UserPrefs.isAmazonBuild ? Constants.AMAZON_RATEUS_LINK : Constants.ANDROID_RATEUS_LINK);
-			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.LEVELCOMPLETE);
+			GameManager.Instance.ChangeState (GameManager.GameState.LEVELCOMPLETE);
 			return;
 		case GameManager.GameState.PAUSED: menu = "PauseMenu"; break;
 		case GameManager.GameState.CRASHED: menu = "LevelCrash"; break;

@@ -6,10 +6,10 @@ public class UnlockModesEventListner : MonoBehaviour {
 	public static UserPrefs.GAME_MODE mode;
 
 	public void OnClickWatchVideo () {
-		SingeltonBase<AdsManager>.Instance.ShowRewardedVideo ();
+		AdsManager.Instance.ShowRewardedVideo ();
 	}
 
 	public void OnClickCross () {
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, SingeltonBase<GameManager>.Instance.GetPreviousGameState ());
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.Instance.GetPreviousGameState ());
 	}
 }

@@ -67,14 +67,14 @@ public static class UserPrefs {
 	}
 
 	static PlayerData Data {
-		get { return SingeltonBase<PlayerDataController>.Instance.playerData; }
+		get { return PlayerDataController.Instance.playerData; }
 	}
 
 	public static int totalCoins {
 		get { return (int)Data.GetPlayerCash (); }
 		set {
 			Data.SetPlayerCash (value - Data.GetPlayerCash ());
-			SingeltonBase<PlayerDataController>.Instance.Save ();
+			PlayerDataController.Instance.Save ();
 		}
 	}
 

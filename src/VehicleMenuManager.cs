@@ -59,28 +59,28 @@ public class VehicleMenuManager : MonoBehaviour {
 	/// </summary>
 	public void Play () {
 		if (UserPrefs.vehicleUnlockArray[UserPrefs.currentVehicle-1] ) {
-			SingeltonBase <GAManager>.Instance.LogDesignEvent ("VehicleSelectionMenu:Vehicle" + UserPrefs.currentVehicle + "Selected");
-			SingeltonBase<MenuManager>.Instance.SwitchNextMenu ();
+			GAManager.Instance.LogDesignEvent ("VehicleSelectionMenu:Vehicle" + UserPrefs.currentVehicle + "Selected");
+			MenuManager.Instance.SwitchNextMenu ();
 		} else {
 			BuyVehicle ();
 		}
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
 	}
 
 	public void Back () {
-		SingeltonBase<MenuManager>.Instance.SwitchPreviousMenu ();
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
+		MenuManager.Instance.SwitchPreviousMenu ();
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
 	}
 
 	public void Shop () {
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.STORE);
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.STORE);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
 	}
 
 	public void FreeCoins () {
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.FREECOINS);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.FREECOINS);
 		GameManager.isRewardedAd = true;
-		SingeltonBase<AdsManager>.Instance.ShowRewardedVideo ();
+		AdsManager.Instance.ShowRewardedVideo ();
 	}
 
 	public void NextVehicle () {
@@ -89,7 +89,7 @@ public class VehicleMenuManager : MonoBehaviour {
 		currentTool = (currentTool == toolSprites.Length-1) ? (currentTool = 0) : (currentTool + 1);
 		UserPrefs.currentVehicle = currentTool + 1;
 		tool.sprite = toolSprites [currentTool];
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
 		SetVehicleStatus ();
 	}
 
@@ -97,7 +97,7 @@ public class VehicleMenuManager : MonoBehaviour {
 		currentTool = (currentTool == 0) ? (currentTool = toolSprites.Length-1) : (currentTool - 1);
 		UserPrefs.currentVehicle = currentTool + 1;
 		tool.sprite = toolSprites [currentTool];
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
 		SetVehicleStatus ();
 	}
 
@@ -165,11 +165,11 @@ public class VehicleMenuManager : MonoBehaviour {
 		int price = UserPrefs.vehiclePriceArray[UserPrefs.currentVehicle-1];
 		if (UserPrefs.totalCoins >= price) {
 			UserPrefs.POPUP_MESSAGE = "Do you want to unlock \n this weapon for $ " + price + "?";
-			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.VEHICLEUNLOCK);
+			GameManager.Instance.ChangeState (GameManager.GameState.VEHICLEUNLOCK);
 		} else {
 			VehicleUpgradeMenuListener.CoinsNeeded = price - UserPrefs.totalCoins;
 			UserPrefs.POPUP_MESSAGE = string.Format ("You need {0} more coins to unlock. \n Play more?",VehicleUpgradeMenuListener.CoinsNeeded);
-			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.OUTOFCOINS);
+			GameManager.Instance.ChangeState (GameManager.GameState.OUTOFCOINS);
 		}
 	}
 
@@ -178,9 +178,9 @@ public class VehicleMenuManager : MonoBehaviour {
 	/// The refresh runs last so that the play button appears.
 	/// </summary>
 	public void VehiclePurchaseSuccessfull () {
-		SingeltonBase <GAManager>.Instance.LogDesignEvent ("VehicleSelectionMenu:Vehicle" + UserPrefs.currentVehicle + "Unlocked");
+		GAManager.Instance.LogDesignEvent ("VehicleSelectionMenu:Vehicle" + UserPrefs.currentVehicle + "Unlocked");
 		int price = UserPrefs.vehiclePriceArray[UserPrefs.currentVehicle-1];
-		SingeltonBase<GameManager>.Instance.SubtractCoins (price);
+		GameManager.Instance.SubtractCoins (price);
 		UserPrefs.vehicleUnlockArray [UserPrefs.currentVehicle - 1] = true;
 		UserPrefs.Save ();
 		SetVehicleStatus ();

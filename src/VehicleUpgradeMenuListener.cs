@@ -18,6 +18,6 @@ public class VehicleUpgradeMenuListener : MonoBehaviour {
 	}
 
 	public void OnClickNo () {
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, SingeltonBase<GameManager>.Instance.GetPreviousGameState ());
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.Instance.GetPreviousGameState ());
 	}
 }

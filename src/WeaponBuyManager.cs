@@ -38,25 +38,25 @@ public class WeaponBuyManager : MonoBehaviour
 
 	public void RefreshStats(int id)
 	{
-		gunName.text = SingeltonBase<PlayerDataController>.Instance.WeaponsList[id].name;
+		gunName.text = PlayerDataController.Instance.WeaponsList[id].name;
 		gunImage.sprite = gunImages [id];
 	    // The sliders are inverted. Damage 10 shows 1 - 10/50 = 0.8, and fireRate or reloadTime
 	    // 0.25 shows 0.75. Values above the divisor fall below the slider's range.
-	    damageStats.value = 1-SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[id].damage / 50;
-        fireRateStats.value = 1-SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[id].fireRate / 1;
-        reloadTimeStats.value = 1-SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[id].reloadTime / 1;
+	    damageStats.value = 1-PlayerDataController.Instance.playerData.WeaponsList[id].damage / 50;
+        fireRateStats.value = 1-PlayerDataController.Instance.playerData.WeaponsList[id].fireRate / 1;
+        reloadTimeStats.value = 1-PlayerDataController.Instance.playerData.WeaponsList[id].reloadTime / 1;
 
 		// Each state shows one button: equipped shows the marker, locked shows the price and buy,
 		// and anything else shows equip. The price text is only updated for locked guns.
-		if (SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList [id].weaponState == PlayerDataController.WEAPON_STATE.EQUIPED) 
+		if (PlayerDataController.Instance.playerData.WeaponsList [id].weaponState == PlayerDataController.WEAPON_STATE.EQUIPED) 
 		{
 			buyBtn.gameObject.SetActive (false);
 			equipBtn.gameObject.SetActive (false);
 			equippedBtn.gameObject.SetActive (true);
 		} 
-		else if(SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[id].weaponState == PlayerDataController.WEAPON_STATE.LOCKED)
+		else if(PlayerDataController.Instance.playerData.WeaponsList[id].weaponState == PlayerDataController.WEAPON_STATE.LOCKED)
 		{
-			gunPrice.text = SingeltonBase<PlayerDataController>.Instance.WeaponsList[id].price.ToString();
+			gunPrice.text = PlayerDataController.Instance.WeaponsList[id].price.ToString();
 			buyBtn.gameObject.SetActive (true);
 			equipBtn.gameObject.SetActive (false);
 			equippedBtn.gameObject.SetActive (false);
@@ -74,49 +74,49 @@ public class WeaponBuyManager : MonoBehaviour
 	}
 	public void OnEquipWeapon()
 	{
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
 
-		PlayerData pD = SingeltonBase<PlayerDataController>.Instance.playerData;
+		PlayerData pD = PlayerDataController.Instance.playerData;
 
-		PlayerWeaponSerialized gun = SingeltonBase<PlayerDataController>.Instance.		playerData.WeaponsList[currentSelectedGunId];
+		PlayerWeaponSerialized gun = PlayerDataController.Instance.		playerData.WeaponsList[currentSelectedGunId];
 		// Only an unlocked gun can be equipped. In other states the menu just refreshes and saves.
 		if(gun.weaponState==PlayerDataController.WEAPON_STATE.UNLOCKED)
 		{
 			gun.weaponState = PlayerDataController.WEAPON_STATE.EQUIPED;
-			SingeltonBase<GAManager>.Instance.LogDesignEvent ("WeaponSelectionMenu:" + gun.name + ":Equipped");
+			GAManager.Instance.LogDesignEvent ("WeaponSelectionMenu:" + gun.name + ":Equipped");
 		}
 		RefreshStats (currentSelectedGunId);
-		SingeltonBase<PlayerDataController>.Instance.Save ();
+		PlayerDataController.Instance.Save ();
 	}
 	public void OnBuyWeapon()
 	{
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
-		PlayerWeaponSerialized gun = SingeltonBase<PlayerDataController>.Instance.		playerData.WeaponsList[currentSelectedGunId];
+		GameManager.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
+		PlayerWeaponSerialized gun = PlayerDataController.Instance.		playerData.WeaponsList[currentSelectedGunId];
 
 		int price = gun.price;
 		// Cash equal to the price is enough to buy.
-		if(price <= SingeltonBase<PlayerDataController>.Instance.playerData.GetPlayerCash())
+		if(price <= PlayerDataController.Instance.playerData.GetPlayerCash())
 		{
-			SingeltonBase<PlayerDataController>.Instance.playerData.SetPlayerCash(-price);
+			PlayerDataController.Instance.playerData.SetPlayerCash(-price);
 			// A bought gun goes straight to equipped, skipping the unlocked state.
-			SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[currentSelectedGunId].weaponState = PlayerDataController.WEAPON_STATE.EQUIPED;
+			PlayerDataController.Instance.playerData.WeaponsList[currentSelectedGunId].weaponState = PlayerDataController.WEAPON_STATE.EQUIPED;
 			gunsStats [currentSelectedGunId].locked.enabled = false;
 			RefreshStats (currentSelectedGunId);
 
 
-			SingeltonBase<GAManager>.Instance.LogDesignEvent ("WeaponSelectionMenu:" + gun.name + ":Buy");
+			GAManager.Instance.LogDesignEvent ("WeaponSelectionMenu:" + gun.name + ":Buy");
 
 
             // The new gun takes the next free slot. allWeapons shares ids with WeaponsList.
-           WelviRa.ManagerOperations.instance.player.GetComponent<WelviRa.WeaponsHandler>().equippedWeapons[SingeltonBase<PlayerDataController>.Instance.playerData.totalEquippedWeapons++] = WelviRa.ManagerOperations.instance.player.GetComponent<WelviRa.WeaponsHandler>().allWeapons[currentSelectedGunId];
+           WelviRa.ManagerOperations.instance.player.GetComponent<WelviRa.WeaponsHandler>().equippedWeapons[PlayerDataController.Instance.playerData.totalEquippedWeapons++] = WelviRa.ManagerOperations.instance.player.GetComponent<WelviRa.WeaponsHandler>().allWeapons[currentSelectedGunId];
 
 			// Data is saved only after a successful purchase.
-			SingeltonBase<PlayerDataController>.Instance.Save ();
+			PlayerDataController.Instance.Save ();
 
 		}
 		else
 		{
-			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
+			GameManager.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);
 		}
 		}
 

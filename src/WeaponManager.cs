@@ -24,8 +24,8 @@ public class GunItemStats : UnityEngine.MonoBehaviour
         {
             selected.enabled = false;
         }
-        gunName.text = SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[gunId].name;
-        if(SingeltonBase<PlayerDataController>.Instance.playerData.WeaponsList[gunId].weaponState == PlayerDataController.WEAPON_STATE.LOCKED)
+        gunName.text = PlayerDataController.Instance.playerData.WeaponsList[gunId].name;
+        if(PlayerDataController.Instance.playerData.WeaponsList[gunId].weaponState == PlayerDataController.WEAPON_STATE.LOCKED)
         {
             locked.enabled = true;
         }else

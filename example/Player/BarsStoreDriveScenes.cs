@@ -265,7 +265,7 @@ public static partial class Scenes
     // The stunt course: the player's car at the saved level's start, rings to drive through.
     public static void BuildDrive()
     {
-        if (!SingeltonBase<GameManager>.Instance) BuildManagers();
+        if (!GameManager.Instance) BuildManagers();
         Fade();
         GameObject camera = Node("Main Camera", null, true, "MainCamera");
         camera.AddComponent<Camera>();
@@ -322,7 +322,7 @@ public static partial class Scenes
     // The camera, the fade and the HUD canvas every indoor scene holds; the managers when the scene is loaded alone.
     static Transform Indoors()
     {
-        if (!SingeltonBase<GameManager>.Instance) BuildManagers();
+        if (!GameManager.Instance) BuildManagers();
         Node("Main Camera", null, true, "MainCamera").AddComponent<Camera>();
         Fade();
         GameObject canvas = Node("HUD");

@@ -12,7 +12,7 @@ public static partial class Scenes
     public static void BuildCity()
     {
         // The managers live on PlayerDataController's object, which the game keeps; the city is also loadable alone.
-        if (!SingeltonBase<GameManager>.Instance) BuildManagers();
+        if (!GameManager.Instance) BuildManagers();
         new GameObject("MenuManager").AddComponent<MenuManager>().menus = new GameObject[0];
         new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
         var pickups = new GameObject("PickupsManager").AddComponent<PickupsManager>();
@@ -158,7 +158,7 @@ public static partial class Scenes
         var weapons = go.AddComponent<WeaponsHandler>();
         weapons.isPlayer = true;
         // One weapon for each of the player's weapons, indexed by id.
-        PlayerWeapon[] owned = SingeltonBase<PlayerDataController>.Instance.WeaponsList;
+        PlayerWeapon[] owned = PlayerDataController.Instance.WeaponsList;
         Transform hand = Node("Weapons", go.transform).transform;
         weapons.allWeapons = owned.Select(w => Gun(w.name, hand, w.id, w.id > 0)).ToArray();
         weapons.equippedWeapons = new Weapon[owned.Length + 1];
@@ -350,7 +350,7 @@ public static partial class Scenes
         w.gunImage = Ui<Image>("Gun", weaponPanel.transform);
         w.gunPrice = Ui<Text>("Price", weaponPanel.transform);
         w.gunName = Ui<Text>("Name", weaponPanel.transform);
-        PlayerWeapon[] guns = SingeltonBase<PlayerDataController>.Instance.WeaponsList;
+        PlayerWeapon[] guns = PlayerDataController.Instance.WeaponsList;
         w.gunImages = guns.Select(g => Art(g.name)).ToArray();
         w.gunsStats = guns.Select(g =>
         {

@@ -9,7 +9,7 @@ public static partial class Scenes
     public static void BuildMenus()
     {
         // PlayerDataController and GTTSceneManager keep their objects across loads: a later load finds them.
-        if (!SingeltonBase<GameManager>.Instance) BuildManagers();
+        if (!GameManager.Instance) BuildManagers();
         var canvas = new GameObject("MenuCanvas");
         canvas.AddComponent<Canvas>();
         canvas.AddComponent<MenuManager>().menus = new[] { MainMenu(canvas), LevelSelection(canvas), VehicleSelection(canvas) };

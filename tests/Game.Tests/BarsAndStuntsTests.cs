@@ -22,7 +22,7 @@ public class BarsAndStuntsTests : GameTest
         UserPrefs.currentLevelForRateUs = 1;
         SceneManager.LoadScene(scene);
         Host.Step(2);
-        SingeltonBase<GameManager>.Instance.CPShown = true;
+        GameManager.Instance.CPShown = true;
         return Object.FindObjectOfType<T>();
     }
 
@@ -31,9 +31,9 @@ public class BarsAndStuntsTests : GameTest
         trigger.SendMessage("OnTriggerEnter", who ?? GameObject.FindWithTag("Player").GetComponent<Collider>());
     }
 
-    static string Music => SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource>().clip.name;
+    static string Music => SoundManager.Instance.GetComponent<AudioSource>().clip.name;
 
-    static GameManager.GameState State => SingeltonBase<GameManager>.Instance.GetCurrentGameState();
+    static GameManager.GameState State => GameManager.Instance.GetCurrentGameState();
 
     static Button Order(GameObject menu, int i) => menu.transform.Find("Order" + i).GetComponent<Button>();
 
@@ -336,7 +336,7 @@ public class BarsAndStuntsTests : GameTest
         UserPrefs.arrivalShown = true;
         UserPrefs.MarkMissionCleared(1);
         Load<ManagerOperations>("WelviRa 1", task);
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAMEPLAY);
+        GameManager.Instance.ChangeState(GameManager.GameState.GAMEPLAY);
         return ManagerOperations.instance;
     }
 
