@@ -22,7 +22,7 @@ public class BikeManager : MonoBehaviour
         GameObject newBike;
 
         //Instantiate the Car object
-        newBike = Instantiate(bikePrefabs[bikeIndex]) as GameObject;
+        newBike = Instantiate(bikePrefabs[bikeIndex]);
 
         //Place the bike at the given transform
         newBike.transform.position = onTransform.position;

@@ -159,12 +159,10 @@ public class CarChaseBehaviour : MonoBehaviour
                 StartCoroutine(FixRB(!b,timeToWait));
                 break;
             case Mode.SMART_CAR_AI:
-                var temp = b?Target:null;
-                smartCarAI.AssignTarget(new Transform[1] { temp });
+                smartCarAI.AssignTarget(new Transform[1] { b?Target:null });
                 smartCarAI.enabled = b;
                 smartCarAI.navigator.enabled = b;
-                var timeToWait1 = 0;
-                StartCoroutine(FixRB(!b, timeToWait1));
+                StartCoroutine(FixRB(!b, 0));
                 break;
         }
         IsFollwing = b;

@@ -142,7 +142,7 @@ public class CharacterHealthManager : MonoBehaviour
 		{
 			if (RagdollOnDeath)
 			{
-				var Ragdoll = Instantiate(RagdollOnDeath, transform.position, transform.rotation) as GameObject;
+				var Ragdoll = Instantiate(RagdollOnDeath, transform.position, transform.rotation);
 				Destroy(Ragdoll, 3f);
 			}
 

@@ -53,7 +53,7 @@ public class CutSceneManager : MonoBehaviour {
             {
                 if (cut.MissionIndex == Constants.CurrentMissionIndex && !ParentSpawned)
                 {
-                    cts = (GameObject)Instantiate(cut.CutSceneHolder, Vector3.zero, Quaternion.identity);
+                    cts = Instantiate(cut.CutSceneHolder, Vector3.zero, Quaternion.identity);
                     ParentSpawned = true;
                 }
             }

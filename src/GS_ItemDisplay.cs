@@ -16,7 +16,7 @@ public class GS_ItemDisplay : MonoBehaviour
             Destroy(itemOnDisplay);
 
         itemID = id;
-        itemOnDisplay = Instantiate(itemToDisplay) as GameObject;
+        itemOnDisplay = Instantiate(itemToDisplay);
         itemOnDisplay.transform.SetParent(transform);
         itemOnDisplay.transform.localPosition = Vector3.zero;
         itemOnDisplay.transform.localRotation = Quaternion.identity;

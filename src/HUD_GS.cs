@@ -149,7 +149,7 @@ public class HUD_GS : MonoBehaviour
 
         unclickedPickItemButtons.Remove(itemButton);
 
-        GameObject carryObject = Instantiate(storeItem.obj) as GameObject;
+        GameObject carryObject = Instantiate(storeItem.obj);
         carryObject.transform.SetParent(GS_Driver.instance.transform);
         GS_Driver.instance.ObjectsInCart.Add(carryObject);
         carryObject.transform.position = throwStartPos;

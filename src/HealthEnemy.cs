@@ -454,7 +454,7 @@ public class HealthEnemy : MonoBehaviour
     {
         if (ragdoll)
         {
-            GameObject Ren = (GameObject)Instantiate(ragdoll, transform.position, Quaternion.identity);
+            GameObject Ren = Instantiate(ragdoll, transform.position, Quaternion.identity);
             Rigidbody[] rigis = Ren.GetComponentsInChildren<Rigidbody>();
 
             for (int i = 0; i < rigis.Length; i++)
@@ -483,7 +483,7 @@ public class HealthEnemy : MonoBehaviour
         {
             Quaternion targetRotation = Quaternion.LookRotation(attacker.position - transform.position);
 
-            GameObject Ren = (GameObject)Instantiate(ragdoll, transform.position, targetRotation );
+            GameObject Ren = Instantiate(ragdoll, transform.position, targetRotation );
             Ren.GetComponent<AddForce>().Initialize(-Ren.transform.forward * k, force);
         }
         else

@@ -25,7 +25,7 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
 
     void OnEnable()
     {
-        if (UserPrefs.currentLevel < 12)
+        if (UserPrefs.currentLevel < Constants.levelsPerEpisode)
         {
             panel1.SetActive(true);
             panel2.SetActive(false);
@@ -45,7 +45,7 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
 
 		levelCompleteCash.text=Constants.rewardedCashAmount.ToString();
 
-		if(UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode-1] == UserPrefs.currentLevel && UserPrefs.currentLevel != 12) {
+		if(UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode-1] == UserPrefs.currentLevel && UserPrefs.currentLevel != Constants.levelsPerEpisode) {
 			UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode-1]++;
 		}
 		UserPrefs.Save();
@@ -56,13 +56,13 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
 
         GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
         SoundManager.Instance.StopLevelCompleteSound();
-        if (UserPrefs.currentLevel != 12)
+        if (UserPrefs.currentLevel != Constants.levelsPerEpisode)
         {
             UserPrefs.currentLevel++;
         }
 
-        if (UserPrefs.currentLevel > 12) {
-            UserPrefs.currentLevel = 12;
+        if (UserPrefs.currentLevel > Constants.levelsPerEpisode) {
+            UserPrefs.currentLevel = Constants.levelsPerEpisode;
         }
 
         Resources.UnloadUnusedAssets ();
@@ -74,13 +74,13 @@ public class LevelCompleteMenuLocalize : MonoBehaviour {
         GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
         SubMenusManager.Instance.DestroyHud ();
 		Resources.UnloadUnusedAssets();
-        if (UserPrefs.currentLevel != 12)
+        if (UserPrefs.currentLevel != Constants.levelsPerEpisode)
         {
             UserPrefs.currentLevel++;
         }
-        if (UserPrefs.currentLevel > 12)
+        if (UserPrefs.currentLevel > Constants.levelsPerEpisode)
         {
-            UserPrefs.currentLevel = 12;
+            UserPrefs.currentLevel = Constants.levelsPerEpisode;
         }
         GameManager.Instance.ChangeState(GameManager.GameState.GAMEPLAYEXIT);
         GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);

@@ -16,8 +16,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
 
     public void RefreshStatus()
     {
-        int temp = (UserPrefs.unlockLevelsArrays[0]-1) / levelsPerPanel;
-        currentPanel = temp;
+        currentPanel = (UserPrefs.unlockLevelsArrays[0]-1) / levelsPerPanel;
  
         levelsArray = GameObject.FindObjectsOfType<LevelSelectionMenuListnerNew>();
     }

@@ -74,7 +74,7 @@ public class MissionManager : MonoBehaviour
 
 	public void StartMission(MissionEntity me, GameObject StartPoint)
 	{
-		CurrentMissionObject = Instantiate(me.gameObject, Position, Quaternion.identity) as GameObject;
+		CurrentMissionObject = Instantiate(me.gameObject, Position, Quaternion.identity);
 
 		StartPoint.SetActive(false);
 		HideAllPoints();

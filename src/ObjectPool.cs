@@ -38,9 +38,9 @@ public class ObjectPool : MonoBehaviour
         {
             GameObject go;
             if(multipleObjects)
-                go = (GameObject)Instantiate(MultipleObjectsToPool[Random.Range(0, MultipleObjectsToPool.Length)], new Vector3(-5000, -5000, -5000), Quaternion.identity);
+                go = Instantiate(MultipleObjectsToPool[Random.Range(0, MultipleObjectsToPool.Length)], new Vector3(-5000, -5000, -5000), Quaternion.identity);
             else
-                go = (GameObject)Instantiate(ObjectToPool, new Vector3(-5000,-5000,-5000), Quaternion.identity);
+                go = Instantiate(ObjectToPool, new Vector3(-5000,-5000,-5000), Quaternion.identity);
 
             // Objects with AutoDestroyInPool are told which pool to return to.
             if (go.GetComponent<AutoDestroyInPool>())

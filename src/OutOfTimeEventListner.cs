@@ -10,7 +10,7 @@ public class OutOfTimeEventListner : MonoBehaviour {
 
 	void Start(){
         SubMenusManager.Instance.DisableHud ();
-		if (UserPrefs.currentLevel + 1 > 12) {
+		if (UserPrefs.currentLevel + 1 > Constants.levelsPerEpisode) {
 			NGUITools.SetActive (this.gameObject, false);
 		}
 

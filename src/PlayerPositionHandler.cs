@@ -56,13 +56,13 @@ public class PlayerPositionHandler : MonoBehaviour {
 			}else{
 
 				if (GTTSceneManager.instance.currentScene == SceneName.main) {
-					// Applies only when the previous scene's enum value is below 2: from level 5 a
-					// random value from 2 to 8 is chosen; at levels 3 and 4 it is left unchanged.
-					if ((int)GTTSceneManager.instance.previousScene < 2) {
+					// Applies only when the previous scene comes before House: from level 5 a random
+					// indoor scene (House to GroceryStore) is chosen; at levels 3 and 4 it is left unchanged.
+					if (GTTSceneManager.instance.previousScene < SceneName.House) {
 
 
 						if (UserPrefs.currentLevel >= 5) {
-							GTTSceneManager.instance.previousScene = (SceneName)Random.Range (2, 9);
+							GTTSceneManager.instance.previousScene = (SceneName)Random.Range ((int)SceneName.House, (int)SceneName.drive);
 						} else if (UserPrefs.currentLevel <= 2) {
 							GTTSceneManager.instance.previousScene = SceneName.House;
 						}

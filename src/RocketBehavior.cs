@@ -78,7 +78,7 @@ public class RocketBehavior : MonoBehaviour {
     }
     void DestroyNearbyObjects()
     {
-        colliders = Physics.OverlapSphere(transform.position, 20,(int)EffectingObjects);
+        colliders = Physics.OverlapSphere(transform.position, 20,EffectingObjects);
         foreach (Collider col in colliders)
         {
             // Each collider in range takes damage separately, so a vehicle with three colliders

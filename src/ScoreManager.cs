@@ -21,7 +21,7 @@ public class ScoreManager : MonoBehaviour
 
     public void ShowScore()
     {
-        GameObject UIObject = Instantiate(ScoreUI, transform.position + Vector3.up * 1.5f, Quaternion.identity) as GameObject;
+        GameObject UIObject = Instantiate(ScoreUI, transform.position + Vector3.up * 1.5f, Quaternion.identity);
         UIObject.transform.LookAt(Camera.main.transform);
         if (this.CompareTag("Pedistrian"))
         {
