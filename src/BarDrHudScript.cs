@@ -414,7 +414,7 @@ public class BarDrHudScript : MonoBehaviour
 				BeveragesMenuScreen.SetActive(false);
 
 				CurrentDialogue=0;
-				StartCoroutine(Coroutine1());
+				StartCoroutine(ShowFoodWait());
 			}
 
 			else
@@ -435,7 +435,7 @@ public class BarDrHudScript : MonoBehaviour
 				BeveragesMenuScreen.SetActive(false);
 
 				CurrentDialogue=0;
-				StartCoroutine(Coroutine1());
+				StartCoroutine(ShowFoodWait());
 			}
 
 			else
@@ -456,7 +456,7 @@ public class BarDrHudScript : MonoBehaviour
 				BeveragesMenuScreen.SetActive(false);
 
 				CurrentDialogue=0;
-				StartCoroutine(Coroutine1());
+				StartCoroutine(ShowFoodWait());
 			}
 
 			else
@@ -467,7 +467,7 @@ public class BarDrHudScript : MonoBehaviour
 		}
 	}
 
-	IEnumerator Coroutine1()
+	IEnumerator ShowFoodWait()
 	{
 		yield return new WaitForSeconds(2f);
 		FadeInFadeOut.instance.FadeOut();
@@ -494,10 +494,10 @@ public class BarDrHudScript : MonoBehaviour
 		{
 			ClientFood.SetActive(true);
 		}
-		StartCoroutine(Coroutine2());
+		StartCoroutine(ShowEatingPlayerWait());
 	}
 
-	IEnumerator Coroutine2()
+	IEnumerator ShowEatingPlayerWait()
 	{
 		yield return new WaitForSeconds(4f);
 		FadeInFadeOut.instance.FadeOut();
@@ -534,10 +534,10 @@ public class BarDrHudScript : MonoBehaviour
 		DialogueOverlay.gameObject.SetActive(false);
 		DialogueText.gameObject.SetActive(false);
 
-		StartCoroutine(Coroutine3());
+		StartCoroutine(StopEatingWait());
 	}
 
-	IEnumerator Coroutine3()
+	IEnumerator StopEatingWait()
 	{
 		yield return new WaitForSeconds(4f);
 		FadeInFadeOut.instance.FadeOut();
@@ -671,7 +671,7 @@ public class BarDrHudScript : MonoBehaviour
 				DialogueText.text=ConstantTexts.GuidingEmployee[1];
 				WelcomeDialogueNextButton.gameObject.SetActive(false);
 				CurrentDialogue++;
-				StartCoroutine(Wait1());
+				StartCoroutine(NextDialogueWait());
 			}
 		}
 
@@ -718,7 +718,7 @@ public class BarDrHudScript : MonoBehaviour
 		}
 	}
 
-	IEnumerator Wait1()
+	IEnumerator NextDialogueWait()
 	{
 		yield return new WaitForSeconds(2f);
 		OnClickDialogueNextButton();

@@ -27,10 +27,10 @@ public class CarChaseBehaviour : MonoBehaviour
     private CarController vehiclePhyX;
     private SmartAICar2_3 smartCarAI;
     private bool IsFollwing;
-    private Vector3 D1Pos;
-    private Vector3 D2Pos;
-    private Vector3 Dr1Pos;
-    private Vector3 Dr2Pos;
+    private Vector3 leftDoorAngles;
+    private Vector3 rightDoorAngles;
+    private Vector3 driverPosition;
+    private Vector3 riderPosition;
     private void Awake()
     {
         if (AIControllerMode == Mode.VEHICLE_FOLLOW_INPUT)
@@ -55,10 +55,10 @@ public class CarChaseBehaviour : MonoBehaviour
         AssignTarget();
         LeftDoor.enabled = false;
         RightDoor.enabled = false;
-        D1Pos = LeftDoor.transform.eulerAngles;
-        D2Pos = RightDoor.transform.eulerAngles;
-        Dr1Pos = Driver.transform.position;
-        Dr2Pos = Rider.transform.position;
+        leftDoorAngles = LeftDoor.transform.eulerAngles;
+        rightDoorAngles = RightDoor.transform.eulerAngles;
+        driverPosition = Driver.transform.position;
+        riderPosition = Rider.transform.position;
     }
     public void ReNewCar()
     {
@@ -66,10 +66,10 @@ public class CarChaseBehaviour : MonoBehaviour
         // overwrite them.
         LeftDoor.enabled = false;
         RightDoor.enabled = false;
-        LeftDoor.transform.eulerAngles = D1Pos;
-        RightDoor.transform.eulerAngles = D2Pos;
-        Driver.transform.position = Dr1Pos;
-        Rider.transform.position  = Dr2Pos;
+        LeftDoor.transform.eulerAngles = leftDoorAngles;
+        RightDoor.transform.eulerAngles = rightDoorAngles;
+        Driver.transform.position = driverPosition;
+        Rider.transform.position  = riderPosition;
         // The occupants hidden at arrival sit in the car again, and it sets off once more when reused.
         Driver.SetActive(true);
         Rider.SetActive(true);
@@ -146,29 +146,29 @@ public class CarChaseBehaviour : MonoBehaviour
         // reached.
         return Vector3.Distance(Target.position, transform.position) <= DistanceToStop;
     }
-    private void ToggleChase(bool b)
+    private void ToggleChase(bool chase)
     {
         switch (AIControllerMode)
         {
             case Mode.VEHICLE_FOLLOW_INPUT:
-                AIFollower.targetTransform = b?Target:null;
-                AIFollower.enabled = b;
+                AIFollower.targetTransform = chase?Target:null;
+                AIFollower.enabled = chase;
                 const float timeToWait = 0;
                 // Stopping makes the body kinematic and chasing releases it. A zero wait still
                 // defers the change by at least one frame.
-                StartCoroutine(FixRB(!b,timeToWait));
+                StartCoroutine(FixRB(!chase,timeToWait));
                 break;
             case Mode.SMART_CAR_AI:
-                smartCarAI.AssignTarget(new Transform[1] { b?Target:null });
-                smartCarAI.enabled = b;
-                smartCarAI.navigator.enabled = b;
-                StartCoroutine(FixRB(!b, 0));
+                smartCarAI.AssignTarget(new Transform[1] { chase?Target:null });
+                smartCarAI.enabled = chase;
+                smartCarAI.navigator.enabled = chase;
+                StartCoroutine(FixRB(!chase, 0));
                 break;
         }
-        IsFollwing = b;
+        IsFollwing = chase;
         if (IsPoliceCar &&GetComponent<PoliceLights>())
         {
-            GetComponent<PoliceLights>().enabled = b;
+            GetComponent<PoliceLights>().enabled = chase;
         }
     }
 
@@ -235,11 +235,11 @@ public class CarChaseBehaviour : MonoBehaviour
         PoliceStation.instance.objectsFollowing.Add(go);
     }
 
-    private IEnumerator FixRB(bool b,float WaitTime)
+    private IEnumerator FixRB(bool kinematic,float WaitTime)
     {
         yield return new WaitForSeconds(WaitTime);
         var body = AIControllerMode == Mode.VEHICLE_FOLLOW_INPUT ? vehiclePhyX.objectRigidbody : smartCarAI.Mechanics;
-        body.isKinematic = b;
+        body.isKinematic = kinematic;
     }
 
     public void CopsProceeding()

@@ -88,10 +88,10 @@ public class CharacterHealthManager : MonoBehaviour
 		// health losing 20. Once armour is negative or zero, later hits skip this block.
 		if (ArmourHealth > 0)
 		{
-			float D = ArmourHealth;
+			float armourBefore = ArmourHealth;
 
 			ArmourHealth -= Damage;
-			Damage -= D;
+			Damage -= armourBefore;
 			Damage = Mathf.Max(0, Damage);
 		}
 

@@ -156,7 +156,7 @@ public class DanceBarHudScript : MonoBehaviour
 
             GirlDialogueNextButton.gameObject.SetActive(false);
 
-            StartCoroutine(Wait1());
+            StartCoroutine(NextGirlDialogueWait());
         }
         else if (CurrentDialogue == 3)
         {
@@ -205,7 +205,7 @@ public class DanceBarHudScript : MonoBehaviour
         }
     }
 
-    IEnumerator Wait1()
+    IEnumerator NextGirlDialogueWait()
     {
         yield return new WaitForSeconds(2f);
         OnClickGirlDialogueNextButton();
@@ -287,7 +287,7 @@ public class DanceBarHudScript : MonoBehaviour
 
         GirlDialogueNextButton.gameObject.SetActive(false);
 
-        StartCoroutine(Wait1());
+        StartCoroutine(NextGirlDialogueWait());
     }
 
     #endregion GirlDialogues
@@ -414,7 +414,7 @@ public class DanceBarHudScript : MonoBehaviour
 
             WifeDialogueNextButton.gameObject.SetActive(false);
 
-            StartCoroutine(Wait2());
+            StartCoroutine(NextWifeDialogueWait());
         }
         else
         if (CurrentDialogue == 2)
@@ -478,7 +478,7 @@ public class DanceBarHudScript : MonoBehaviour
         }
     }
 
-    IEnumerator Wait2()
+    IEnumerator NextWifeDialogueWait()
     {
         yield return new WaitForSeconds(2f);
         OnClickWifeDialogueNextButton();
@@ -508,7 +508,7 @@ public class DanceBarHudScript : MonoBehaviour
 
         WifeDialogueNextButton.gameObject.SetActive(false);
 
-        StartCoroutine(Wait2());
+        StartCoroutine(NextWifeDialogueWait());
     }
 
     IEnumerator StartDanceWithWife()

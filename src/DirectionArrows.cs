@@ -4,7 +4,7 @@ public class DirectionArrows : MonoBehaviour {
 
 	// Use this for initialization
 
-    private float val;
+    private float offset;
     private Renderer rend;
     public float speed = 0.01f;
     void Start () {
@@ -15,7 +15,7 @@ public class DirectionArrows : MonoBehaviour {
 	void Update () {
         // The offset grows by speed every frame, so the scroll rate follows the frame rate. The
         // texture needs repeat wrapping for the scroll to look continuous.
-        val += speed;
-        rend.material.mainTextureOffset = new Vector2 (val, 0);
+        offset += speed;
+        rend.material.mainTextureOffset = new Vector2 (offset, 0);
 	}
 }

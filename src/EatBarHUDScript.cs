@@ -274,7 +274,7 @@ public class EatBarHUDScript : MonoBehaviour
                     FoodMenu.gameObject.SetActive(false);
                     BeveragesMenuScreen.SetActive(false);
                     CurrentDialogue = 0;
-                    StartCoroutine(Coroutine1());
+                    StartCoroutine(ShowFoodWait());
                 }
                 else
                 {
@@ -292,7 +292,7 @@ public class EatBarHUDScript : MonoBehaviour
                     FoodMenu.gameObject.SetActive(false);
                     BeveragesMenuScreen.SetActive(false);
                     CurrentDialogue = 0;
-                    StartCoroutine(Coroutine1());
+                    StartCoroutine(ShowFoodWait());
                 }
                 else
                 {
@@ -310,7 +310,7 @@ public class EatBarHUDScript : MonoBehaviour
                     FoodMenu.gameObject.SetActive(false);
                     BeveragesMenuScreen.SetActive(false);
                     CurrentDialogue = 0;
-                    StartCoroutine(Coroutine1());
+                    StartCoroutine(ShowFoodWait());
                 }
                 else
                 {
@@ -320,7 +320,7 @@ public class EatBarHUDScript : MonoBehaviour
         }
     }
 
-    IEnumerator Coroutine1()
+    IEnumerator ShowFoodWait()
     {
         yield return new WaitForSeconds(2);
         FadeInFadeOut.instance.FadeOut();
@@ -336,9 +336,9 @@ public class EatBarHUDScript : MonoBehaviour
         FoodItems[FoodItemNum].SetActive(true);
         Beverages[BeveragesItemNum].SetActive(true);
         FoodMenuP.SetActive(false);
-        StartCoroutine(Coroutine2());
+        StartCoroutine(ShowEatingPlayerWait());
     }
-    IEnumerator Coroutine2()
+    IEnumerator ShowEatingPlayerWait()
     {
         yield return new WaitForSeconds(4);
         FadeInFadeOut.instance.FadeOut();
@@ -358,10 +358,10 @@ public class EatBarHUDScript : MonoBehaviour
         PlayerDialogueOff.gameObject.SetActive(false);
         DialogueOverlay.gameObject.SetActive(false);
         DialogueText.gameObject.SetActive(false);
-        StartCoroutine(Coroutine3());
+        StartCoroutine(EndEatingWait());
     }
     
-    IEnumerator Coroutine3()
+    IEnumerator EndEatingWait()
     {
         yield return new WaitForSeconds(4);
         FadeInFadeOut.instance.FadeOut();
@@ -435,7 +435,7 @@ public class EatBarHUDScript : MonoBehaviour
                 DialogueText.text = ConstantTexts.GuidingEmployee[1];
                 WelcomeDialogueNextButton.gameObject.SetActive(false);
                 CurrentDialogue++;
-                StartCoroutine(Wait1());
+                StartCoroutine(NextDialogueWait());
             }
         }
         else
@@ -456,7 +456,7 @@ public class EatBarHUDScript : MonoBehaviour
         }
 
     }
-    IEnumerator Wait1()
+    IEnumerator NextDialogueWait()
     {
         yield return new WaitForSeconds(2);
         OnClickDialogueNextButton();

@@ -102,29 +102,29 @@ public class EnemyFightHandler : MonoBehaviour
         yield return new WaitForSeconds(attackDelay);
         canAttack = true;
     }
-    public void HandleisMeleeFight(bool val)
+    public void HandleisMeleeFight(bool isMeleeFight)
     {
-        m_Anim.SetBool("isMeleeFight", val);
-        if (val)
+        m_Anim.SetBool("isMeleeFight", isMeleeFight);
+        if (isMeleeFight)
         {
             HandleisGunFight(false);
         }
 
     }
 
-    public void HandleisGunFight(bool val)
+    public void HandleisGunFight(bool isGunFight)
     {
-        m_Anim.SetBool("isGunFight", val);
-        if (val)
+        m_Anim.SetBool("isGunFight", isGunFight);
+        if (isGunFight)
         {
             HandleisMeleeFight(false);
         }
     }
 
-    public void AttackPlayerHandler(bool val)
+    public void AttackPlayerHandler(bool attack)
     {
-        Debug.Log("inAttackPlayer = " + val);
-        if (val)
+        Debug.Log("inAttackPlayer = " + attack);
+        if (attack)
         {
             HandleisMeleeFight(true);
             UpdateAnimator(true);

@@ -10,7 +10,7 @@ public class FadeInFadeOut : MonoBehaviour
     public static FadeInFadeOut instance;
 
     private Image m_Image;
-    private Color darkColor, darkBlackColor, lightColor;
+    private Color whiteColor, blackColor, clearColor;
 
     public GameObject loading;
     public Image fillBar;
@@ -19,22 +19,22 @@ public class FadeInFadeOut : MonoBehaviour
     private void Awake()
     {
         m_Image = GetComponent<Image>();
-        darkColor = new Vector4(1, 1, 1, 1);
-        darkBlackColor = new Vector4(0, 0, 0, 1);
-        lightColor = new Vector4(1, 1, 1, 0);
-        m_Image.color = darkColor;
+        whiteColor = new Vector4(1, 1, 1, 1);
+        blackColor = new Vector4(0, 0, 0, 1);
+        clearColor = new Vector4(1, 1, 1, 0);
+        m_Image.color = whiteColor;
 
         if (GTTSceneManager.instance
             && GTTSceneManager.instance.currentScene == SceneName.main
             && (GTTSceneManager.instance.previousScene == SceneName.main
             || GTTSceneManager.instance.previousScene == SceneName.none))
         {
-            m_Image.color = lightColor;
+            m_Image.color = clearColor;
             m_Image.sprite = null;
         }
         else
         {
-            StartCoroutine(FadeThrough(darkColor, lightColor, 1));
+            StartCoroutine(FadeThrough(whiteColor, clearColor, 1));
         }
     }
 
@@ -51,7 +51,7 @@ public class FadeInFadeOut : MonoBehaviour
             GTTInfoManager.instance.GetComponent<Canvas>().enabled = true;
         }
         DebugNew.Log("fadeIn");
-        StartCoroutine(FadeThrough(darkBlackColor, lightColor, 0));
+        StartCoroutine(FadeThrough(blackColor, clearColor, 0));
     }
 
     public void FadeOut()
@@ -61,7 +61,7 @@ public class FadeInFadeOut : MonoBehaviour
             GTTInfoManager.instance.GetComponent<Canvas>().enabled = false;
         }
         DebugNew.Log("fadeOut");
-        StartCoroutine(FadeThrough(lightColor, darkBlackColor, 0));
+        StartCoroutine(FadeThrough(clearColor, blackColor, 0));
     }
 
     public void SceneSwitchFadeOut()
@@ -71,7 +71,7 @@ public class FadeInFadeOut : MonoBehaviour
             GTTInfoManager.instance.GetComponent<Canvas>().enabled = false;
         }
         m_Image.sprite = splashSprite;
-        StartCoroutine (SwitchSceneFadeThrough(lightColor, darkColor, 0));
+        StartCoroutine (SwitchSceneFadeThrough(clearColor, whiteColor, 0));
     }
 
     IEnumerator SwitchSceneFadeThrough(Color startColor, Color endColor, float startDelay)
@@ -108,11 +108,11 @@ public class FadeInFadeOut : MonoBehaviour
         m_Image.color = endColor;
         m_Image.sprite = null;
 
-        if(UserPrefs.isActivity && endColor == darkBlackColor && !IsInvoking("FadeIn"))
+        if(UserPrefs.isActivity && endColor == blackColor && !IsInvoking("FadeIn"))
         {
             Time.timeScale = 0;
         }
-        else if (UserPrefs.isActivity && endColor == lightColor)
+        else if (UserPrefs.isActivity && endColor == clearColor)
         {
             Time.timeScale = 1;
             UserPrefs.isActivity = false;

@@ -48,11 +48,11 @@ public class FlightAITest : UnityBase
         state = CarStates.ARRIVED;
         Toggle_Chase(false);
     }
-    public void Toggle_Chase(bool b)
+    public void Toggle_Chase(bool chase)
     {
-        IsFollwing = b;
+        IsFollwing = chase;
 
-        if (!b)
+        if (!chase)
         {
             agent.Stop();
         }
@@ -61,8 +61,8 @@ public class FlightAITest : UnityBase
             agent.enabled = true;
             agent.Resume();
         }
-        agent.enabled = b;
-        Transform target = b ? WelviRa.ManagerOperations.instance.player.transform : null;
+        agent.enabled = chase;
+        Transform target = chase ? WelviRa.ManagerOperations.instance.player.transform : null;
         if (agent.enabled)
         {
             agent.SetDestination(target.position);

@@ -522,8 +522,8 @@ public class GameManager : SingeltonBase<GameManager> {
             {
                 System.DateTime currentTime = System.DateTime.Now;
                 System.DateTime savedTime;
-                long lastTimeStr = Convert.ToInt64(UserPrefs.adLastTime);
-                savedTime = System.DateTime.FromBinary(lastTimeStr);
+                long lastTimeBinary = Convert.ToInt64(UserPrefs.adLastTime);
+                savedTime = System.DateTime.FromBinary(lastTimeBinary);
                 TimeSpan timeDifference = currentTime.Subtract(savedTime);
                 // Minutes is only the minutes component. The decision uses TotalMinutes.
                 print("Difference: " + timeDifference + "Minuts: " + timeDifference.Minutes);
@@ -575,12 +575,12 @@ public class GameManager : SingeltonBase<GameManager> {
                         // refreshes.
                         UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1]++;
                         UserPrefs.Save();
-                        LevelSelectionMenuListnerNew[] ScrollableVideoDisplayers =
+                        LevelSelectionMenuListnerNew[] levelSelectionListeners =
                             GameObject.FindObjectsOfType<LevelSelectionMenuListnerNew>();
 
-                        foreach (LevelSelectionMenuListnerNew obj in ScrollableVideoDisplayers)
+                        foreach (LevelSelectionMenuListnerNew listener in levelSelectionListeners)
                         {
-                            obj.RefreshStatus();
+                            listener.RefreshStatus();
                         }
                         break;
                     case GameState.REVIVE:

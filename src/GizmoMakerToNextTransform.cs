@@ -8,9 +8,9 @@ public class GizmoMakerToNextTransform : MonoBehaviour
         Gizmos.DrawWireSphere(transform.position, 1);
 
         Gizmos.color = Color.magenta;
-        string[] properties = gameObject.name.Split(new string[] { "(", ")" }, System.StringSplitOptions.None);
-        int nextNameIndex = properties.Length > 1 ? int.Parse(properties[1]) : 0;
-        if (transform.parent.childCount > nextNameIndex+1)
-            Gizmos.DrawLine(transform.position, transform.parent.GetChild(nextNameIndex+1).position);
+        string[] nameParts = gameObject.name.Split(new string[] { "(", ")" }, System.StringSplitOptions.None);
+        int nameIndex = nameParts.Length > 1 ? int.Parse(nameParts[1]) : 0;
+        if (transform.parent.childCount > nameIndex+1)
+            Gizmos.DrawLine(transform.position, transform.parent.GetChild(nameIndex+1).position);
     }
 }

@@ -118,22 +118,22 @@ public class HUDMenuEventListner : MonoBehaviour
 
         ContinueButton.SetActive(false);
     }
-    public void ColorStars(int F)
+    public void ColorStars(int starCount)
     {
         for (int i = 0; i < Stars.Length; i++)
         {
             Stars[i].sprite = NormalImage;
         }
-        for (int i = 0; i < F; i++)
+        for (int i = 0; i < starCount; i++)
         {
             Stars[i].sprite = YellowImage;
         }
     }
-    public void ShowMessage(string Text, float Time = -100)
+    public void ShowMessage(string message, float Time = -100)
     {
 
 
-        MessageText.text = Text;
+        MessageText.text = message;
         MessagePanel.gameObject.SetActive(true);
     }
 
@@ -147,9 +147,9 @@ public class HUDMenuEventListner : MonoBehaviour
         MissionManager.Instance.StartCurrentlyHighlightedMission();
     }
 
-    IEnumerator HideMessage(float Wait)
+    IEnumerator HideMessage(float delay)
     {
-        yield return new WaitForSeconds(Wait);
+        yield return new WaitForSeconds(delay);
 
         MessagePanel.gameObject.SetActive(false);
     }
@@ -616,16 +616,16 @@ public class HUDMenuEventListner : MonoBehaviour
         }
     }
 
-    public void ToggleSwitchableObjects(bool check)
+    public void ToggleSwitchableObjects(bool active)
     {
         foreach (var item in switchableObjects)
         {
-            item.SetActive(check);
+            item.SetActive(active);
         }
 
         foreach (var item in NewControls)
         {
-            item.SetActive(!check);
+            item.SetActive(!active);
         }
     }
 

@@ -59,12 +59,12 @@ public class HealthEnemy : MonoBehaviour
         isLady = GetComponent<PedistrianScript>().isLady;
     }
 
-    public void Threatened_Status(bool val)
+    public void Threatened_Status(bool threatened)
     {
 
         m_Animator = GetComponent<Animator>();
         m_Animator.enabled = true;
-        attacked = val;
+        attacked = threatened;
 
         if (!attacked)
             return;
@@ -81,8 +81,8 @@ public class HealthEnemy : MonoBehaviour
         else if (getScaredOnAttack)
         {
             if (isPedestrian)
-                pedestrianBehavior.SetVariableValue("IsEmergency", val);
-            if (mAgent && val)
+                pedestrianBehavior.SetVariableValue("IsEmergency", threatened);
+            if (mAgent && threatened)
             {
                 mAgent.speed = 0f;
             }
@@ -151,9 +151,9 @@ public class HealthEnemy : MonoBehaviour
             damage = 0;
         }
 
-        Vector3 targetRotation = attacker.transform.position;
-        targetRotation.y = transform.position.y;
-        transform.LookAt(targetRotation);
+        Vector3 lookTarget = attacker.transform.position;
+        lookTarget.y = transform.position.y;
+        transform.LookAt(lookTarget);
 
         Threatened_Status(true);
 
@@ -294,7 +294,7 @@ public class HealthEnemy : MonoBehaviour
         }
     }
 
-    public void DeadNow(bool ragdoll)
+    public void DeadNow(bool spawnRagdoll)
     {
         if (isPedestrian)
             Constants.PedestriansKilled++;
@@ -305,7 +305,7 @@ public class HealthEnemy : MonoBehaviour
         }
         DisableEnemy();
 
-        if (ragdoll)
+        if (spawnRagdoll)
         {
             InstantiateRagdoll();
         }
@@ -314,7 +314,7 @@ public class HealthEnemy : MonoBehaviour
         Destroy(gameObject);
     }
 
-    IEnumerator Dead(bool ragdoll)
+    IEnumerator Dead(bool spawnRagdoll)
     {
         if (isPedestrian)
             Constants.PedestriansKilled++;
@@ -326,7 +326,7 @@ public class HealthEnemy : MonoBehaviour
         Debug.Log("Killed");
         DisableEnemy();
 
-        if (ragdoll)
+        if (spawnRagdoll)
         {
             InstantiateRagdoll();
         }
@@ -336,11 +336,11 @@ public class HealthEnemy : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator Dead(Transform attacker, int force, bool ragdoll, bool GrappleKill = false)
+    IEnumerator Dead(Transform attacker, int force, bool spawnRagdoll, bool GrappleKill = false)
     {
         DisableEnemy();
 
-        if (ragdoll)
+        if (spawnRagdoll)
         {
 
 
@@ -454,16 +454,16 @@ public class HealthEnemy : MonoBehaviour
     {
         if (ragdoll)
         {
-            GameObject Ren = Instantiate(ragdoll, transform.position, Quaternion.identity);
-            Rigidbody[] rigis = Ren.GetComponentsInChildren<Rigidbody>();
+            GameObject ragdollClone = Instantiate(ragdoll, transform.position, Quaternion.identity);
+            Rigidbody[] bodies = ragdollClone.GetComponentsInChildren<Rigidbody>();
 
-            for (int i = 0; i < rigis.Length; i++)
+            for (int i = 0; i < bodies.Length; i++)
             {
-                rigis[i].drag =  0.25f;
-                rigis[i].velocity = ragdollVelocity;
+                bodies[i].drag =  0.25f;
+                bodies[i].velocity = ragdollVelocity;
             }
 
-            Destroy(Ren, 10);
+            Destroy(ragdollClone, 10);
 
             SoundManager.Instance.HumanCrySound();
         }
@@ -475,16 +475,16 @@ public class HealthEnemy : MonoBehaviour
 
     void InstantiateRagdoll( Transform attacker, int force, bool IsGrappleKill = false)
     {
-        int k = 1;
+        int direction = 1;
         if (IsGrappleKill)
-            k = -1;
+            direction = -1;
 
         if (ragdoll)
         {
             Quaternion targetRotation = Quaternion.LookRotation(attacker.position - transform.position);
 
-            GameObject Ren = Instantiate(ragdoll, transform.position, targetRotation );
-            Ren.GetComponent<AddForce>().Initialize(-Ren.transform.forward * k, force);
+            GameObject ragdollClone = Instantiate(ragdoll, transform.position, targetRotation );
+            ragdollClone.GetComponent<AddForce>().Initialize(-ragdollClone.transform.forward * direction, force);
         }
         else
         {

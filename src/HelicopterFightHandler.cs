@@ -27,8 +27,8 @@ public class HelicopterFightHandler : MonoBehaviour {
         var targetPoint = Camera.main.transform.forward * 100;
         // Spawns at the right wing with identity rotation; FireRocketAt then turns the rocket
         // toward the aim point.
-        var RLau = ManagerOperations.instance.RocketsPool.Instantiate(RightWingShootPoint.transform.position, Quaternion.identity);
-        RLau.GetComponent<RocketBehavior>().FireRocketAt(AimHandler.instance.ShootAtPosition());
+        var rocket = ManagerOperations.instance.RocketsPool.Instantiate(RightWingShootPoint.transform.position, Quaternion.identity);
+        rocket.GetComponent<RocketBehavior>().FireRocketAt(AimHandler.instance.ShootAtPosition());
     }
 
     // Update is called once per frame

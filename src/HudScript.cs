@@ -247,7 +247,7 @@ public class HudScript : MonoBehaviour {
                 DialogueText.text = ConstantTexts.GuidingEmployee[1];
                 CurrentDialogue++;
 
-                StartCoroutine(Wait1());
+                StartCoroutine(NextDialogueWait());
             }
         }
         else
@@ -269,7 +269,7 @@ public class HudScript : MonoBehaviour {
         }
     }
 
-    IEnumerator Wait1()
+    IEnumerator NextDialogueWait()
     {
         yield return new WaitForSeconds(2);
         OnClickDialogueNextButton();

@@ -50,11 +50,11 @@ public class LevelBustedMenu : MonoBehaviour {
 
     public void CashToRevive()
     {
-        long temp = PlayerDataController.Instance.playerData.GetPlayerCash();
+        long cash = PlayerDataController.Instance.playerData.GetPlayerCash();
 
-        temp = temp - temp * 0;
+        cash = cash - cash * 0;
         WelviRa.ManagerOperations.instance.HUD.isCoinAnim = false;
-        PlayerDataController.Instance.playerData.SetPlayerCash(-temp);
+        PlayerDataController.Instance.playerData.SetPlayerCash(-cash);
         GameManager.Instance.ChangeState(GameManager.GameState.SHOWAD);
         UserPrefs.Save();
         Time.timeScale = 1;

@@ -66,11 +66,11 @@ public class MissionEntity : UnityBase {
 		}
 	}
 
-	public bool IsTaskGangster(GameObject G)
+	public bool IsTaskGangster(GameObject gangster)
 	{
 		foreach (var t in AllTasks)
 		{
-			if (t.IsTaskGangster(G))
+			if (t.IsTaskGangster(gangster))
 			{
 				return true;
 			}
@@ -78,11 +78,11 @@ public class MissionEntity : UnityBase {
 		return false;
 	}
 
-	public void CheckTaskCompletion(GameObject G,int Score = 1)
+	public void CheckTaskCompletion(GameObject gangster,int Score = 1)
 	{
 		foreach (var t in AllTasks)
 		{
-			if (t.IsTaskGangster(G))
+			if (t.IsTaskGangster(gangster))
 			{
 				t.CheckTaskCompletion(Score);
 			}

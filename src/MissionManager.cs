@@ -90,7 +90,7 @@ public class MissionManager : MonoBehaviour
 	}
 
 
-	public void HideAllOtherMissionsExcept(MissionEntity E)
+	public void HideAllOtherMissionsExcept(MissionEntity mission)
 	{
 	}
 }

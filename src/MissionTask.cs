@@ -105,9 +105,9 @@ public class MissionTask : UnityBase
     /// <summary>
     /// Matches the main gangster or any entry in ExtraGangstersToKill.
     /// </summary>
-    public bool IsTaskGangster(GameObject G)
+    public bool IsTaskGangster(GameObject gangster)
     {
-        if (G == TaskGangster)
+        if (gangster == TaskGangster)
         {
             return true;
         }
@@ -116,7 +116,7 @@ public class MissionTask : UnityBase
         {
             foreach (var item in ExtraGangstersToKill)
             {
-                if (item == G)
+                if (item == gangster)
                     return true;
             }
 
@@ -246,16 +246,16 @@ public class MissionTask : UnityBase
     /// The player's grafitti_art points at this art only while the button is on, and is null when
     /// it is off.
     /// </summary>
-    void Toggle_Grafitti_Art(bool b)
+    void Toggle_Grafitti_Art(bool show)
     {
         ManagerOperations.instance.HUD.UnRegisterButton();
 
-        ManagerOperations.instance.HUD.GraffittiButton.SetActive(b);
+        ManagerOperations.instance.HUD.GraffittiButton.SetActive(show);
 
         if (grafittiArt != null)
         {
             var actions = ManagerOperations.instance.player.playerActions;
-            actions.grafitti_art = b ? grafittiArt : null;
+            actions.grafitti_art = show ? grafittiArt : null;
         }
     }
 
@@ -282,8 +282,8 @@ public class MissionTask : UnityBase
             //Try finding it first.
             try
             {
-                var m = FindObjectOfType<MissionManager>();
-                m.CurrentMission.currentTask = this;
+                var missionManager = FindObjectOfType<MissionManager>();
+                missionManager.CurrentMission.currentTask = this;
             }
             catch (System.Exception E)
             {
@@ -317,16 +317,16 @@ public class MissionTask : UnityBase
     }
 
     /// <summary>
-    /// Stops the timer now and runs the full completion after Time seconds.
+    /// Stops the timer now and runs the full completion after delay seconds.
     /// </summary>
-    public void MarkTaskCompleted(float Time)
+    public void MarkTaskCompleted(float delay)
     {
         if (GetComponent<TaskTimer>())
         {
             GetComponent<TaskTimer>().StopTime();
         }
 
-        Invoke(new UnityBase.Task(MarkTaskCompleted), Time);
+        Invoke(new UnityBase.Task(MarkTaskCompleted), delay);
     }
 
     public void MarkTaskCompleted()

@@ -368,12 +368,12 @@ public class OfficeHUDScript : MonoBehaviour
             }
 
             FadeInFadeOut.instance.FadeOut();
-            StartCoroutine(AnimationWait5());
+            StartCoroutine(PrinterStep2Wait());
 
         }
     }
 
-    IEnumerator AnimationWait5()
+    IEnumerator PrinterStep2Wait()
     {
         yield return new WaitForSeconds(2f);
         FadeInFadeOut.instance.FadeIn();
@@ -393,7 +393,7 @@ public class OfficeHUDScript : MonoBehaviour
         DialogueOverlay.gameObject.SetActive(true);
         DialogueText.gameObject.SetActive(true);
         PlayerNearPrinterAnimator.SetTrigger("Serve");
-        StartCoroutine(AnimationWait3());
+        StartCoroutine(PickPrintWait());
     }
 
     public void OnClickPrinterActivityNextButton()
@@ -465,10 +465,10 @@ public class OfficeHUDScript : MonoBehaviour
         CartridgeCamera.gameObject.SetActive(true);
 
         PlayerNearCartridgeAnimator.SetTrigger("Serve");
-        StartCoroutine(AnimationWait1());
+        StartCoroutine(PickCartridgeWait());
     }
 
-    IEnumerator AnimationWait1()
+    IEnumerator PickCartridgeWait()
     {
         yield return new WaitForSeconds(1f);
         Cartridge.SetActive(false);
@@ -483,11 +483,11 @@ public class OfficeHUDScript : MonoBehaviour
         DialogueText.text = ConstantTexts.Office_PrinterActivityDialogues[1];
         PlayerController.SetActive(false);
 
-        StartCoroutine(AnimationWait2());
+        StartCoroutine(LeaveCartridgeWait());
 
     }
 
-    IEnumerator AnimationWait2()
+    IEnumerator LeaveCartridgeWait()
     {
         yield return new WaitForSeconds(2f);
         PlayerNearCartridge.SetActive(false);
@@ -503,7 +503,7 @@ public class OfficeHUDScript : MonoBehaviour
         state = PrinterActivityState.Step2;
     }
 
-    IEnumerator AnimationWait3()
+    IEnumerator PickPrintWait()
     {
         yield return new WaitForSeconds(1f);
         SoundManager.Instance.Play1ShotPickAThing();
@@ -532,10 +532,10 @@ public class OfficeHUDScript : MonoBehaviour
         PlayerNearBossAnimator.SetTrigger("GiveMenu");
         state = PrinterActivityState.Step4;
 
-        StartCoroutine(AnimationWait4());
+        StartCoroutine(GivePrintWait());
     }
 
-    IEnumerator AnimationWait4()
+    IEnumerator GivePrintWait()
     {
         yield return new WaitForSeconds(1f);
         SoundManager.Instance.Play1ShotPickAThing();

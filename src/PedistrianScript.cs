@@ -111,7 +111,7 @@ public class PedistrianScript : MonoBehaviour
                     _handler.spwannerScript.SpawnNewPedestrians(this.gameObject);
                 }
 
-                StartCoroutine(DelayedCallings());
+                StartCoroutine(EnableEnemyAfterDelay());
             }
         }
         else
@@ -146,11 +146,11 @@ public class PedistrianScript : MonoBehaviour
                 Invoke("CheckTeleport", 2.5f);
             }
 
-            StartCoroutine(DelayedCallings());
+            StartCoroutine(EnableEnemyAfterDelay());
         }
     }
 
-    private IEnumerator DelayedCallings()
+    private IEnumerator EnableEnemyAfterDelay()
     {
         yield return new WaitForSeconds(2f);
         GetComponent<HealthEnemy>().EnableEnemy();

@@ -42,20 +42,20 @@ public class PlayerActions : MonoBehaviour {
 		Instantiate(BombMesh, transform.position + (  transform.forward*0.1f),Quaternion.identity);
 	}
 
-	public void Toggle_Spray_Grafitty(bool b)
+	public void Toggle_Spray_Grafitty(bool spraying)
 	{
-		anim.SetBool("Spray", b);
-		Grafitti_Can.SetActive (b);
-		GrafittitSpray.SetActive (b);
+		anim.SetBool("Spray", spraying);
+		Grafitti_Can.SetActive (spraying);
+		GrafittitSpray.SetActive (spraying);
 		if (grafitti_art == null)
 		{
 			grafitti_art = MissionManager.Instance.CurrentMission.currentTask.grafittiArt;
 		}
 
-		if (grafitti_art != null && b)
+		if (grafitti_art != null && spraying)
 		{
 			grafitti_art.PaintOver (SprayRate);
 		}
-		isSpraying = b;
+		isSpraying = spraying;
 	}
 }

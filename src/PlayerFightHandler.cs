@@ -118,9 +118,9 @@ public class PlayerFightHandler : MonoBehaviour
 		m_Anim.SetFloat("AttackMode",_AttackMode);
 	}
 
-	public void HandleisMeleeFight(bool val)
+	public void HandleisMeleeFight(bool isMeleeFight)
 	{
-		m_Anim.SetBool("isMeleeFight",val);
+		m_Anim.SetBool("isMeleeFight",isMeleeFight);
 	}
 
 	public void ThreatenEnemybyMelee()

@@ -24,11 +24,11 @@ public class RocketBehavior : MonoBehaviour {
         objs = new List<GameObject>();
     }
 
-    public void FireRocketAt(Vector3 Direction)
+    public void FireRocketAt(Vector3 targetPoint)
     {
-        // Direction is a world point to face and fly to, not a direction vector.
-        transform.rotation = Quaternion.LookRotation((Direction) - transform.position);
-        TargetPosition = Direction;
+        // A world point to face and fly to, not a direction vector.
+        transform.rotation = Quaternion.LookRotation((targetPoint) - transform.position);
+        TargetPosition = targetPoint;
     }
 
     void OnDisable()

@@ -2,20 +2,20 @@ using UnityEngine;using System.Collections;using CnControls;using UnityEngine.UI
 public class SimpleCamFollower : UnityBase {
 
     public Transform Target;
-    private Vector3 Distance;
+    private Vector3 offset;
 	// Use this for initialization
 	private void Start () {
 	
         // The offset is captured once, so the camera keeps its scene placement relative to the
         // target and never rotates with it.
-        Distance = (transform.position - Target.position);
+        offset = (transform.position - Target.position);
 
 	}
 	
 	// Update is called once per frame
 	private void LateUpdate () {
 
-        this.transform.position =Target.transform.position + Distance;
+        this.transform.position =Target.transform.position + offset;
 	
 	}
 }

@@ -68,10 +68,10 @@ public class TaskTimer : UnityBase
 			CancelInvoke (ConsumeTime);
 		}
 	}
-	public string FormatTime(int Time)
+	public string FormatTime(int value)
 	{
 		// Single digits are padded, so 5 becomes "05" and 12 stays "12".
-		string TimeString = (Time >= 10) ? Time.ToString () : "0" + Time.ToString ();
+		string TimeString = (value >= 10) ? value.ToString () : "0" + value.ToString ();
 		return TimeString;    
 	    
 	}

@@ -6,8 +6,8 @@ public class TouchCamera : MonoBehaviour
     public GameObject Root;
     public float moveSpeed = 2.0f;
 
-    private Vector3 Temp;
-    private Vector3 Temp2;
+    private Vector3 dragDelta;
+    private Vector3 yawDelta;
     private Vector3 Temp3;
     float RotX = 0;
     float RotXTemp = 0;
@@ -38,11 +38,11 @@ public class TouchCamera : MonoBehaviour
                 Vector2 newPos = Input.mousePosition;
                 // Pixel delta becomes world units: with orthographicSize 5 and pixelHeight 1000, a
                 // 100-pixel drag gives (100 × 5 / 1000) × 2 = 1.
-                Temp = ((oldTouchPositions[0].Value - newPos) * GetComponent<Camera>().orthographicSize / GetComponent<Camera>().pixelHeight) * 2f;
-                Temp2 = new Vector3(0, -Temp.x, 0);
+                dragDelta = ((oldTouchPositions[0].Value - newPos) * GetComponent<Camera>().orthographicSize / GetComponent<Camera>().pixelHeight) * 2f;
+                yawDelta = new Vector3(0, -dragDelta.x, 0);
                 // Only the horizontal part is used, as yaw: a delta of 1 with moveSpeed 2 turns
                 // Root by 2 degrees.
-                Root.transform.localEulerAngles += Temp2 * moveSpeed;
+                Root.transform.localEulerAngles += yawDelta * moveSpeed;
                 oldTouchPositions[0] = newPos;
             }
         }

@@ -39,9 +39,9 @@ public class TutorialEntity : UnityBase
             TutorialAssets[0] = FindObjectOfType<HUDMenuEventListner>().getInCar.transform.GetChild(0).gameObject;
         }
     }
-    public void Toggle_Tutorial(bool b)
+    public void Toggle_Tutorial(bool show)
     {
-        if (b)
+        if (show)
         {
             // Falls back to a scene search when the shared instance isn't set yet.
             if (ManagerOperations.instance)
@@ -53,18 +53,18 @@ public class TutorialEntity : UnityBase
                 FindObjectOfType<ManagerOperations>().ActiveTutorial = this;
             }
         }
-        StartCoroutine(TutorialState(b));   
+        StartCoroutine(TutorialState(show));   
     }
 
-    IEnumerator TutorialState(bool b)
+    IEnumerator TutorialState(bool show)
     {
         // Showing happens at once. Hiding waits ToggleOffTime and then shows the next tutorial, so
         // hints run one after another in a chain.
-        float time = b ? 0.0f : ToggleOffTime;
+        float time = show ? 0.0f : ToggleOffTime;
         yield return new WaitForSeconds(time);
         foreach (GameObject G in TutorialAssets)
-            G.SetActive(b);
-        if (!b && NextTutorial != null)
+            G.SetActive(show);
+        if (!show && NextTutorial != null)
             NextTutorial.Toggle_Tutorial(true);
     }
 }

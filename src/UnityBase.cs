@@ -6,17 +6,17 @@ using UnityEngine;
 public class UnityBase : MonoBehaviour {
     public delegate void Task();
 
-	  public  void Invoke(Task task, float Time)
+	  public  void Invoke(Task task, float delay)
     {
-        Invoke(task.Method.Name, Time);
+        Invoke(task.Method.Name, delay);
     }
 
     /// <summary>
-    /// Time is both the first delay and the repeat interval.
+    /// The interval is both the first delay and the repeat interval.
     /// </summary>
-    public void InvokeRepeating(Task task, float Time)
+    public void InvokeRepeating(Task task, float interval)
     {
-        InvokeRepeating(task.Method.Name, Time, Time);
+        InvokeRepeating(task.Method.Name, interval, interval);
     }
 
 

@@ -40,13 +40,13 @@ public static class UserPrefs {
 		PlayerPrefs.Save ();
 	}
 
-	static int[] Ints (string key, int length, int first) {
+	static int[] Ints (string key, int length, int initial) {
 		int[] values = new int[length];
 		string saved = PlayerPrefs.GetString (key);
 		if (saved.Length > 0) {
 			values = System.Array.ConvertAll (saved.Split (','), int.Parse);
 		} else {
-			for (int i = 0; i < length; i++) values[i] = first;
+			for (int i = 0; i < length; i++) values[i] = initial;
 		}
 		return values;
 	}

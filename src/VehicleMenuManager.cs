@@ -39,7 +39,7 @@ public class VehicleMenuManager : MonoBehaviour {
 	/// This is indexed by currentTool, so it needs at least as many entries as toolSprites has.
 	/// With eight entries the power shown runs from 10% up to 80%.
 	/// </summary>
-	float[] weaponPercentage = new float[]{ 10,20,30,40,50,60,70,80};
+	float[] powerPercentages = new float[]{ 10,20,30,40,50,60,70,80};
 	public GameObject playButton;
 	int currentVehicleIndex;
 	// Use this for initialization
@@ -115,15 +115,15 @@ public class VehicleMenuManager : MonoBehaviour {
 		// The power is split across two bars that each cover 50 points. For example, 30 gives a
 		// first bar of 0.6 and an empty second bar, and 70 gives a full first bar and a second bar
 		// of 0.4.
-		if (weaponPercentage [currentTool] <= 50) {
-			PowerfirstHalfFill.fillAmount = weaponPercentage [currentTool] / 50f;
+		if (powerPercentages [currentTool] <= 50) {
+			PowerfirstHalfFill.fillAmount = powerPercentages [currentTool] / 50f;
 			PowerSecondHalfFill.fillAmount = 0;
 		} else {
 			PowerfirstHalfFill.fillAmount = 1f;
-			PowerSecondHalfFill.fillAmount = (weaponPercentage[currentTool] - 50) / 50;
+			PowerSecondHalfFill.fillAmount = (powerPercentages[currentTool] - 50) / 50;
 		}
 
-		Powerpercentage.text = weaponPercentage[currentTool].ToString () + "%";
+		Powerpercentage.text = powerPercentages[currentTool].ToString () + "%";
 	}
 
 	IEnumerator EnableSelectedCar () {

@@ -56,18 +56,18 @@ public class VehiclesGlobalScript : MonoBehaviour
       
    // DISABLE OTHER PRACTICAL PERKS *********************************************************************
    // Enable/Disable Sounds
-   public void SetVehicleSounds(bool val)
+   public void SetVehicleSounds(bool soundsOn)
    {
       // Unity's bool check on a GameObject is also false once it is destroyed. The result of
       // GetComponent is not checked, so the player vehicle must carry EVP.VehicleAudio.
       if(playerVehicle)
-         playerVehicle.GetComponent<EVP.VehicleAudio>().enabled = val;
+         playerVehicle.GetComponent<EVP.VehicleAudio>().enabled = soundsOn;
       
       // Every entry must be assigned and carry EVP.VehicleAudio. Only the audio component is
       // toggled; the vehicles keep running.
       if(nonTraffic_Vehicles.Length>0)
          for(int i=0; i<nonTraffic_Vehicles.Length; i++)
-            nonTraffic_Vehicles[i].GetComponent<EVP.VehicleAudio>().enabled = val;
+            nonTraffic_Vehicles[i].GetComponent<EVP.VehicleAudio>().enabled = soundsOn;
    }
 
 }
